@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class gulicka_skript : MonoBehaviour
+{
+
+    private move_controller_script mcs;
+
+    private void Start()
+    {
+        mcs = GameObject.Find("ragdoll_panko").GetComponent<move_controller_script>();
+    }
+
+
+    private void Update()
+    {
+
+    }
+
+    private void OnCollisionEnter(Collision collision)
+    {
+        // Collision callbacks still reach a disabled behaviour, so this check makes the kick a
+        // one-off.
+        if (!enabled) return;
+        foreach (ContactPoint contact in collision.contacts)
+        {
+            // The loop continues after enabled is cleared, so every foot contact in this collision
+            // adds the force.
+            if (contact.otherCollider.name.IndexOf("foot") > -1)
+            {
+                contact.otherCollider.GetComponent<Rigidbody>().AddForce(new Vector3(1500, 0, 0));
+                mcs.odpadni = true;
+                enabled = false;
+            }
+        }
+
+
+    }
+}
