@@ -1,0 +1,172 @@
+// Stand-in for Unity's animation and effects types (Unity engine): Animator, AnimatorStateInfo,
+// Animation, AnimationClip, WrapMode, ParticleSystem, plus SystemInfo and LayerMask. State only:
+// nothing moves. An Animator remembers the state last played; an Animation plays its clip for the
+// clip's length (scaled time) unless it loops; a ParticleSystem plays until Stop.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum WrapMode
+    {
+        Default = 0,
+        Once = 1,
+        Clamp = 1,
+        Loop = 2,
+        PingPong = 4,
+        ClampForever = 8
+    }
+
+    public class AnimationClip : Object
+    {
+        public float length { get; private set; }
+
+        public AnimationClip()
+        {
+        }
+
+        public AnimationClip(string name, float length)
+        {
+            this.name = name;
+            this.length = length;
+        }
+    }
+
+    public class Animation : Behaviour
+    {
+        bool playing;
+        float startedAt;
+
+        public AnimationClip clip { get; set; }
+        public WrapMode wrapMode { get; set; }
+
+        /// <summary>Plays so far: for tests.</summary>
+        public int playCount;
+
+        public bool isPlaying
+        {
+            get
+            {
+                bool ends = wrapMode == WrapMode.Default || wrapMode == WrapMode.Once;
+                if (playing && ends && clip != null && Time.time - startedAt >= clip.length) playing = false;
+                return playing;
+            }
+        }
+
+        public bool Play()
+        {
+            if (clip == null) return false;
+            playing = true;
+            startedAt = Time.time;
+            playCount++;
+            return true;
+        }
+
+        public void Stop()
+        {
+            playing = false;
+        }
+    }
+
+    public struct AnimatorStateInfo
+    {
+        string state;
+
+        internal AnimatorStateInfo(string state, float normalizedTime)
+        {
+            this.state = state;
+            this.normalizedTime = normalizedTime;
+        }
+
+        public float normalizedTime { get; private set; }
+
+        static string Short(string s)
+        {
+            return s.Substring(s.LastIndexOf('.') + 1);
+        }
+
+        /// <summary>True for the state's name, with or without its layer ("Base Layer.idle").</summary>
+        public bool IsName(string name)
+        {
+            return state != null && name != null && Short(name) == Short(state);
+        }
+    }
+
+    public class Animator : Behaviour
+    {
+        string state;
+        float stateTime;
+
+        public float speed { get; set; } = 1;
+
+        public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
+        {
+            state = stateName;
+            stateTime = float.IsInfinity(normalizedTime) ? 0 : normalizedTime;
+        }
+
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+        {
+            return new AnimatorStateInfo(state, stateTime);
+        }
+    }
+
+    public class ParticleSystem : Component
+    {
+        bool playing;
+
+        /// <summary>Plays so far: for tests.</summary>
+        public int playCount;
+
+        public bool isPlaying
+        {
+            get { return playing; }
+        }
+
+        /// <summary>Plays this system and, by default, the ones on its children.</summary>
+        public void Play(bool withChildren = true)
+        {
+            foreach (ParticleSystem ps in withChildren ? GetComponentsInChildren<ParticleSystem>() : new[] { this })
+            {
+                ps.playing = true;
+                ps.playCount++;
+            }
+        }
+
+        public void Stop(bool withChildren = true)
+        {
+            foreach (ParticleSystem ps in withChildren ? GetComponentsInChildren<ParticleSystem>() : new[] { this }) ps.playing = false;
+        }
+    }
+
+    public static class SystemInfo
+    {
+        public const string deviceUniqueIdentifier = "3f9c2e71a8b54d06b1e7c4a29d5f8e13";
+    }
+
+    /// <summary>The project's layers: Unity's built-in ones and the game's own.</summary>
+    public struct LayerMask
+    {
+        static readonly Dictionary<string, int> layers = new Dictionary<string, int>
+        {
+            { "Default", 0 }, { "TransparentFX", 1 }, { "Ignore Raycast", 2 }, { "Water", 4 }, { "UI", 5 },
+            { "poda", 8 }, { "bike", 9 }
+        };
+
+        public int value;
+
+        public static int NameToLayer(string layerName)
+        {
+            return layers.TryGetValue(layerName, out int l) ? l : -1;
+        }
+
+        public static string LayerToName(int layer)
+        {
+            foreach (KeyValuePair<string, int> kv in layers)
+            {
+                if (kv.Value == layer) return kv.Key;
+            }
+            return "";
+        }
+    }
+}
