@@ -10,6 +10,11 @@ public class PlaySound : MonoBehaviour
     /// </summary>
     public void zahraj(string meno)
     {
+        AudioSource zvuk = najdi(meno);
+        if (zvuk != null && !zvuk.isPlaying)
+        {
+            zvuk.Play();
+        }
     }
 
     /// <summary>
@@ -17,6 +22,11 @@ public class PlaySound : MonoBehaviour
     /// </summary>
     public void zahraj_shot(string meno)
     {
+        AudioSource zvuk = najdi(meno);
+        if (zvuk != null)
+        {
+            zvuk.PlayOneShot(zvuk.clip);
+        }
     }
 
     /// <summary>
@@ -24,5 +34,19 @@ public class PlaySound : MonoBehaviour
     /// </summary>
     public void zastav(string meno)
     {
+        AudioSource zvuk = najdi(meno);
+        if (zvuk != null)
+        {
+            zvuk.Stop();
+        }
+    }
+
+    /// <summary>
+    /// The child AudioSource named after the sound; null when this object has no such sound.
+    /// </summary>
+    AudioSource najdi(string meno)
+    {
+        Transform t = transform.Find(meno);
+        return t == null ? null : t.GetComponent<AudioSource>();
     }
 }
