@@ -23,6 +23,7 @@ public class nastav_vypln : MonoBehaviour
     }
     private void OnValidate()
     {
+        nastav();
     }
 
     void nastav()

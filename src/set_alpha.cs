@@ -21,7 +21,7 @@ public class set_alpha : MonoBehaviour
 		{
 			Image image =GetComponent<Image>();
 			Color color=image.color;
-			color.a=0;
+			color.a=alpha;
 			image.color=color;
 		}
 		else if (vratane_deti)
@@ -32,7 +32,7 @@ public class set_alpha : MonoBehaviour
 			// This branch expects a SpriteRenderer on the same object.
 			SpriteRenderer sprite=GetComponent<SpriteRenderer>();
 			Color color=sprite.color;
-			color.a=0;
+			color.a=alpha;
 			sprite.color=color;
 		}
 	}
