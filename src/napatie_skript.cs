@@ -130,7 +130,7 @@ public class napatie_skript : MonoBehaviour
         }
         // Detached limbs stop evaluating strain, and nothing breaks during the first 2 seconds
         // while the ragdoll settles.
-        if (odtrhnuta || Time.time < 2)
+        if (odtrhnuta || Time.timeSinceLevelLoad < 2)
         {
             return;
         }
