@@ -276,6 +276,11 @@ namespace UnityEngine
             makingAsset = false;
             building = 0;
             deferred = null;
+            foreach (GameObject go in objects)
+            {
+                go.destroyed = true;
+                foreach (Component c in go.components) c.destroyed = true;
+            }
             objects.Clear();
             pendingDestroy.Clear();
             timedDestroy.Clear();
