@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Creates the player character (Panko) in a stage scene.
+/// Creates the player character (Panko) in a stage scene: it sets the sub-level being played
+/// before any other script of the scene starts.
 /// </summary>
 public class vytvor_panka_skript : MonoBehaviour
 {
@@ -9,4 +10,22 @@ public class vytvor_panka_skript : MonoBehaviour
     /// Current sub-level of the stage scene, 1 to 6.
     /// </summary>
     public static int ppp = 1;
+
+    void Awake()
+    {
+        // A full stage plays its parts in order; a single run plays the sub-level of the chosen
+        // level. A scene opened without the menu (no level chosen) plays its first sub-level.
+        if (_menu.whole_stage_level != 0)
+        {
+            ppp = _menu.whole_stage_level;
+        }
+        else if (_menu.hrana_levelka != 0)
+        {
+            ppp = _menu.podlevelka(_menu.hrana_levelka);
+        }
+        else
+        {
+            ppp = 1;
+        }
+    }
 }
