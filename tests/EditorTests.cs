@@ -1,0 +1,355 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using TMPro;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>Jobs 11, 12 and 13: the level editor's files, its handles, and test play of the edited level.</summary>
+public class EditorTests
+{
+    save_load sl;
+    string cesta;
+
+    public EditorTests()
+    {
+        Host.Reset();
+        Scenes.RegisterAll();
+    }
+
+    void Otvor()
+    {
+        Host.LoadScene("level_editor");
+        Host.Frames(2);
+        sl = GameObject.Find("editacia").GetComponent<save_load>();
+        cesta = Application.persistentDataPath + "/levelky/";
+    }
+
+    static string Info
+    {
+        get { return GameObject.Find("info_load/textik").GetComponent<TextMeshProUGUI>().text; }
+    }
+
+    static GameObject Riadok(string menu, string meno)
+    {
+        foreach (Transform t in GameObject.Find(menu + "/scrollrect/grid").transform)
+        {
+            if (t.Find("filename/txt").GetComponent<Text>().text == meno) return t.gameObject;
+        }
+        return null;
+    }
+
+    /// <summary>The load menu: pick the row, press Load.</summary>
+    void Nacitaj(string meno)
+    {
+        sl.load_menu_prid();
+        sl.vyznac_riadok(Riadok("load_menu", meno));
+        sl.load_lists(false);
+        Host.Frame();
+    }
+
+    /// <summary>The save menu: type the name, press Save.</summary>
+    void Uloz(string meno)
+    {
+        GameObject.Find("save_menu/level_name_inputfield").GetComponent<InputField>().text = meno;
+        sl.save_lists(false);
+        Host.Frame();
+    }
+
+    static vlastnosti_obj[] Objekty()
+    {
+        return GameObject.Find("editacia").GetComponentsInChildren<vlastnosti_obj>(true);
+    }
+
+    static GameObject Objekt(int id)
+    {
+        return Objekty().Single(v => v.vars.id == id).gameObject;
+    }
+
+    /// <summary>The text of one saved item, from its "name" line to the next item's.</summary>
+    static string Polozka(string json, string meno)
+    {
+        int i = json.IndexOf("\"name\": \"" + meno + "\"");
+        int k = json.IndexOf("\"name\":", i + 1);
+        return k < 0 ? json.Substring(i) : json.Substring(i, k - i);
+    }
+
+    /// <summary>Presses a handle at one world point, drags it to another and lets go.</summary>
+    static void Tahaj(GameObject handle, Vector3 od, Vector3 kam)
+    {
+        Host.MouseMove(Camera.main.WorldToScreenPoint(od));
+        Host.Mouse(handle, "OnMouseDown");
+        Host.MouseMove(Camera.main.WorldToScreenPoint(kam));
+        Host.Mouse(handle, "OnMouseDrag");
+        Host.Mouse(handle, "OnMouseUp");
+        Host.Frame();
+    }
+
+    static void Vyber(GameObject o)
+    {
+        Host.Mouse(o, "OnMouseDown");
+        Host.Mouse(o, "OnMouseUp");
+        Host.Frame();
+    }
+
+    [Fact]
+    public void Save_writes_the_header_and_the_items_with_each_types_keys_stripped()
+    {
+        Otvor();
+        Nacitaj("example 1");
+        Uloz("my level");
+
+        Assert.Equal("game saved as \nmy level", Info);
+        string[] riadky = File.ReadAllLines(cesta + "my level.json");
+        Assert.Equal(new[] { "//rating:5", "//played:0", "//author:game", "{", "    \"Items\": [" }, riadky.Take(5));
+        string json = string.Join("\n", riadky.Skip(3));
+        Assert.Equal(8, JsonHelper.FromJson<vars>(json).Length);
+        string hero = Polozka(json, "hero"), obj = Polozka(json, "object02"), j1 = Polozka(json, "joint01"), j2 = Polozka(json, "joint02");
+        foreach (string k in new[] { "background", "description" }) Assert.Contains("\"" + k + "\"", hero);
+        foreach (string k in new[] { "color", "staticc", "motor_speed", "text", "connected_body_id", "timer" }) Assert.DoesNotContain("\"" + k + "\"", hero);
+        foreach (string k in new[] { "color", "collide", "density", "group_number" }) Assert.Contains("\"" + k + "\"", obj);
+        foreach (string k in new[] { "use_motor", "limit_range", "connected_body_id", "text", "timer", "background" }) Assert.DoesNotContain("\"" + k + "\"", obj);
+        foreach (string k in new[] { "connected_body_id", "motor_torque", "timer" }) Assert.Contains("\"" + k + "\"", j1);
+        foreach (string k in new[] { "color", "limit_range", "motor2_speed", "description" }) Assert.DoesNotContain("\"" + k + "\"", j1);
+        foreach (string k in new[] { "limit_range", "motor2_speed" }) Assert.Contains("\"" + k + "\"", j2);
+        foreach (string k in new[] { "color", "use_motor", "motor_torque" }) Assert.DoesNotContain("\"" + k + "\"", j2);
+        Assert.True(File.Exists(cesta + "last_stand_here.json"));
+    }
+
+    [Fact]
+    public void Save_first_attaches_a_pending_joint_to_the_body_it_was_dropped_on()
+    {
+        Otvor();
+        Nacitaj("example 1");
+        GameObject joint = Objekt(4);
+        joint.GetComponent<vlastnosti_obj>().vars.connected_body_id = 0;
+        joint.transform.position = new Vector3(8.2f, -0.8f, 0);
+        Uloz("my level");
+
+        Assert.Same(Objekt(7).GetComponent<Rigidbody>(), joint.GetComponent<vlastnosti_obj>().connected_body);
+        Assert.Contains("\"connected_body_id\": 7", Polozka(File.ReadAllText(cesta + "my level.json"), "joint01"));
+    }
+
+    [Fact]
+    public void Load_rebuilds_the_objects_with_their_ids_joint_bodies_groups_and_background()
+    {
+        Otvor();
+        Nacitaj("example 1");
+
+        Assert.Equal(8, Objekty().Length);
+        GameObject doska = Objekt(3);
+        Assert.Equal("object01", doska.name);
+        Assert.Equal(new Vector3(4, 0.3f, 1), doska.transform.localScale);
+        Assert.Equal(0.9f, doska.GetComponent<SpriteRenderer>().color.r, 3);
+        Assert.Same(doska.GetComponent<Rigidbody>(), Objekt(4).GetComponent<vlastnosti_obj>().connected_body);
+        group_skript g = Objekt(5).GetComponent<group_skript>();
+        Assert.Equal(1, g.poradove_cislo);
+        Assert.Equal(new[] { Objekt(5), Objekt(6) }, g.objekty);
+        Assert.Null(Objekt(7).GetComponent<group_skript>());
+        drag_camera_skript drag = Camera.main.GetComponent<drag_camera_skript>();
+        Assert.Equal(9, drag.id);
+        Assert.Equal(2, drag.poradove_cislo_group);
+        Assert.Equal(new Vector3(-6, 0, 0), GameObject.Find("editacia/hero").transform.position);
+
+        Nacitaj("example 2");
+        Assert.Equal(8, Objekty().Length);
+        Transform pozadie = GameObject.Find("Canvas_pozadie").transform;
+        Assert.True(pozadie.Find("pozadie02").gameObject.activeSelf);
+        Assert.False(pozadie.Find("pozadie01").gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void Delete_removes_a_level_and_refuses_the_examples()
+    {
+        Otvor();
+        Uloz("my level");
+        sl.load_menu_prid();
+        sl.vyznac_riadok(Riadok("load_menu", "my level"));
+        sl.delete_file();
+
+        Assert.False(File.Exists(cesta + "my level.json"));
+        Assert.Equal("file deleted", Info);
+        Host.Run(0.5f);
+        Assert.Null(Riadok("load_menu", "my level"));
+
+        sl.vyznac_riadok(Riadok("load_menu", "example 1"));
+        sl.delete_file();
+        Assert.Equal("this file can not \nbe deleted!", Info);
+        Assert.True(File.Exists(cesta + "example 1.json"));
+    }
+
+    [Fact]
+    public void New_level_clears_all_but_the_hero()
+    {
+        Otvor();
+        Nacitaj("example 1");
+        Vyber(Objekt(3));
+        sl.otazka_new_level_prid();
+        sl.new_level();
+        Host.Frame();
+
+        Assert.Equal("hero", Assert.Single(Objekty()).name);
+        Assert.Equal(new Vector3(-4, 0, 0), GameObject.Find("editacia/hero").transform.position);
+        Assert.False(GameObject.Find("new_btn").transform.Find("otazka_new_level").gameObject.activeSelf);
+        Assert.Null(drag_camera_skript.selected);
+    }
+
+    [Fact]
+    public void A_click_selects_an_object_and_the_scale_handle_scales_it_by_the_drag_ratio()
+    {
+        Otvor();
+        Nacitaj("example 1");
+        GameObject doska = Objekt(3);
+        Vyber(doska);
+
+        Assert.Same(doska, drag_camera_skript.selected);
+        Assert.Equal("obdlznik2", doska.transform.parent.name);
+        Assert.True(Camera.main.GetComponent<drag_camera_skript>().obdlznik.activeSelf);
+        GameObject handle = GameObject.Find("ikony/ikona_move/ikona_right");
+        Vector3 stred = doska.transform.position, roh = handle.transform.position;
+        Assert.True((roh - new Vector3(5, 0.65f, 0)).magnitude < 1e-4f);
+        Tahaj(handle, roh, stred + (roh - stred) * 1.5f);
+
+        Assert.Equal(6, doska.transform.localScale.x, 3);
+        Assert.Equal(0.45f, doska.transform.localScale.y, 3);
+        Assert.True((stred - doska.transform.position).magnitude < 1e-4f);
+        Assert.Equal("editacia", doska.transform.parent.name);
+        Assert.Null(drag_camera_skript.selected);
+    }
+
+    [Fact]
+    public void Scaling_stops_at_001_keeps_the_ratio_where_set_and_the_handles_keep_their_screen_size()
+    {
+        Otvor();
+        Nacitaj("example 1");
+        GameObject doska = Objekt(3), gula = Objekt(5);
+        Vyber(doska);
+        GameObject handle = GameObject.Find("ikony/ikona_move/ikona_right");
+        Vector3 roh = handle.transform.position;
+        Tahaj(handle, roh, doska.transform.position + (roh - doska.transform.position) * 0.0001f);
+        Assert.Equal(0.01f, doska.transform.localScale.x, 4);
+        Assert.Equal(0.01f, doska.transform.localScale.y, 4);
+
+        // The ball keeps its ratio: the larger factor wins on both axes.
+        Vyber(gula);
+        roh = handle.transform.position;
+        Vector3 d = roh - gula.transform.position;
+        Tahaj(handle, roh, gula.transform.position + new Vector3(d.x * 2, d.y * 1.5f, 0));
+        Assert.Equal(2, gula.transform.localScale.x, 3);
+        Assert.Equal(2, gula.transform.localScale.y, 3);
+
+        Vyber(gula);
+        Transform ikona = GameObject.Find("ikony/ikona_move").transform;
+        float velkost = ikona.localScale.x;
+        Camera.main.orthographicSize *= 2;
+        Host.Frame();
+        Assert.Equal(velkost * 2, ikona.localScale.x, 3);
+
+        // The rotation handle turns the selection by the angle the mouse sweeps about its centre.
+        GameObject rotate = GameObject.Find("ikony/ikona_rotate");
+        rotate_object_skript r = rotate.GetComponent<rotate_object_skript>();
+        Vector3 s = gula.transform.position;
+        Host.MouseMove(Camera.main.WorldToScreenPoint(s + Vector3.up));
+        Host.Mouse(rotate, "OnMouseDown");
+        Assert.True(r.rotacia_stlacena);
+        Host.MouseMove(Camera.main.WorldToScreenPoint(s - Vector3.right));
+        Host.Mouse(rotate, "OnMouseDrag");
+        Host.Mouse(rotate, "OnMouseUp");
+        Assert.False(r.rotacia_stlacena);
+        Assert.Equal(90, gula.transform.eulerAngles.z, 2);
+    }
+
+    [Fact]
+    public void Test_click_autosaves_and_test_level_builds_the_level_after_the_loading_scene()
+    {
+        Otvor();
+        Nacitaj("example 1");
+        List<string> sceny = new List<string>();
+        Host.SceneChanged += s => sceny.Add(s);
+        Host.Run(2.5f);
+        sl.test_click();
+
+        Assert.True(Host.RunUntil(() => GameObject.Find("panko") != null, 15));
+        Assert.Equal(new[] { "_scene_medzi", "test_level" }, sceny);
+        Assert.True(File.Exists(cesta + "last_stand_here.json"));
+        Assert.Equal(new Vector3(-6, 0, 0), GameObject.Find("panko").transform.position);
+        Transform editacia = GameObject.Find("editacia").transform;
+        HingeJoint hj = Assert.Single(editacia.GetComponentsInChildren<HingeJoint>());
+        Assert.True(hj.useMotor);
+        Assert.Equal(20000, hj.motor.force);
+        Assert.Equal(30, hj.motor.targetVelocity);
+        Assert.Equal(3, hj.GetComponent<timer_radial_skript>().perioda);
+        ConfigurableJoint cj = Assert.Single(editacia.GetComponentsInChildren<ConfigurableJoint>());
+        Assert.Equal(2, cj.connectedBody.GetComponent<timer_linear_skript>().perioda);
+        Assert.Equal(2, editacia.GetComponentsInChildren<FixedJoint>().Length);
+        Assert.Empty(editacia.GetComponentsInChildren<mys_detektor>(true));
+    }
+
+    [Fact]
+    public void Save_refuses_empty_and_reserved_names()
+    {
+        Otvor();
+        foreach (string meno in new[] { "", " level", "/level" })
+        {
+            Uloz(meno);
+            Assert.Equal("type the name!", Info);
+        }
+        foreach (string meno in new[] { "example 1", "example 2", "last_stand_here" })
+        {
+            Uloz(meno);
+            Assert.Equal("this file can not \nbe overwritten!", Info);
+        }
+        Assert.Equal(new[] { "example 1.json", "example 2.json" }, Directory.GetFiles(cesta).Select(Path.GetFileName).OrderBy(f => f));
+        Assert.Equal(Resources.Load<TextAsset>("example 1").text, File.ReadAllText(cesta + "example 1.json"));
+    }
+
+    [Fact]
+    public void A_file_that_does_not_parse_gives_invalid_file_and_no_selection_loads_nothing()
+    {
+        Otvor();
+        File.WriteAllText(cesta + "bad.json", "//author:x\nnot a level");
+        Nacitaj("bad");
+        Assert.Equal("invalid file", Info);
+
+        sl.odznac_riadok();
+        Host.Run(0.1f);
+        sl.load_lists(false);
+        Assert.Equal("no file selected", Info);
+    }
+
+    [Fact]
+    public void The_lists_show_each_files_header_and_never_the_autosave()
+    {
+        Otvor();
+        Uloz("my level");
+        sl.load_menu_prid();
+
+        GameObject r = Riadok("load_menu", "example 2");
+        Assert.Equal("game", r.transform.Find("author/txt").GetComponent<Text>().text);
+        Assert.Equal("5", r.transform.Find("rating/txt").GetComponent<Text>().text);
+        Assert.Equal("0", r.transform.Find("play_count/txt").GetComponent<Text>().text);
+        Assert.Equal("player", Riadok("load_menu", "my level").transform.Find("author/txt").GetComponent<Text>().text);
+        Assert.Null(Riadok("load_menu", "last_stand_here"));
+        sl.load_menu_odid();
+        sl.save_menu_prid();
+        Assert.NotNull(Riadok("save_menu", "my level"));
+        Assert.Null(Riadok("save_menu", "last_stand_here"));
+    }
+
+    [Fact]
+    public void A_restart_restores_the_autosave_and_copies_missing_examples_back_keeping_edited_ones()
+    {
+        Otvor();
+        Nacitaj("example 1");
+        Uloz("my level");
+        File.Delete(cesta + "example 1.json");
+        File.WriteAllText(cesta + "example 2.json", "edited");
+
+        Otvor();
+        Assert.Equal(8, Objekty().Length);
+        Assert.Equal(Resources.Load<TextAsset>("example 1").text, File.ReadAllText(cesta + "example 1.json"));
+        Assert.Equal("edited", File.ReadAllText(cesta + "example 2.json"));
+    }
+}
