@@ -183,11 +183,35 @@ public class admobdemo : MonoBehaviour
 	}
 	public static void nacitaj_rewarded()
 	{
+		// Nothing happens until Start has taken the rewarded video instance.
+		if (rewardBasedVideo == null) return;
+		if (rewardBasedVideo.IsLoaded()) return;
 
+		if(!testovanie_admob)
+		{
+			AdRequest request = new AdRequest.Builder().Build();
+			rewardBasedVideo.LoadAd(request, rewarded_id);
+		}
+		else
+		{
+			AdRequest request = new AdRequest.Builder()
+				.AddTestDevice("SIMULATOR")
+				.AddTestDevice(device_id_admob)
+				.Build();
+			rewardBasedVideo.LoadAd(request, rewarded_id);
+		}
 	}
 	public void ukaz_rewarded()
 	{
-
+		// A video not ready yet is only requested; the next call can show it.
+		if (rewardBasedVideo != null && rewardBasedVideo.IsLoaded())
+		{
+			rewardBasedVideo.Show();
+		}
+		else
+		{
+			nacitaj_rewarded();
+		}
 	}
 	public static void HandleInterstitialLoaded(object sender, EventArgs args)
 	{
