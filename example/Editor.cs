@@ -24,41 +24,41 @@ public static class Editor
     /// </summary>
     public static void LevelEditor()
     {
-        GameObject cam = Node("Main Camera", null, 0, 0, -10);
+        GameObject cam = Scenes.Node("Main Camera", null, 0, 0, -10);
         cam.tag = "MainCamera";
         cam.AddComponent<Camera>();
         drag_camera_skript drag = cam.AddComponent<drag_camera_skript>();
 
-        Transform editacia = Node("editacia", null, 0, 0).transform;
-        GameObject hero = Node("hero", editacia, -4, 0);
+        Transform editacia = Scenes.Node("editacia", null, 0, 0).transform;
+        GameObject hero = Scenes.Node("hero", editacia, -4, 0);
         hero.AddComponent<SpriteRenderer>();
         hero.AddComponent<BoxCollider>();
         hero.AddComponent<mys_detektor>();
         hero.AddComponent<vlastnosti_obj>().vars.name = "hero";
 
         // The rectangle is a unit box scaled to the selection; its corners carry the scale handles.
-        GameObject obdlznik = Node("obdlznik", editacia, 0, 0);
+        GameObject obdlznik = Scenes.Node("obdlznik", editacia, 0, 0);
         obdlznik.AddComponent<SpriteRenderer>();
         obdlznik.AddComponent<BoxCollider>();
-        Node("edge_right", obdlznik.transform, 0.5f, 0.5f);
-        Node("edge_left", obdlznik.transform, -0.5f, -0.5f);
+        Scenes.Node("edge_right", obdlznik.transform, 0.5f, 0.5f);
+        Scenes.Node("edge_left", obdlznik.transform, -0.5f, -0.5f);
         obdlznik.SetActive(false);
         drag.obdlznik = obdlznik;
         // scale_object_skript sizes its helper by the drag ratio / 100, so the holder is 100 wide.
-        Node("obdlznik2", editacia, 0, 0).transform.localScale = new Vector3(100, 100, 1);
+        Scenes.Node("obdlznik2", editacia, 0, 0).transform.localScale = new Vector3(100, 100, 1);
 
-        Transform ikony = Node("ikony", null, 0, 0).transform;
-        GameObject move = Node("ikona_move", ikony, 0, 0);
+        Transform ikony = Scenes.Node("ikony", null, 0, 0).transform;
+        GameObject move = Scenes.Node("ikona_move", ikony, 0, 0);
         move.AddComponent<SpriteRenderer>();
         move.AddComponent<velkost_podla_kamery>().koef = 5;
         foreach (string meno in new[] { "ikona_right", "ikona_left" })
         {
-            GameObject handle = Node(meno, move.transform, 0, 0);
+            GameObject handle = Scenes.Node(meno, move.transform, 0, 0);
             handle.AddComponent<SpriteRenderer>();
             handle.AddComponent<BoxCollider>();
             handle.AddComponent<scale_object_skript>();
         }
-        GameObject rotate = Node("ikona_rotate", ikony, 0, 0);
+        GameObject rotate = Scenes.Node("ikona_rotate", ikony, 0, 0);
         rotate.AddComponent<SpriteRenderer>();
         rotate.AddComponent<SphereCollider>();
         rotate.AddComponent<rotate_object_skript>();
@@ -69,22 +69,22 @@ public static class Editor
         Menu();
         Pozadia();
 
-        Transform canvas = Node("Canvas", null, 0, 0).transform;
-        Rect("properties01", canvas);
+        Transform canvas = Scenes.Node("Canvas", null, 0, 0).transform;
+        Scenes.Rect("properties01", canvas);
         RectTransform save = Panel("save_menu", "save_pozadie", canvas);
-        Ui<InputField>("level_name_inputfield", save);
-        Ui<InputField>("description_inputfield", save);
-        Rect("save_level", save);
-        Rect("delete_btn", save);
+        Scenes.Ui<InputField>("level_name_inputfield", save);
+        Scenes.Ui<InputField>("description_inputfield", save);
+        Scenes.Rect("save_level", save);
+        Scenes.Rect("delete_btn", save);
         RectTransform load = Panel("load_menu", "load_pozadie", canvas);
-        Rect("load_btn", load);
-        Rect("delete_btn", load);
-        Rect("background_menu", canvas).anchoredPosition = new Vector2(-2000, 0);
-        RectTransform info = Rect("info_load", canvas);
+        Scenes.Rect("load_btn", load);
+        Scenes.Rect("delete_btn", load);
+        Scenes.Rect("background_menu", canvas).anchoredPosition = new Vector2(-2000, 0);
+        RectTransform info = Scenes.Rect("info_load", canvas);
         info.anchoredPosition = new Vector2(0, 100);
-        Ui<TextMeshProUGUI>("textik", info);
-        Rect("otazka_new_level", Rect("new_btn", canvas));
-        Ui<Image>("zakrytie", Node("Canvas_zakrytie", null, 0, 0).transform);
+        Scenes.Ui<TextMeshProUGUI>("textik", info);
+        Scenes.Rect("otazka_new_level", Scenes.Rect("new_btn", canvas));
+        Scenes.Ui<Image>("zakrytie", Scenes.Node("Canvas_zakrytie", null, 0, 0).transform);
         new GameObject("EventSystem").AddComponent<EventSystem>();
 
         // Last, so its Start finds the objects above.
@@ -100,27 +100,27 @@ public static class Editor
     public static void TestLevel()
     {
         Host.RegisterPrefab("panko", () => Hero.Build(Vector3.zero));
-        GameObject cam = Node("Main Camera", null, 0, 0, -10);
+        GameObject cam = Scenes.Node("Main Camera", null, 0, 0, -10);
         cam.tag = "MainCamera";
         cam.AddComponent<Camera>();
         cam.AddComponent<Awesome2DCamera>().enabled = false;
         cam.AddComponent<set_cursor>();
-        Node("bordel", null, 0, 0);
+        Scenes.Node("bordel", null, 0, 0);
         Menu();
         Pozadia();
-        Hero.BuildControls(Node("Canvas", null, 0, 0).transform);
-        Node("editacia", null, 0, 0).AddComponent<test_level>();
+        Hero.BuildControls(Scenes.Node("Canvas", null, 0, 0).transform);
+        Scenes.Node("editacia", null, 0, 0).AddComponent<test_level>();
     }
 
     /// <summary>The object menu: its camera and a "&lt;name&gt;_menu" template of each kind, kinematic while edited.</summary>
     static void Menu()
     {
-        Transform menu = Node("menu", null, 30, 0).transform;
-        Node("menu_camera", menu, 30, 0, -10).AddComponent<Camera>();
+        Transform menu = Scenes.Node("menu", null, 30, 0).transform;
+        Scenes.Node("menu_camera", menu, 30, 0, -10).AddComponent<Camera>();
         float y = 3;
         foreach (string druh in druhy)
         {
-            GameObject t = Node(druh + "_menu", menu, 30, y--);
+            GameObject t = Scenes.Node(druh + "_menu", menu, 30, y--);
             t.AddComponent<SpriteRenderer>();
             t.AddComponent<mys_detektor>();
             vlastnosti_obj v = t.AddComponent<vlastnosti_obj>();
@@ -148,47 +148,27 @@ public static class Editor
             if (druh == "joint02")
             {
                 t.AddComponent<Rigidbody>().isKinematic = true;
-                Node("obr_limit_lower", t.transform, 30, y).AddComponent<SpriteRenderer>();
-                Node("obr_limit_upper", t.transform, 30, y + 1).AddComponent<SpriteRenderer>();
+                Scenes.Node("obr_limit_lower", t.transform, 30, y).AddComponent<SpriteRenderer>();
+                Scenes.Node("obr_limit_upper", t.transform, 30, y + 1).AddComponent<SpriteRenderer>();
             }
         }
     }
 
     static void Pozadia()
     {
-        Transform pozadie = Node("Canvas_pozadie", null, 0, 0).transform;
-        foreach (string p in new[] { "pozadie01", "pozadie02", "pozadie03" }) Ui<Image>(p, pozadie);
+        Transform pozadie = Scenes.Node("Canvas_pozadie", null, 0, 0).transform;
+        foreach (string p in new[] { "pozadie01", "pozadie02", "pozadie03" }) Scenes.Ui<Image>(p, pozadie);
     }
 
     /// <summary>A file panel off screen: its backdrop, the "no_files" note and the row template under scrollrect/grid.</summary>
     static RectTransform Panel(string name, string pozadie, Transform canvas)
     {
-        RectTransform panel = Rect(name, canvas);
+        RectTransform panel = Scenes.Rect(name, canvas);
         panel.anchoredPosition = new Vector2(-2000, 0);
-        Ui<Image>(pozadie, panel);
-        Rect("no_files", panel);
-        Transform riadok = Rect("riadok", Rect("grid", Rect("scrollrect", panel)));
-        foreach (string stlpec in new[] { "filename", "author", "rating", "play_count", "created" }) Ui<Text>("txt", Rect(stlpec, riadok));
+        Scenes.Ui<Image>(pozadie, panel);
+        Scenes.Rect("no_files", panel);
+        Transform riadok = Scenes.Rect("riadok", Scenes.Rect("grid", Scenes.Rect("scrollrect", panel)));
+        foreach (string stlpec in new[] { "filename", "author", "rating", "play_count", "created" }) Scenes.Ui<Text>("txt", Scenes.Rect(stlpec, riadok));
         return panel;
-    }
-
-    static GameObject Node(string name, Transform parent, float x, float y, float z = 0)
-    {
-        GameObject go = new GameObject(name);
-        go.transform.SetParent(parent, false);
-        go.transform.position = new Vector3(x, y, z);
-        return go;
-    }
-
-    static RectTransform Rect(string name, Transform parent)
-    {
-        GameObject go = new GameObject(name, typeof(RectTransform));
-        go.transform.SetParent(parent, false);
-        return (RectTransform)go.transform;
-    }
-
-    static T Ui<T>(string name, Transform parent) where T : Component
-    {
-        return Rect(name, parent).gameObject.AddComponent<T>();
     }
 }

@@ -46,9 +46,9 @@ public static class Hero
     static readonly string[] zvuky = { "krvacanie01", "bolest01", "kost01", "striekanie01", "krok01", "arrow01" };
 
     /// <summary>
-    /// Builds "panko": ragdoll_panko (move_controller_script, Rigidbody, CapsuleCollider, Animator,
-    /// pankoControllerScript) with the fourteen parts under it, the animated skeleton the joints
-    /// follow, and the containers "udy" (torn-off limbs) and "guts_v_pankovi". Returns the root.
+    /// Builds "panko": ragdoll_panko (move_controller_script, Rigidbody, CapsuleCollider) with the
+    /// fourteen parts under it, the animated skeleton the joints follow (Animator and
+    /// pankoControllerScript, which receives the animation events), and the containers "udy" (torn-off limbs) and "guts_v_pankovi". Returns the root.
     /// </summary>
     public static GameObject Build(Vector3 position)
     {
@@ -61,13 +61,13 @@ public static class Hero
         CapsuleCollider cap = rag.AddComponent<CapsuleCollider>();
         cap.center = new Vector3(0, -1.88f, 0);
         cap.height = 3.8f;
-        Animator anim = rag.AddComponent<Animator>();
-        rag.AddComponent<pankoControllerScript>();
         move_controller_script mcs = rag.AddComponent<move_controller_script>();
         GameObject cupacik = Child(rag, "cupacik", new Vector3(0, -2, 0));
         cupacik.AddComponent<BoxCollider>();
         cupacik.SetActive(false);
         GameObject animacia = Child(rag, "animacia", Vector3.zero);
+        Animator anim = animacia.AddComponent<Animator>();
+        animacia.AddComponent<pankoControllerScript>();
         Child(panko, "udy", Vector3.zero);
         Child(panko, "guts_v_pankovi", Vector3.zero);
 

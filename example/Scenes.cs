@@ -132,7 +132,7 @@ public static class Scenes
         Ui<Image>("zakrytie", Node("Canvas_zakrytie", null, 0, 0).transform);
     }
 
-    static GameObject Node(string name, Transform parent, float x, float y, float z = 0)
+    internal static GameObject Node(string name, Transform parent, float x, float y, float z = 0)
     {
         GameObject go = new GameObject(name);
         go.transform.SetParent(parent, false);
@@ -150,14 +150,14 @@ public static class Scenes
         return go;
     }
 
-    static RectTransform Rect(string name, Transform parent)
+    internal static RectTransform Rect(string name, Transform parent)
     {
         GameObject go = new GameObject(name, typeof(RectTransform));
         go.transform.SetParent(parent, false);
         return (RectTransform)go.transform;
     }
 
-    static T Ui<T>(string name, Transform parent) where T : Component
+    internal static T Ui<T>(string name, Transform parent) where T : Component
     {
         return Rect(name, parent).gameObject.AddComponent<T>();
     }

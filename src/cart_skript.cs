@@ -1,23 +1,23 @@
 using UnityEngine;
 
 /// <summary>
-/// Cart: the rider gets on and off it.
+/// Cart: the rider gets on and off it as on the bike (bike_skript), plus a broken wheel
+/// (bike_rozbity, set by napatie_cart) keeps the rider from getting on again.
 /// </summary>
-public class cart_skript : MonoBehaviour
+public class cart_skript : bike_skript
 {
-    /// <summary>
-    /// A rider is on the vehicle.
-    /// </summary>
-    public bool obsadeny;
     /// <summary>
     /// A wheel joint broke.
     /// </summary>
     [HideInInspector] public bool bike_rozbity;
 
-    /// <summary>
-    /// Gets the rider off the vehicle.
-    /// </summary>
-    public void vysadni_z_biku()
+    protected override string meno_vozidla()
     {
+        return "cart";
+    }
+
+    protected override bool rozbity()
+    {
+        return bike_rozbity;
     }
 }

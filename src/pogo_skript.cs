@@ -225,6 +225,8 @@ public class pogo_skript : MonoBehaviour
         {
             if (ovladanie.pose_down && _ovladanie.pose_btn_vyfarbeny)
             {
+                // Used up like the mounting press; left set, it mounted again once the 2 s lock ended.
+                ovladanie.pose_down = false;
                 vysadni_z_biku();
                 return;
             }
