@@ -348,19 +348,19 @@ public class IkonaTests
     [Fact]
     public void Served_icon_shows_one_other_app_and_its_click_opens_the_store()
     {
-        Servuj("com.aldelio.ragdollgame<50>", "com.aldelio.shortlife<50>", "more_games");
+        Servuj("com.example.ragdollgame<50>", "com.example.other<50>", "more_games");
         ikona_skript ik = Ikona();
         Assert.False(ik.GetComponent<Image>().enabled);
-        Assert.Equal("com.aldelio.shortlife<50>", Ukazana(ik));
+        Assert.Equal("com.example.other<50>", Ukazana(ik));
         Assert.True(ik.transform.Find("ikona_nacitana/more_games").gameObject.activeSelf);
         ik.ikona_click();
-        Assert.Equal("market://details?id=com.aldelio.shortlife", Application.lastOpenedURL);
+        Assert.Equal("market://details?id=com.example.other", Application.lastOpenedURL);
     }
 
     [Fact]
     public void Sub_icons_come_by_weight_and_this_apps_own_turn_goes_to_the_next()
     {
-        Servuj("com.a.x<30>", "com.aldelio.ragdollgame<40>", "com.a.y<30>");
+        Servuj("com.a.x<30>", "com.example.ragdollgame<40>", "com.a.y<30>");
         int x = 0;
         for (int i = 0; i < 400; i++)
         {
