@@ -8,7 +8,7 @@ public static class AppsFlyer
 {
     public static void trackRichEvent(string eventName, Dictionary<string, string> eventValues)
     {
-        string values = eventValues == null ? "" : string.Join(", ", eventValues.Select(kv => kv.Key + "=" + kv.Value));
+        string values = string.Join(", ", eventValues.Select(kv => kv.Key + "=" + kv.Value));
         Debug.Log("AppsFlyer event: " + eventName + " {" + values + "}");
     }
 }

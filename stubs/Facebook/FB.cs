@@ -11,10 +11,9 @@ namespace Facebook.Unity
             get { return false; }
         }
 
-        /// <summary>Drops the event while the SDK is not initialised, which is always here.</summary>
-        public static void LogAppEvent(string logEvent, float? valueToSum = null, Dictionary<string, object> parameters = null)
+        /// <summary>Drops the event: the SDK is never initialised here.</summary>
+        public static void LogAppEvent(string logEvent, float? valueToSum, Dictionary<string, object> parameters)
         {
-            if (!IsInitialized) return;
         }
     }
 }

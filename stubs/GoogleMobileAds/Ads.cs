@@ -3,28 +3,23 @@
 // raises (closed for an interstitial, rewarded then closed for a rewarded video); a banner
 // remembers whether it is shown.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
 {
     public class AdRequest
     {
-        internal List<string> testDevices;
-
+        /// <summary>Test devices make no difference here: no ad is real.</summary>
         public class Builder
         {
-            List<string> testDevices = new List<string>();
-
             public Builder AddTestDevice(string deviceId)
             {
-                testDevices.Add(deviceId);
                 return this;
             }
 
             public AdRequest Build()
             {
-                return new AdRequest { testDevices = new List<string>(testDevices) };
+                return new AdRequest();
             }
         }
     }
@@ -36,19 +31,16 @@ namespace GoogleMobileAds.Api
 
     public enum AdPosition
     {
-        Bottom,
-        Top
+        Bottom
     }
 
     public class AdFailedToLoadEventArgs : EventArgs
     {
-        public string Message { get; set; }
+        public string Message { get; }
     }
 
     public class Reward : EventArgs
     {
-        public string Type { get; set; }
-        public double Amount { get; set; }
     }
 
     public class InterstitialAd
@@ -129,14 +121,14 @@ namespace GoogleMobileAds.Api
             if (!loaded) return;
             loaded = false;
             Debug.Log("Rewarded video shown: " + adUnitId);
-            OnAdRewarded?.Invoke(this, new Reward { Type = "reward", Amount = 1 });
+            OnAdRewarded?.Invoke(this, new Reward());
             OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
     }
 
     public class BannerView
     {
-        /// <summary>Whether the banner is on screen: after LoadAd or Show, until Hide or Destroy.</summary>
+        /// <summary>Whether the banner is on screen: after LoadAd or Show, until Hide.</summary>
         public bool IsShown { get; private set; }
 
         public BannerView(string adUnitId, AdSize adSize, AdPosition position)
@@ -154,11 +146,6 @@ namespace GoogleMobileAds.Api
         }
 
         public void Hide()
-        {
-            IsShown = false;
-        }
-
-        public void Destroy()
         {
             IsShown = false;
         }

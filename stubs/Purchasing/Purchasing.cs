@@ -30,7 +30,7 @@ namespace UnityEngine.Purchasing
         internal StoreController(IStoreListener listener, string[] productIds)
         {
             this.listener = listener;
-            products = new HashSet<string>(productIds ?? new string[0]);
+            products = new HashSet<string>(productIds);
         }
 
         /// <summary>Buys a product: ProcessPurchase when paid, else OnPurchaseFailed with the reason.</summary>

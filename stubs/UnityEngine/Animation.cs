@@ -1,29 +1,19 @@
 // Stand-in for Unity's animation and effects types (Unity engine): Animator, AnimatorStateInfo,
 // Animation, AnimationClip, WrapMode, ParticleSystem, plus SystemInfo and LayerMask. State only:
 // nothing moves. An Animator remembers the state last played; an Animation plays its clip for the
-// clip's length (scaled time) unless it loops; a ParticleSystem plays until Stop.
-using System;
+// clip's length (scaled time); a ParticleSystem, played with the ones on its children, stays playing.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public enum WrapMode
     {
-        Default = 0,
-        Once = 1,
-        Clamp = 1,
-        Loop = 2,
-        PingPong = 4,
-        ClampForever = 8
+        Once = 1
     }
 
     public class AnimationClip : Object
     {
         public float length { get; private set; }
-
-        public AnimationClip()
-        {
-        }
 
         public AnimationClip(string name, float length)
         {
@@ -47,8 +37,7 @@ namespace UnityEngine
         {
             get
             {
-                bool ends = wrapMode == WrapMode.Default || wrapMode == WrapMode.Once;
-                if (playing && ends && clip != null && Time.time - startedAt >= clip.length) playing = false;
+                if (playing && clip != null && Time.time - startedAt >= clip.length) playing = false;
                 return playing;
             }
         }
@@ -61,24 +50,16 @@ namespace UnityEngine
             playCount++;
             return true;
         }
-
-        public void Stop()
-        {
-            playing = false;
-        }
     }
 
     public struct AnimatorStateInfo
     {
         string state;
 
-        internal AnimatorStateInfo(string state, float normalizedTime)
+        internal AnimatorStateInfo(string state)
         {
             this.state = state;
-            this.normalizedTime = normalizedTime;
         }
-
-        public float normalizedTime { get; private set; }
 
         static string Short(string s)
         {
@@ -95,19 +76,17 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         string state;
-        float stateTime;
 
         public float speed { get; set; } = 1;
 
-        public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
+        public void Play(string stateName)
         {
             state = stateName;
-            stateTime = float.IsInfinity(normalizedTime) ? 0 : normalizedTime;
         }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
-            return new AnimatorStateInfo(state, stateTime);
+            return new AnimatorStateInfo(state);
         }
     }
 
@@ -115,27 +94,15 @@ namespace UnityEngine
     {
         bool playing;
 
-        /// <summary>Plays so far: for tests.</summary>
-        public int playCount;
-
         public bool isPlaying
         {
             get { return playing; }
         }
 
-        /// <summary>Plays this system and, by default, the ones on its children.</summary>
-        public void Play(bool withChildren = true)
+        /// <summary>Plays this system and the ones on its children.</summary>
+        public void Play()
         {
-            foreach (ParticleSystem ps in withChildren ? GetComponentsInChildren<ParticleSystem>() : new[] { this })
-            {
-                ps.playing = true;
-                ps.playCount++;
-            }
-        }
-
-        public void Stop(bool withChildren = true)
-        {
-            foreach (ParticleSystem ps in withChildren ? GetComponentsInChildren<ParticleSystem>() : new[] { this }) ps.playing = false;
+            foreach (ParticleSystem ps in GetComponentsInChildren<ParticleSystem>()) ps.playing = true;
         }
     }
 
@@ -153,20 +120,9 @@ namespace UnityEngine
             { "poda", 8 }, { "bike", 9 }
         };
 
-        public int value;
-
         public static int NameToLayer(string layerName)
         {
             return layers.TryGetValue(layerName, out int l) ? l : -1;
-        }
-
-        public static string LayerToName(int layer)
-        {
-            foreach (KeyValuePair<string, int> kv in layers)
-            {
-                if (kv.Value == layer) return kv.Key;
-            }
-            return "";
         }
     }
 }

@@ -1,7 +1,6 @@
 // Stand-in for Unity's audio (Unity engine): AudioSource, AudioClip, AudioListener and
 // UnityEngine.Audio's AudioMixer. State only: no sound is made. A source plays until Stop, or until
-// its clip's length has passed in real time (pitch-scaled) when not looping; playCount counts plays.
-// playOnAwake is kept but does not start playing by itself.
+// its clip's length has passed in real time (pitch-scaled); playCount counts plays.
 using System;
 using System.Collections.Generic;
 
@@ -10,10 +9,6 @@ namespace UnityEngine
     public class AudioClip : Object
     {
         public float length { get; private set; }
-
-        AudioClip()
-        {
-        }
 
         public AudioClip(string name, float length)
         {
@@ -24,13 +19,12 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        float vol = 1, startedAt;
-        bool playing, paused;
+        float startedAt;
+        bool playing;
 
         public AudioClip clip { get; set; }
         public bool mute { get; set; }
-        public bool loop { get; set; }
-        public bool playOnAwake { get; set; } = true;
+        public float volume { get; set; } = 1;
         public float pitch { get; set; } = 1;
 
         /// <summary>Plays (Play and PlayOneShot) so far: for tests.</summary>
@@ -39,30 +33,23 @@ namespace UnityEngine
         /// <summary>The clip of the last PlayOneShot: for tests.</summary>
         public AudioClip lastOneShot;
 
-        public float volume
-        {
-            get { return vol; }
-            set { vol = Mathf.Clamp01(value); }
-        }
-
         public bool isPlaying
         {
             get
             {
-                if (playing && !loop && clip != null && (Time.unscaledTime - startedAt) * Math.Abs(pitch) >= clip.length) playing = false;
-                return playing && !paused;
+                if (playing && clip != null && (Time.unscaled - startedAt) * Math.Abs(pitch) >= clip.length) playing = false;
+                return playing;
             }
         }
 
         public void Play()
         {
             playing = true;
-            paused = false;
-            startedAt = Time.unscaledTime;
+            startedAt = Time.unscaled;
             playCount++;
         }
 
-        public void PlayOneShot(AudioClip clip, float volumeScale = 1)
+        public void PlayOneShot(AudioClip clip)
         {
             lastOneShot = clip;
             playCount++;
@@ -70,33 +57,13 @@ namespace UnityEngine
 
         public void Stop()
         {
-            playing = paused = false;
-        }
-
-        public void Pause()
-        {
-            paused = true;
-        }
-
-        public void UnPause()
-        {
-            paused = false;
+            playing = false;
         }
     }
 
     public static class AudioListener
     {
         public static float volume = 1;
-        public static bool pause;
-
-        static AudioListener()
-        {
-            Host.AddReset(() =>
-            {
-                volume = 1;
-                pause = false;
-            });
-        }
     }
 }
 
@@ -106,10 +73,6 @@ namespace UnityEngine.Audio
     public class AudioMixer : Object
     {
         Dictionary<string, float> values = new Dictionary<string, float>();
-
-        AudioMixer()
-        {
-        }
 
         public AudioMixer(string name)
         {

@@ -52,26 +52,15 @@ namespace UnityEngine
             return name + " (" + GetType().Name + ")";
         }
 
+        /// <summary>Destroys at the end of the frame.</summary>
         public static void Destroy(Object o)
         {
-            Destroy(o, 0);
-        }
-
-        public static void Destroy(Object o, float t)
-        {
-            if (!o) return;
-            if (t > 0) Host.DestroyLater(o, Time.time + t);
-            else Host.pendingDestroy.Add(o);
+            if (o) Host.pendingDestroy.Add(o);
         }
 
         public static void DestroyObject(Object o)
         {
             Destroy(o);
-        }
-
-        public static void DestroyImmediate(Object o)
-        {
-            Host.DestroyNow(o);
         }
 
         public static void DontDestroyOnLoad(Object o)
@@ -98,11 +87,6 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             return (T)Host.Copy(original, null, true, position, rotation);
-        }
-
-        public static Object FindObjectOfType(Type t)
-        {
-            return FindObjectsOfType(t).FirstOrDefault();
         }
 
         public static T FindObjectOfType<T>() where T : Object
@@ -167,11 +151,6 @@ namespace UnityEngine
             get { return trans; }
         }
 
-        public GameObject gameObject
-        {
-            get { return this; }
-        }
-
         public bool activeSelf
         {
             get { return selfActive; }
@@ -208,21 +187,6 @@ namespace UnityEngine
             return tag == t;
         }
 
-        internal void ReplaceTransform(Transform t)
-        {
-            Transform old = trans;
-            t.go = this;
-            t.localPositionV = old.localPositionV;
-            t.localRotationQ = old.localRotationQ;
-            t.localScaleV = old.localScaleV;
-            t.parentT = old.parentT;
-            t.children = old.children;
-            foreach (Transform ch in t.children) ch.parentT = t;
-            if (old.parentT != null) old.parentT.children[old.parentT.children.IndexOf(old)] = t;
-            components[components.IndexOf(old)] = t;
-            trans = t;
-        }
-
         public T AddComponent<T>() where T : Component
         {
             return (T)AddComponent(typeof(T));
@@ -230,11 +194,6 @@ namespace UnityEngine
 
         public Component AddComponent(Type t)
         {
-            if (t == typeof(RectTransform))
-            {
-                if (!(trans is RectTransform)) ReplaceTransform(new RectTransform());
-                return trans;
-            }
             Component c = (Component)Activator.CreateInstance(t, true);
             c.go = this;
             components.Add(c);
@@ -247,39 +206,14 @@ namespace UnityEngine
             return trans.GetComponent<T>();
         }
 
-        public Component GetComponent(Type t)
-        {
-            return trans.GetComponent(t);
-        }
-
-        public Component GetComponent(string type)
-        {
-            return trans.GetComponent(type);
-        }
-
         public T[] GetComponents<T>()
         {
             return trans.GetComponents<T>();
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            return trans.GetComponentInChildren<T>(includeInactive);
-        }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             return trans.GetComponentsInChildren<T>(includeInactive);
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            return trans.GetComponentInParent<T>();
-        }
-
-        public void SendMessage(string method, object arg = null)
-        {
-            Host.Send(this, method, arg);
         }
 
         /// <summary>Finds an active object by name, or by a "a/b/c" path from a root or from any object.</summary>
@@ -300,11 +234,6 @@ namespace UnityEngine
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
             return Host.objects.Where(g => !g.destroyed && g.activeInHierarchy && g.tag == tag).ToArray();
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            return FindGameObjectsWithTag(tag).FirstOrDefault();
         }
     }
 
@@ -353,24 +282,9 @@ namespace UnityEngine
             return default(T);
         }
 
-        public Component GetComponent(Type t)
-        {
-            return Alive().FirstOrDefault(c => t.IsInstanceOfType(c));
-        }
-
-        public Component GetComponent(string type)
-        {
-            return Alive().FirstOrDefault(c => c.GetType().Name == type);
-        }
-
         public T[] GetComponents<T>()
         {
             return Alive().OfType<T>().ToArray();
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            return GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
         }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
@@ -395,11 +309,6 @@ namespace UnityEngine
                 if (c != null) return c;
             }
             return default(T);
-        }
-
-        public void SendMessage(string method, object arg = null)
-        {
-            Host.Send(go, method, arg);
         }
     }
 
@@ -428,11 +337,6 @@ namespace UnityEngine
         }
     }
 
-    public class Coroutine : YieldInstruction
-    {
-        internal bool done;
-    }
-
     public class MonoBehaviour : Behaviour
     {
         internal bool awoken, started, onEnabled;
@@ -442,25 +346,15 @@ namespace UnityEngine
             Debug.Log(message);
         }
 
-        public Coroutine StartCoroutine(IEnumerator routine)
+        public void StartCoroutine(IEnumerator routine)
         {
-            return Host.StartCoroutine(this, routine);
+            Host.StartCoroutine(this, routine);
         }
 
-        public Coroutine StartCoroutine(string methodName)
+        public void StartCoroutine(string methodName)
         {
             MethodInfo m = Host.FindMethod(GetType(), methodName);
-            return Host.StartCoroutine(this, (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new object[] { null }));
-        }
-
-        public void StopAllCoroutines()
-        {
-            Host.coroutines.RemoveAll(c => c.owner == this);
-        }
-
-        public void Invoke(string methodName, float time)
-        {
-            StartCoroutine(Host.Delayed(this, methodName, time));
+            Host.StartCoroutine(this, (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new object[] { null }));
         }
     }
 
@@ -481,39 +375,11 @@ namespace UnityEngine
         }
     }
 
-    public class HeaderAttribute : Attribute
-    {
-        public HeaderAttribute(string header)
-        {
-        }
-    }
-
-    public class RangeAttribute : Attribute
-    {
-        public RangeAttribute(float min, float max)
-        {
-        }
-    }
-
     public class TextAreaAttribute : Attribute
     {
-        public TextAreaAttribute()
-        {
-        }
-
-        public TextAreaAttribute(int minLines, int maxLines)
-        {
-        }
     }
 
     public class ExecuteInEditMode : Attribute
     {
-    }
-
-    public class RequireComponent : Attribute
-    {
-        public RequireComponent(Type t)
-        {
-        }
     }
 }

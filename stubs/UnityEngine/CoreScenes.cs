@@ -1,34 +1,11 @@
-// Stand-in for UnityEngine.SceneManagement (Scene, SceneManager), AsyncOperation and the yield
-// instructions (Unity engine): scenes are built by the builders the host registers by name.
+// Stand-in for UnityEngine.SceneManagement (Scene, SceneManager) and AsyncOperation (Unity
+// engine): scenes are built by the builders the host registers by name.
 using System.Collections;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
-    public class YieldInstruction
-    {
-    }
-
-    public class WaitForSeconds : YieldInstruction
-    {
-        internal float seconds;
-
-        public WaitForSeconds(float seconds)
-        {
-            this.seconds = seconds;
-        }
-    }
-
-    public class WaitForEndOfFrame : YieldInstruction
-    {
-    }
-
-    public class WaitForFixedUpdate : YieldInstruction
-    {
-    }
-
     /// <summary>A scene load: progress stops at 0.9 while allowSceneActivation is false, then the scene switches at the next frame.</summary>
-    public class AsyncOperation : YieldInstruction, IEnumerator
+    public class AsyncOperation : IEnumerator
     {
         internal string scene;
         internal bool dropped;

@@ -11,12 +11,12 @@ namespace UnityEngine
 {
     public static class Time
     {
-        internal static float scaledTime, unscaled, levelLoadTime, frameDelta, unscaledDelta;
+        internal static float scaledTime, unscaled, levelLoadTime, frameDelta;
         internal static bool inFixed;
-        internal static int frames;
+
+        internal const float fixedDeltaTime = 0.02f;
 
         public static float timeScale = 1;
-        public static float fixedDeltaTime = 0.02f;
 
         public static float time
         {
@@ -28,16 +28,6 @@ namespace UnityEngine
             get { return inFixed ? fixedDeltaTime : frameDelta; }
         }
 
-        public static float unscaledDeltaTime
-        {
-            get { return unscaledDelta; }
-        }
-
-        public static float unscaledTime
-        {
-            get { return unscaled; }
-        }
-
         public static float realtimeSinceStartup
         {
             get { return unscaled; }
@@ -47,18 +37,6 @@ namespace UnityEngine
         {
             get { return scaledTime - levelLoadTime; }
         }
-
-        public static int frameCount
-        {
-            get { return frames; }
-        }
-    }
-
-    public enum RuntimePlatform
-    {
-        LinuxPlayer,
-        Android,
-        WebGLPlayer
     }
 
     public static class Application
@@ -68,10 +46,8 @@ namespace UnityEngine
         public static string absoluteURL = Environment.GetEnvironmentVariable("GAME_PAGE_URL") ?? "";
         public static string productName = "Ragdoll Game";
         public static string identifier = "com.example.ragdollgame";
-        public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
         public static bool isEditor = false;
         public static string lastOpenedURL;
-        public static bool quitRequested;
 
         public static void OpenURL(string url)
         {
@@ -79,9 +55,9 @@ namespace UnityEngine
             Console.WriteLine("OpenURL: " + url);
         }
 
+        /// <summary>Nothing to close: the host decides when to stop.</summary>
         public static void Quit()
         {
-            quitRequested = true;
         }
     }
 
@@ -131,16 +107,6 @@ namespace UnityEngine
             Values[key] = value.ToString(CultureInfo.InvariantCulture);
         }
 
-        public static float GetFloat(string key, float defaultValue = 0)
-        {
-            return Values.TryGetValue(key, out string v) && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out float r) ? r : defaultValue;
-        }
-
-        public static void SetFloat(string key, float value)
-        {
-            Values[key] = value.ToString("R", CultureInfo.InvariantCulture);
-        }
-
         public static string GetString(string key, string defaultValue = "")
         {
             return Values.TryGetValue(key, out string v) ? v : defaultValue;
@@ -149,16 +115,6 @@ namespace UnityEngine
         public static void SetString(string key, string value)
         {
             Values[key] = value;
-        }
-
-        public static void DeleteKey(string key)
-        {
-            Values.Remove(key);
-        }
-
-        public static void DeleteAll()
-        {
-            Values.Clear();
         }
 
         public static void Save()
@@ -170,38 +126,31 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None, Backspace, Tab, Return, Escape, Space, UpArrow, DownArrow, RightArrow, LeftArrow,
-        A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9
+        None, Escape, Space, UpArrow, DownArrow, RightArrow, LeftArrow,
+        A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z
     }
 
     public enum TouchPhase
     {
-        Began, Moved, Stationary, Ended, Canceled
+        Began, Ended
     }
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public TouchPhase phase;
     }
 
     public static class Input
     {
-        internal static HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
-        internal static bool[] mouseHeld = new bool[3], mouseDown = new bool[3], mouseUp = new bool[3];
+        internal static HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
+        internal static bool mouseHeld, mouseDown, mouseUp; // the left button's
         internal static List<Touch> touchList = new List<Touch>();
         internal static Vector3 mouse;
 
         public static bool anyKeyDown
         {
-            get { return down.Count > 0 || mouseDown.Any(b => b); }
-        }
-
-        public static bool anyKey
-        {
-            get { return held.Count > 0 || mouseHeld.Any(b => b); }
+            get { return down.Count > 0 || mouseDown; }
         }
 
         public static Vector3 mousePosition
@@ -219,24 +168,19 @@ namespace UnityEngine
             return down.Contains(k);
         }
 
-        public static bool GetKeyUp(KeyCode k)
-        {
-            return up.Contains(k);
-        }
-
         public static bool GetMouseButton(int b)
         {
-            return mouseHeld[b];
+            return b == 0 && mouseHeld;
         }
 
         public static bool GetMouseButtonDown(int b)
         {
-            return mouseDown[b];
+            return b == 0 && mouseDown;
         }
 
         public static bool GetMouseButtonUp(int b)
         {
-            return mouseUp[b];
+            return b == 0 && mouseUp;
         }
 
         public static int touchCount
@@ -274,7 +218,7 @@ namespace UnityEngine
             return Load(path, typeof(T)) as T;
         }
 
-        /// <summary>Host-registered prefabs and materials first, then text files under Resources beside the build.</summary>
+        /// <summary>Host-registered prefabs first, then the files under Resources beside the build: a Material or a TextAsset.</summary>
         public static Object Load(string path, Type type)
         {
             if (registered.TryGetValue(path, out Object o) && type.IsInstanceOfType(o)) return o;
@@ -282,12 +226,7 @@ namespace UnityEngine
             if (!Directory.Exists(dir)) return null;
             string file = Directory.GetFiles(dir).FirstOrDefault(f => Path.GetFileNameWithoutExtension(f) == Path.GetFileName(path));
             if (file == null) return null;
-            if (type == typeof(Material))
-            {
-                Object m = (Object)Activator.CreateInstance(type, true);
-                m.name = Path.GetFileName(path);
-                return m;
-            }
+            if (type == typeof(Material)) return new Material { name = Path.GetFileName(path) };
             if (!type.IsAssignableFrom(typeof(TextAsset))) return null;
             return new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) };
         }

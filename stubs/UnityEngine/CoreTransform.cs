@@ -52,7 +52,6 @@ namespace UnityEngine
         public Vector3 eulerAngles
         {
             get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
         }
 
         public Vector3 lossyScale
@@ -62,21 +61,6 @@ namespace UnityEngine
                 Vector3 s = localScaleV;
                 return parentT == null ? s : Vector3.Scale(parentT.lossyScale, s);
             }
-        }
-
-        public Vector3 right
-        {
-            get { return rotation * Vector3.right; }
-        }
-
-        public Vector3 up
-        {
-            get { return rotation * Vector3.up; }
-        }
-
-        public Vector3 forward
-        {
-            get { return rotation * Vector3.forward; }
         }
 
         public Transform parent
@@ -108,11 +92,6 @@ namespace UnityEngine
             return new Vector3(s.x == 0 ? 0 : d.x / s.x, s.y == 0 ? 0 : d.y / s.y, s.z == 0 ? 0 : d.z / s.z);
         }
 
-        public Vector3 TransformDirection(Vector3 d)
-        {
-            return rotation * d;
-        }
-
         public void SetParent(Transform p)
         {
             SetParent(p, true);
@@ -138,11 +117,6 @@ namespace UnityEngine
         public Transform GetChild(int i)
         {
             return children[i];
-        }
-
-        public int GetSiblingIndex()
-        {
-            return parentT == null ? 0 : parentT.children.IndexOf(this);
         }
 
         public bool IsChildOf(Transform t)
@@ -175,16 +149,6 @@ namespace UnityEngine
             return t;
         }
 
-        public void Rotate(Vector3 euler)
-        {
-            localRotationQ = localRotationQ * Quaternion.Euler(euler);
-        }
-
-        public void Translate(Vector3 d)
-        {
-            position = position + rotation * d;
-        }
-
         public IEnumerator GetEnumerator()
         {
             return children.ToArray().GetEnumerator();
@@ -194,9 +158,6 @@ namespace UnityEngine
     public class RectTransform : Transform
     {
         public Vector2 sizeDelta = new Vector2(100, 100);
-        public Vector2 anchorMin = new Vector2(0.5f, 0.5f);
-        public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
-        public Vector2 pivot = new Vector2(0.5f, 0.5f);
 
         public Vector2 anchoredPosition
         {
@@ -212,7 +173,7 @@ namespace UnityEngine
 
         public Rect rect
         {
-            get { return new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y); }
+            get { return new Rect { size = sizeDelta }; }
         }
     }
 }

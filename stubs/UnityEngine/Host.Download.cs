@@ -5,7 +5,7 @@ namespace UnityEngine
     {
         /// <summary>
         /// Serves a bundle at the address: bundleRoot's children are its assets, by name. The tree
-        /// leaves the scene and becomes an asset, as a downloaded bundle is. null stops serving.
+        /// leaves the scene and becomes an asset, as a downloaded bundle is.
         /// </summary>
         public static void ServeDownload(string url, GameObject bundleRoot)
         {

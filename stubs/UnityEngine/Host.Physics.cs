@@ -10,21 +10,15 @@ namespace UnityEngine
     {
         static Collider ColliderOf(GameObject go)
         {
-            Collider c = go.GetComponent<Collider>() ?? go.GetComponentInChildren<Collider>(true);
-            if (c == null) throw new ArgumentException(go.name + " has no Collider");
-            return c;
+            Collider[] all = go.GetComponentsInChildren<Collider>(true);
+            if (all.Length == 0) throw new ArgumentException(go.name + " has no Collider");
+            return all[0];
         }
 
         /// <summary>False when Unity would not report the pair: an inactive object, a disabled collider, or an ignored pair.</summary>
         static bool CanTouch(Collider a, Collider b)
         {
             return a.gameObject.activeInHierarchy && b.gameObject.activeInHierarchy && a.enabled && b.enabled && !Physics.GetIgnoreCollision(a, b);
-        }
-
-        static Vector3 VelocityOf(Collider c)
-        {
-            Rigidbody rb = c.attachedRigidbody;
-            return rb != null ? rb.velocity : Vector3.zero;
         }
 
         /// <summary>Sends to the collider's object and, if the Rigidbody sits on another object (a parent), to that one too.</summary>
@@ -35,26 +29,24 @@ namespace UnityEngine
             if (rb != null && rb.gameObject != self.gameObject) Send(rb.gameObject, method, arg);
         }
 
-        static Collision MakeCollision(Collider self, Collider other, Vector3 point, Vector3 relativeVelocity)
+        static Collision MakeCollision(Collider other, Vector3 point)
         {
-            Vector3 n = (self.transform.position - other.transform.position).normalized;
-            ContactPoint cp = new ContactPoint { point = point, normal = n == Vector3.zero ? Vector3.up : n, thisCollider = self, otherCollider = other };
-            return new Collision { collider = other, rigidbody = other.attachedRigidbody, relativeVelocity = relativeVelocity, contacts = new[] { cp } };
+            ContactPoint cp = new ContactPoint { point = point, otherCollider = other };
+            return new Collision { collider = other, rigidbody = other.attachedRigidbody, contacts = new[] { cp } };
         }
 
         /// <summary>
         /// Delivers OnCollisionEnter/Stay/Exit (phase "Enter", "Stay" or "Exit") between the first colliders of a and b
-        /// (on the object or its children); each side gets a Collision describing the other. The contact point defaults
-        /// to the midpoint, a's relative velocity to a's body velocity less b's (b gets the opposite). Returns false, with
-        /// nothing delivered, for a trigger collider, an inactive object, a disabled collider or a pair Physics ignores.
+        /// (on the object or its children); each side gets a Collision describing the other, with the contact at the
+        /// midpoint. Returns false, with nothing delivered, for a trigger collider, an inactive object, a disabled
+        /// collider or a pair Physics ignores.
         /// </summary>
-        public static bool Collide(GameObject a, GameObject b, string phase = "Enter", Vector3? point = null, Vector3? relativeVelocity = null)
+        public static bool Collide(GameObject a, GameObject b, string phase = "Enter")
         {
             Collider ca = ColliderOf(a), cb = ColliderOf(b);
             if (ca.isTrigger || cb.isTrigger || !CanTouch(ca, cb)) return false;
-            Vector3 p = point ?? (a.transform.position + b.transform.position) / 2;
-            Vector3 rv = relativeVelocity ?? VelocityOf(ca) - VelocityOf(cb);
-            Collision forA = MakeCollision(ca, cb, p, rv), forB = MakeCollision(cb, ca, p, -rv);
+            Vector3 p = (a.transform.position + b.transform.position) / 2;
+            Collision forA = MakeCollision(cb, p), forB = MakeCollision(ca, p);
             SendContact(ca, "OnCollision" + phase, forA);
             SendContact(cb, "OnCollision" + phase, forB);
             return true;
@@ -73,25 +65,18 @@ namespace UnityEngine
             return true;
         }
 
-        /// <summary>Sets the force (and torque) the joint carries; past its breakForce it breaks: OnJointBreak, then destroyed.</summary>
-        public static void SetJointForce(Joint j, Vector3 force, Vector3? torque = null)
+        /// <summary>Sets the force the joint carries.</summary>
+        public static void SetJointForce(Joint j, Vector3 force)
         {
             j.currentForce = force;
-            if (torque.HasValue) j.currentTorque = torque.Value;
-            if (force.magnitude > j.breakForce)
-            {
-                Send(j.gameObject, "OnJointBreak", force.magnitude);
-                Object.Destroy(j);
-            }
         }
 
-        /// <summary>Delivers OnMouseDown, OnMouseDrag, OnMouseUp, OnMouseUpAsButton, OnMouseEnter, OnMouseExit or OnMouseOver ("Down" or "OnMouseDown").</summary>
-        public static void Mouse(GameObject go, string what)
+        /// <summary>Delivers OnMouseDown, OnMouseDrag, OnMouseUp, OnMouseUpAsButton, OnMouseEnter, OnMouseExit or OnMouseOver.</summary>
+        public static void Mouse(GameObject go, string method)
         {
-            string method = what.StartsWith("OnMouse") ? what : "OnMouse" + what;
             if (Array.IndexOf(new[] { "OnMouseDown", "OnMouseDrag", "OnMouseUp", "OnMouseUpAsButton", "OnMouseEnter", "OnMouseExit", "OnMouseOver" }, method) < 0)
             {
-                throw new ArgumentException("no mouse event " + what);
+                throw new ArgumentException("no mouse event " + method);
             }
             Send(go, method, null);
         }
@@ -99,7 +84,7 @@ namespace UnityEngine
         /// <summary>Calls the handlers of the first object from go up its parents that has any (all of them if everyLevel).</summary>
         static void Pointer<T>(GameObject go, bool everyLevel, Action<T, PointerEventData> call) where T : class
         {
-            PointerEventData data = new PointerEventData(EventSystem.current) { position = Input.mousePosition };
+            PointerEventData data = new PointerEventData();
             for (Transform t = go.transform; t != null; t = t.parent)
             {
                 bool found = false;
@@ -124,11 +109,6 @@ namespace UnityEngine
         public static void PointerDown(GameObject go)
         {
             Pointer<IPointerDownHandler>(go, false, (h, d) => h.OnPointerDown(d));
-        }
-
-        public static void PointerUp(GameObject go)
-        {
-            Pointer<IPointerUpHandler>(go, false, (h, d) => h.OnPointerUp(d));
         }
 
         public static void PointerClick(GameObject go)

@@ -16,9 +16,6 @@ namespace UnityEngine
         {
             public MonoBehaviour owner;
             public Stack<IEnumerator> stack = new Stack<IEnumerator>();
-            public float waitUntil = -1;
-            public Coroutine handle = new Coroutine();
-            public Coroutine waitFor;
         }
 
         internal static List<GameObject> objects = new List<GameObject>();
@@ -27,15 +24,14 @@ namespace UnityEngine
         internal static List<AsyncOperation> asyncOps = new List<AsyncOperation>();
         internal static string activeScene = "";
         internal static string pendingScene;
-        static List<KeyValuePair<Object, float>> timedDestroy = new List<KeyValuePair<Object, float>>();
         static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         static List<Action> resets = new List<Action>();
         static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
         static List<MonoBehaviour> deferred;
         static int building;
         static float fixedAccumulator;
-        static HashSet<KeyCode> pendingDown = new HashSet<KeyCode>(), pendingUp = new HashSet<KeyCode>(), tapped = new HashSet<KeyCode>();
-        static bool[] pendingMouseDown = new bool[3], pendingMouseUp = new bool[3];
+        static HashSet<KeyCode> pendingDown = new HashSet<KeyCode>();
+        static bool pendingMouseDown, pendingMouseUp;
         static List<Touch> pendingTouches = new List<Touch>();
         internal static bool makingAsset;
 
@@ -108,25 +104,13 @@ namespace UnityEngine
             return go;
         }
 
-        public static void RegisterResource(string name, Object asset)
-        {
-            Resources.registered[name] = asset;
-        }
-
+        /// <summary>Runs one frame of FrameTime seconds of wall time, in Unity's order.</summary>
         public static void Frame()
         {
-            Frame(FrameTime);
-        }
-
-        /// <summary>Runs one frame of dt seconds of wall time, in Unity's order.</summary>
-        public static void Frame(float dt)
-        {
             ApplyInput();
-            Time.unscaledDelta = dt;
-            Time.unscaled += dt;
-            Time.frameDelta = dt * Time.timeScale;
+            Time.unscaled += FrameTime;
+            Time.frameDelta = FrameTime * Time.timeScale;
             Time.scaledTime += Time.frameDelta;
-            Time.frames++;
 
             foreach (AsyncOperation op in asyncOps.ToArray())
             {
@@ -142,7 +126,7 @@ namespace UnityEngine
 
             StartPending();
             fixedAccumulator += Time.frameDelta;
-            while (fixedAccumulator >= Time.fixedDeltaTime && Time.fixedDeltaTime > 0)
+            while (fixedAccumulator >= Time.fixedDeltaTime)
             {
                 fixedAccumulator -= Time.fixedDeltaTime;
                 Time.inFixed = true;
@@ -162,14 +146,6 @@ namespace UnityEngine
             LeanTween.Tick();
             Call("LateUpdate");
 
-            foreach (KeyValuePair<Object, float> kv in timedDestroy.ToArray())
-            {
-                if (Time.scaledTime >= kv.Value)
-                {
-                    timedDestroy.Remove(kv);
-                    pendingDestroy.Add(kv.Key);
-                }
-            }
             ProcessDestroys();
             if (pendingScene != null) LoadScene(pendingScene);
         }
@@ -203,17 +179,6 @@ namespace UnityEngine
         public static void Press(KeyCode k)
         {
             pendingDown.Add(k);
-            tapped.Add(k);
-        }
-
-        public static void Hold(KeyCode k)
-        {
-            pendingDown.Add(k);
-        }
-
-        public static void Release(KeyCode k)
-        {
-            pendingUp.Add(k);
         }
 
         public static void MouseMove(Vector3 screenPosition)
@@ -221,51 +186,37 @@ namespace UnityEngine
             Input.mouse = screenPosition;
         }
 
-        public static void MouseDown(int button = 0)
+        /// <summary>Presses the left mouse button in the coming frame.</summary>
+        public static void MouseDown()
         {
-            pendingMouseDown[button] = true;
+            pendingMouseDown = true;
         }
 
-        public static void MouseUp(int button = 0)
+        public static void MouseUp()
         {
-            pendingMouseUp[button] = true;
+            pendingMouseUp = true;
         }
 
         /// <summary>A touch in the coming frame only.</summary>
-        public static void Touch(Vector2 position, TouchPhase phase, int finger = 0)
+        public static void Touch(Vector2 position, TouchPhase phase)
         {
-            pendingTouches.Add(new Touch { fingerId = finger, position = position, phase = phase });
+            pendingTouches.Add(new Touch { position = position, phase = phase });
         }
 
         static void ApplyInput()
         {
             Input.down.Clear();
-            Input.up.Clear();
-            foreach (KeyCode k in Input.held.Where(k => tapped.Contains(k) && !pendingDown.Contains(k)).ToArray())
-            {
-                Input.held.Remove(k);
-                Input.up.Add(k);
-                tapped.Remove(k);
-            }
+            Input.held.RemoveWhere(k => !pendingDown.Contains(k));
             foreach (KeyCode k in pendingDown)
             {
-                if (!Input.held.Contains(k)) Input.down.Add(k);
-                Input.held.Add(k);
-            }
-            foreach (KeyCode k in pendingUp)
-            {
-                if (Input.held.Remove(k)) Input.up.Add(k);
+                if (Input.held.Add(k)) Input.down.Add(k);
             }
             pendingDown.Clear();
-            pendingUp.Clear();
-            for (int b = 0; b < 3; b++)
-            {
-                Input.mouseDown[b] = pendingMouseDown[b] && !Input.mouseHeld[b];
-                Input.mouseUp[b] = pendingMouseUp[b] && Input.mouseHeld[b];
-                if (pendingMouseDown[b]) Input.mouseHeld[b] = true;
-                if (pendingMouseUp[b]) Input.mouseHeld[b] = false;
-                pendingMouseDown[b] = pendingMouseUp[b] = false;
-            }
+            Input.mouseDown = pendingMouseDown && !Input.mouseHeld;
+            Input.mouseUp = pendingMouseUp && Input.mouseHeld;
+            if (pendingMouseDown) Input.mouseHeld = true;
+            if (pendingMouseUp) Input.mouseHeld = false;
+            pendingMouseDown = pendingMouseUp = false;
             Input.touchList = pendingTouches;
             pendingTouches = new List<Touch>();
         }
@@ -283,7 +234,6 @@ namespace UnityEngine
             }
             objects.Clear();
             pendingDestroy.Clear();
-            timedDestroy.Clear();
             coroutines.Clear();
             asyncOps.Clear();
             scenes.Clear();
@@ -292,20 +242,15 @@ namespace UnityEngine
             SceneChanged = null;
             activeScene = "";
             pendingScene = null;
-            Time.scaledTime = Time.unscaled = Time.levelLoadTime = Time.frameDelta = Time.unscaledDelta = 0;
-            Time.frames = 0;
+            Time.scaledTime = Time.unscaled = Time.levelLoadTime = Time.frameDelta = 0;
             Time.timeScale = 1;
-            Time.fixedDeltaTime = 0.02f;
             fixedAccumulator = 0;
             Input.held.Clear();
             Input.down.Clear();
-            Input.up.Clear();
             Input.mouse = Vector3.zero;
-            Input.mouseHeld = new bool[3];
+            Input.mouseHeld = false;
             Input.touchList.Clear();
             pendingDown.Clear();
-            pendingUp.Clear();
-            tapped.Clear();
             pendingTouches.Clear();
             if (!keepData)
             {
@@ -314,7 +259,6 @@ namespace UnityEngine
             PlayerPrefs.Load();
             Application.absoluteURL = "";
             Application.lastOpenedURL = null;
-            Application.quitRequested = false;
             Debug.unityLogger.logEnabled = true;
             foreach (Action r in resets) r();
         }
@@ -366,9 +310,9 @@ namespace UnityEngine
         }
 
         /// <summary>Delivers an animation event or a message by name to an object's scripts.</summary>
-        public static void SendMessage(GameObject go, string method, object arg = null)
+        public static void SendMessage(GameObject go, string method)
         {
-            Send(go, method, arg);
+            Send(go, method, null);
         }
 
         static IEnumerable<MonoBehaviour> Running()
@@ -433,19 +377,12 @@ namespace UnityEngine
 
         // Coroutines.
 
-        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator e)
+        internal static void StartCoroutine(MonoBehaviour mb, IEnumerator e)
         {
             Routine r = new Routine { owner = mb };
             r.stack.Push(e);
             coroutines.Add(r);
             Advance(r);
-            return r.handle;
-        }
-
-        internal static IEnumerator Delayed(MonoBehaviour mb, string method, float time)
-        {
-            yield return new WaitForSeconds(time);
-            Invoke(mb, method, null);
         }
 
         static void StepCoroutines()
@@ -453,28 +390,14 @@ namespace UnityEngine
             foreach (Routine r in coroutines.ToArray())
             {
                 if (!coroutines.Contains(r)) continue;
-                if (!r.owner || !r.owner.gameObject.activeInHierarchy)
-                {
-                    Finish(r);
-                    continue;
-                }
-                if (r.waitUntil >= 0 && Time.scaledTime < r.waitUntil) continue;
-                if (r.waitFor != null && !r.waitFor.done) continue;
-                Advance(r);
+                if (!r.owner || !r.owner.gameObject.activeInHierarchy) coroutines.Remove(r);
+                else Advance(r);
             }
-        }
-
-        static void Finish(Routine r)
-        {
-            coroutines.Remove(r);
-            r.handle.done = true;
         }
 
         /// <summary>Runs a coroutine to its next yield; nested enumerators (a WWW, an AsyncOperation, a sub-routine) run inside it.</summary>
         static void Advance(Routine r)
         {
-            r.waitUntil = -1;
-            r.waitFor = null;
             while (r.stack.Count > 0)
             {
                 IEnumerator top = r.stack.Peek();
@@ -487,7 +410,7 @@ namespace UnityEngine
                 {
                     Exceptions.Add(ex);
                     Console.Error.WriteLine(r.owner.GetType().Name + " coroutine: " + ex);
-                    Finish(r);
+                    coroutines.Remove(r);
                     return;
                 }
                 if (!more)
@@ -496,18 +419,7 @@ namespace UnityEngine
                     if (top is AsyncOperation || top is WWW) return;
                     continue;
                 }
-                object y = top.Current;
-                if (y is WaitForSeconds w)
-                {
-                    r.waitUntil = Time.scaledTime + w.seconds;
-                    return;
-                }
-                if (y is Coroutine c)
-                {
-                    r.waitFor = c;
-                    return;
-                }
-                if (y is IEnumerator nested)
+                if (top.Current is IEnumerator nested)
                 {
                     r.stack.Push(nested);
                     if (nested is AsyncOperation || nested is WWW) return;
@@ -515,15 +427,10 @@ namespace UnityEngine
                 }
                 return;
             }
-            Finish(r);
+            coroutines.Remove(r);
         }
 
         // Destroying.
-
-        internal static void DestroyLater(Object o, float at)
-        {
-            timedDestroy.Add(new KeyValuePair<Object, float>(o, at));
-        }
 
         static void ProcessDestroys()
         {
@@ -627,20 +534,12 @@ namespace UnityEngine
 
         static GameObject CloneTree(GameObject src, Dictionary<object, object> map)
         {
-            GameObject copy = new GameObject(src.name);
+            GameObject copy = src.transform is RectTransform ? new GameObject(src.name, typeof(RectTransform)) : new GameObject(src.name);
             map[src] = copy;
             copy.tag = src.tag;
             copy.layer = src.layer;
             copy.selfActive = src.selfActive;
-            if (src.transform is RectTransform srt)
-            {
-                copy.AddComponent<RectTransform>();
-                RectTransform crt = (RectTransform)copy.transform;
-                crt.sizeDelta = srt.sizeDelta;
-                crt.anchorMin = srt.anchorMin;
-                crt.anchorMax = srt.anchorMax;
-                crt.pivot = srt.pivot;
-            }
+            if (src.transform is RectTransform srt) ((RectTransform)copy.transform).sizeDelta = srt.sizeDelta;
             Transform ct = copy.transform;
             map[src.transform] = ct;
             ct.localPositionV = src.transform.localPositionV;

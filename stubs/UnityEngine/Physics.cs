@@ -11,24 +11,11 @@ namespace UnityEngine
     [Flags]
     public enum RigidbodyConstraints
     {
-        None = 0,
-        FreezePositionX = 2,
-        FreezePositionY = 4,
         FreezePositionZ = 8,
         FreezeRotationX = 16,
         FreezeRotationY = 32,
         FreezeRotationZ = 64,
-        FreezePosition = 14,
-        FreezeRotation = 112,
-        FreezeAll = 126
-    }
-
-    public enum ForceMode
-    {
-        Force = 0,
-        Acceleration = 5,
-        Impulse = 1,
-        VelocityChange = 2
+        FreezeRotation = 112
     }
 
     public class Rigidbody : Component
@@ -41,7 +28,6 @@ namespace UnityEngine
         public float drag { get; set; }
         public float angularDrag { get; set; } = 0.05f;
         public float maxAngularVelocity { get; set; } = 7;
-        public bool useGravity { get; set; } = true;
         public RigidbodyConstraints constraints { get; set; }
 
         public Vector3 velocity
@@ -60,7 +46,6 @@ namespace UnityEngine
         public Vector3 position
         {
             get { return transform.position; }
-            set { transform.position = value; }
         }
 
         public bool IsSleeping()
@@ -74,60 +59,40 @@ namespace UnityEngine
             wokenThisStep = true;
         }
 
-        public void Sleep()
+        /// <summary>A force over one fixed step.</summary>
+        public void AddForce(Vector3 force)
         {
-            v = w = Vector3.zero;
-            sleeping = true;
-            wokenThisStep = false;
+            if (!isKinematic) velocity += force / mass * Time.fixedDeltaTime;
         }
 
-        static Vector3 Change(Vector3 f, ForceMode mode, float mass)
+        public void AddRelativeForce(Vector3 force)
         {
-            switch (mode)
-            {
-                case ForceMode.Impulse: return f / mass;
-                case ForceMode.VelocityChange: return f;
-                case ForceMode.Acceleration: return f * Time.fixedDeltaTime;
-                default: return f / mass * Time.fixedDeltaTime;
-            }
-        }
-
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
-        {
-            if (!isKinematic) velocity += Change(force, mode, mass);
-        }
-
-        public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force)
-        {
-            AddForce(transform.rotation * force, mode);
+            AddForce(transform.rotation * force);
         }
 
         /// <summary>Changes angularVelocity as if the inertia were the mass on every axis.</summary>
-        public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force)
+        public void AddTorque(Vector3 torque)
         {
-            if (!isKinematic) angularVelocity += Change(torque, mode, mass);
+            if (!isKinematic) angularVelocity += torque / mass * Time.fixedDeltaTime;
         }
 
-        static Vector3 Free(Vector3 d, RigidbodyConstraints c, RigidbodyConstraints fx, RigidbodyConstraints fy, RigidbodyConstraints fz)
+        bool Frozen(RigidbodyConstraints axis)
         {
-            return new Vector3((c & fx) != 0 ? 0 : d.x, (c & fy) != 0 ? 0 : d.y, (c & fz) != 0 ? 0 : d.z);
+            return (constraints & axis) != 0;
         }
 
         internal void Step(float dt)
         {
             if (isKinematic) return;
             ConstantForce cf = GetComponent<ConstantForce>();
-            if (cf != null && cf.enabled)
-            {
-                Vector3 f = cf.force + transform.rotation * cf.relativeForce;
-                if (f != Vector3.zero) AddForce(f);
-                if (cf.torque != Vector3.zero) AddTorque(cf.torque);
-            }
+            if (cf != null && cf.enabled && cf.force != Vector3.zero) AddForce(cf.force);
             if (!wokenThisStep && v.magnitude < 0.005f && w.magnitude < 0.005f) sleeping = true;
             wokenThisStep = false;
             if (sleeping) return;
-            v = Free(v * Math.Max(0, 1 - drag * dt), constraints, RigidbodyConstraints.FreezePositionX, RigidbodyConstraints.FreezePositionY, RigidbodyConstraints.FreezePositionZ);
-            w = Free(w * Math.Max(0, 1 - angularDrag * dt), constraints, RigidbodyConstraints.FreezeRotationX, RigidbodyConstraints.FreezeRotationY, RigidbodyConstraints.FreezeRotationZ);
+            v *= Math.Max(0, 1 - drag * dt);
+            if (Frozen(RigidbodyConstraints.FreezePositionZ)) v.z = 0;
+            w *= Math.Max(0, 1 - angularDrag * dt);
+            w = new Vector3(Frozen(RigidbodyConstraints.FreezeRotationX) ? 0 : w.x, Frozen(RigidbodyConstraints.FreezeRotationY) ? 0 : w.y, Frozen(RigidbodyConstraints.FreezeRotationZ) ? 0 : w.z);
             if (w.magnitude > maxAngularVelocity) w = w.normalized * maxAngularVelocity;
             transform.position += v * dt;
             if (w.magnitude > 0) transform.rotation = Quaternion.AngleAxis(w.magnitude * dt * Mathf.Rad2Deg, w.normalized) * transform.rotation;
@@ -137,8 +102,6 @@ namespace UnityEngine
     public class ConstantForce : Behaviour
     {
         public Vector3 force { get; set; }
-        public Vector3 relativeForce { get; set; }
-        public Vector3 torque { get; set; }
     }
 
     public class Collider : Component
@@ -155,12 +118,7 @@ namespace UnityEngine
         /// <summary>World box around the shape, from the transform's position and world scale.</summary>
         public Bounds bounds
         {
-            get
-            {
-                Vector3 s = transform.lossyScale;
-                Vector3 size = Vector3.Scale(new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)), LocalSize());
-                return new Bounds(transform.TransformPoint(LocalCenter()), size);
-            }
+            get { return Bounds.Of(transform, LocalCenter(), LocalSize()); }
         }
 
         internal virtual Vector3 LocalSize()
@@ -176,46 +134,33 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
-        public Vector3 center { get; set; }
         public Vector3 size { get; set; } = Vector3.one;
 
         internal override Vector3 LocalSize()
         {
             return size;
         }
-
-        internal override Vector3 LocalCenter()
-        {
-            return center;
-        }
     }
 
     public class SphereCollider : Collider
     {
-        public Vector3 center { get; set; }
         public float radius { get; set; } = 0.5f;
 
         internal override Vector3 LocalSize()
         {
             return Vector3.one * radius * 2;
         }
-
-        internal override Vector3 LocalCenter()
-        {
-            return center;
-        }
     }
 
-    /// <summary>Upright (Y) capsule.</summary>
+    /// <summary>Upright (Y) capsule of radius 0.5.</summary>
     public class CapsuleCollider : Collider
     {
         public Vector3 center { get; set; }
-        public float radius { get; set; } = 0.5f;
         public float height { get; set; } = 2;
 
         internal override Vector3 LocalSize()
         {
-            return new Vector3(radius * 2, Math.Max(height, radius * 2), radius * 2);
+            return new Vector3(1, Math.Max(height, 1), 1);
         }
 
         internal override Vector3 LocalCenter()
@@ -233,8 +178,6 @@ namespace UnityEngine
     public struct ContactPoint
     {
         public Vector3 point { get; internal set; }
-        public Vector3 normal { get; internal set; }
-        public Collider thisCollider { get; internal set; }
         public Collider otherCollider { get; internal set; }
     }
 
@@ -243,26 +186,16 @@ namespace UnityEngine
     {
         public Collider collider { get; internal set; }
         public Rigidbody rigidbody { get; internal set; }
-        public Vector3 relativeVelocity { get; internal set; }
         public ContactPoint[] contacts { get; internal set; }
 
         public GameObject gameObject
         {
             get { return collider.gameObject; }
         }
-
-        public Transform transform
-        {
-            get { return rigidbody != null ? rigidbody.transform : collider.transform; }
-        }
     }
 
     public struct RaycastHit
     {
-        public Vector3 point { get; internal set; }
-        public Vector3 normal { get; internal set; }
-        public float distance { get; internal set; }
-        public Collider collider { get; internal set; }
     }
 
     public struct JointSpring
@@ -293,8 +226,6 @@ namespace UnityEngine
     public struct JointDrive
     {
         public float positionSpring;
-        public float positionDamper;
-        public float maximumForce;
     }
 
     public enum ConfigurableJointMotion
@@ -304,7 +235,7 @@ namespace UnityEngine
         Free
     }
 
-    /// <summary>A joint's settings; currentForce/currentTorque are what the host sets (Host.SetJointForce).</summary>
+    /// <summary>A joint's settings; currentForce is what the host sets (Host.SetJointForce).</summary>
     public class Joint : Component
     {
         public Rigidbody connectedBody { get; set; }
@@ -313,9 +244,7 @@ namespace UnityEngine
         public Vector3 connectedAnchor { get; set; }
         public bool autoConfigureConnectedAnchor { get; set; } = true;
         public bool enablePreprocessing { get; set; } = true;
-        public float breakForce { get; set; } = float.PositiveInfinity;
         public Vector3 currentForce { get; internal set; }
-        public Vector3 currentTorque { get; internal set; }
     }
 
     public class HingeJoint : Joint
@@ -354,11 +283,7 @@ namespace UnityEngine
 
         static Physics()
         {
-            Host.AddReset(() =>
-            {
-                ignored.Clear();
-                gravity = new Vector3(0, -9.81f, 0);
-            });
+            Host.AddReset(() => ignored.Clear());
         }
 
         static int Find(Collider a, Collider b)

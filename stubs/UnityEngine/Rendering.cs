@@ -18,12 +18,7 @@ namespace UnityEngine
         /// <summary>World box centred on the object, as big as its world scale (a sprite: its size scaled).</summary>
         public Bounds bounds
         {
-            get
-            {
-                Vector3 s = transform.lossyScale;
-                Vector3 local = LocalSize();
-                return new Bounds(transform.position, new Vector3(Math.Abs(s.x * local.x), Math.Abs(s.y * local.y), Math.Abs(s.z * local.z)));
-            }
+            get { return Bounds.Of(transform, Vector3.zero, LocalSize()); }
         }
 
         internal virtual Vector3 LocalSize()
@@ -69,30 +64,15 @@ namespace UnityEngine
     {
         public int renderQueue = 3000;
 
-        Material()
+        internal Material()
         {
-        }
-
-        public Material(string name)
-        {
-            this.name = name;
-        }
-
-        public Material(Material source)
-        {
-            name = source.name;
-            renderQueue = source.renderQueue;
         }
     }
 
     public class Texture2D : Object
     {
-        public int width, height;
-
         public Texture2D(int width, int height)
         {
-            this.width = width;
-            this.height = height;
         }
     }
 
@@ -150,50 +130,34 @@ namespace UnityEngine
     public static class SleepTimeout
     {
         public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
-    /// <summary>The window: its size is set by the host (1280 x 720 by default).</summary>
+    /// <summary>The window: 1280 x 720.</summary>
     public static class Screen
     {
         public static int width = 1280;
         public static int height = 720;
-        public static int sleepTimeout = SleepTimeout.SystemSetting;
-
-        static Screen()
-        {
-            Host.AddReset(() =>
-            {
-                width = 1280;
-                height = 720;
-                sleepTimeout = SleepTimeout.SystemSetting;
-            });
-        }
+        public static int sleepTimeout;
     }
 
     public enum CursorMode
     {
-        Auto,
-        ForceSoftware
+        Auto
     }
 
     /// <summary>The mouse pointer's picture: the last SetCursor is kept readable (null = the system arrow).</summary>
     public static class Cursor
     {
         public static Texture2D current;
-        public static Vector2 hotspot;
-        public static CursorMode mode;
 
         static Cursor()
         {
-            Host.AddReset(() => SetCursor(null, Vector2.zero, CursorMode.Auto));
+            Host.AddReset(() => current = null);
         }
 
         public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode)
         {
             current = texture;
-            Cursor.hotspot = hotspot;
-            mode = cursorMode;
         }
     }
 }
@@ -203,14 +167,11 @@ namespace UnityEngine.Rendering
     public enum ShadowCastingMode
     {
         Off,
-        On,
-        TwoSided,
-        ShadowsOnly
+        On
     }
 
     public class SortingGroup : Behaviour
     {
-        public string sortingLayerName { get; set; } = "Default";
         public int sortingOrder { get; set; }
     }
 }

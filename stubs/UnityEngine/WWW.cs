@@ -27,11 +27,6 @@ namespace UnityEngine
             this.url = url;
         }
 
-        public bool isDone
-        {
-            get { return done; }
-        }
-
         public object Current
         {
             get { return null; }
@@ -56,11 +51,6 @@ namespace UnityEngine
         /// <summary>Takes a tree out of the scene to hold it as a bundle's assets.</summary>
         internal static void Serve(string url, GameObject root)
         {
-            if (root == null)
-            {
-                served.Remove(url);
-                return;
-            }
             if (root.transform.parent != null) root.transform.SetParent(null);
             foreach (Transform t in root.GetComponentsInChildren<Transform>(true))
             {
