@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// Swipe directions reported by SwipeManager; None when no swipe happened this frame.
 /// </summary>

@@ -90,11 +90,6 @@ public class _menu : MonoBehaviour
     public static AsyncOperation ao2;
     public static AsyncOperation ao3;
 
-    /// <summary>
-    /// Sum of the best scores of all levels, counted by spocitaj_score.
-    /// </summary>
-    static int score_spolu;
-
     void Awake()
     {
         nacitaj_hru();
@@ -163,12 +158,11 @@ public class _menu : MonoBehaviour
     }
 
     /// <summary>
-    /// Recomputes the total of the best scores after a first clear.
+    /// Counts the total of the best scores after a first clear and logs it.
     /// </summary>
     public static void spocitaj_score()
     {
-        score_spolu = pole_score.Sum();
-        print("score spolu: " + score_spolu);
+        print("score spolu: " + pole_score.Sum());
     }
 
     /// <summary>

@@ -184,22 +184,14 @@ public class admobdemo : MonoBehaviour
 	public static void nacitaj_rewarded()
 	{
 		// Nothing happens until Start has taken the rewarded video instance.
-		if (rewardBasedVideo == null) return;
-		if (rewardBasedVideo.IsLoaded()) return;
+		if (rewardBasedVideo == null || rewardBasedVideo.IsLoaded()) return;
 
-		if(!testovanie_admob)
+		AdRequest.Builder builder = new AdRequest.Builder();
+		if(testovanie_admob)
 		{
-			AdRequest request = new AdRequest.Builder().Build();
-			rewardBasedVideo.LoadAd(request, rewarded_id);
+			builder.AddTestDevice("SIMULATOR").AddTestDevice(device_id_admob);
 		}
-		else
-		{
-			AdRequest request = new AdRequest.Builder()
-				.AddTestDevice("SIMULATOR")
-				.AddTestDevice(device_id_admob)
-				.Build();
-			rewardBasedVideo.LoadAd(request, rewarded_id);
-		}
+		rewardBasedVideo.LoadAd(builder.Build(), rewarded_id);
 	}
 	public void ukaz_rewarded()
 	{

@@ -27,7 +27,6 @@ public class bike_skript : MonoBehaviour
     Vector3[] povodne_polohy = new Vector3[5];
     Rigidbody[] casti = new Rigidbody[5];
     GameObject[][] retaze;
-    GameObject sedatko_joint;
     Transform front_pedal_bod;
     Transform back_pedal_bod;
     Transform ragdoll_bike;
@@ -35,7 +34,6 @@ public class bike_skript : MonoBehaviour
     bool sipka_ukazana;
     bool zvyraznil;
     ragdoll_bike_collider_dotyk ragdoll_bike_collider_dotyk;
-    int ragdoll_bike_pocet_dotykov;
     _ovladanie ovladanie;
     RectTransform pose_btn_vypln;
     bool moznost_nasadnut = true;
@@ -84,7 +82,6 @@ public class bike_skript : MonoBehaviour
             // The joints wait inactive until someone mounts.
             jointy[i].SetActive(false);
         }
-        sedatko_joint = jointy[2];
         retaze = new GameObject[][]
         {
             new GameObject[] { mc.front_arm_upper_rag, mc.front_arm_lower_rag, mc.front_hand_rag },
@@ -101,39 +98,50 @@ public class bike_skript : MonoBehaviour
         sipka = kostra.transform.Find("sipka/sipka01").gameObject;
         LeanTween.alpha(sipka, 0, 0);
 
-        if (GameObject.Find("Canvas/ovladanie") != null)
-        {
-            ovladanie = GameObject.Find("Canvas/ovladanie").GetComponent<_ovladanie>();
-            pose_btn_vypln = ovladanie.transform.Find("pose_btn/obr/vypln").GetComponent<RectTransform>();
-        }
+        ovladanie = GameObject.Find("Canvas/ovladanie").GetComponent<_ovladanie>();
+        pose_btn_vypln = ovladanie.transform.Find("pose_btn/obr/vypln").GetComponent<RectTransform>();
 
-        // A rider starting within 3 units of the seat is put on at once.
+        // A rider starting within 3 units of the seat is put on without a press.
         if (vzdialenost_od_sedadla() < 3f)
         {
-            ragdoll_panko.velocity = new Vector3(0, ragdoll_panko.velocity.y, 0);
-            mc.nutene_move = true;
-            mc.anim.Play("panko01_idle");
-            LeanTween.delayedCall(0.15f, () =>
-            {
-                nasadni_na_bike();
-                mc.nastav_typ();
-            });
+            zastav_a_nasadni(true);
         }
     }
 
+    /// <summary>
+    /// Distance of the rider's torso from the seat joint (jointy[2]).
+    /// </summary>
     float vzdialenost_od_sedadla()
     {
-        return Vector2.Distance(mc.torso_trans.position, sedatko_joint.transform.position);
+        return Vector2.Distance(mc.torso_trans.position, jointy[2].transform.position);
+    }
+
+    /// <summary>
+    /// Stops the rider in the idle pose and mounts him 0.15 s later; at the start of the level he
+    /// also gets his hero skin then.
+    /// </summary>
+    void zastav_a_nasadni(bool aj_typ)
+    {
+        ragdoll_panko.velocity = new Vector3(0, ragdoll_panko.velocity.y, 0);
+        mc.nutene_move = true;
+        mc.anim.Play("panko01_idle");
+        LeanTween.delayedCall(0.15f, () =>
+        {
+            nasadni_na_bike();
+            if (aj_typ)
+            {
+                mc.nastav_typ();
+            }
+        });
     }
 
     void Update()
     {
-        ragdoll_bike_pocet_dotykov = ragdoll_bike_collider_dotyk.pocet_dotykov;
         float vzdialenost = vzdialenost_od_sedadla();
 
         // The hint shows once when the rider comes within 3 units and can get on. The pose button
         // highlight this vehicle set goes when the rider is off and away from the seat.
-        if (ragdoll_bike_pocet_dotykov == 0 && !obsadeny && !mc.mrtvy && !mc.bike && !rozbity() && !sipka_ukazana && !zmrzaceny_pre_bike && vzdialenost < 3f)
+        if (ragdoll_bike_collider_dotyk.pocet_dotykov == 0 && !obsadeny && !mc.mrtvy && !mc.bike && !rozbity() && !sipka_ukazana && !zmrzaceny_pre_bike && vzdialenost < 3f)
         {
             sipka_ukazana = true;
             zvyraznil = true;
@@ -174,7 +182,7 @@ public class bike_skript : MonoBehaviour
             return;
         }
 
-        if (obsadeny && mc.mrtvy)
+        if (mc.mrtvy)
         {
             vysadni_z_biku();
         }
@@ -258,7 +266,7 @@ public class bike_skript : MonoBehaviour
         });
         LeanTween.delayedCall(0.2f, () =>
         {
-            if (ragdoll_bike_pocet_dotykov > 0)
+            if (ragdoll_bike_collider_dotyk.pocet_dotykov > 0)
             {
                 Camera.main.GetComponent<_game>().ukaz_napovedu(meno_vozidla() + " is blocked!");
                 return;
@@ -278,13 +286,7 @@ public class bike_skript : MonoBehaviour
             move_controller_script.facing_right = true;
             mc.refresni_pole_flip();
             mc.nastav_novy_facing();
-            ragdoll_panko.velocity = new Vector3(0, ragdoll_panko.velocity.y, 0);
-            mc.nutene_move = true;
-            mc.anim.Play("panko01_idle");
-            LeanTween.delayedCall(0.15f, () =>
-            {
-                nasadni_na_bike();
-            });
+            zastav_a_nasadni(false);
         });
     }
 
@@ -402,7 +404,7 @@ public class bike_skript : MonoBehaviour
         mc.nutene_move = false;
         nastav_kameru_bike(false);
         obsadeny = false;
-        float angle_z = Mathf.DeltaAngle(0, kostra.transform.eulerAngles.z);
+        float angle_z = _moje.uhol_inspector(kostra).z;
 
         LeanTween.cancel(ragdoll_panko.gameObject);
         // Mounting again is locked for 2 s.

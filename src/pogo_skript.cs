@@ -225,7 +225,7 @@ public class pogo_skript : MonoBehaviour
         {
             if (ovladanie.pose_down && _ovladanie.pose_btn_vyfarbeny)
             {
-                // Used up like the mounting press; left set, it mounted again once the 2 s lock ended.
+                // Used up like the mounting press, so it cannot mount again when the 2 s lock ends.
                 ovladanie.pose_down = false;
                 vysadni_z_biku();
                 return;

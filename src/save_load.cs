@@ -366,7 +366,7 @@ public class save_load : MonoBehaviour {
 
 	public void pridaj_vseobecne_do_jsonko() {
 		// The header the loaders read back: each key at index 2, its value from index 9.
-		jsonko = "//rating:" + rating + "\n" + "//played:" + played + "\n" + "//author:" + author + "\n" + jsonko;
+		jsonko = "//rating:" + rating + "\n//played:" + played + "\n//author:" + author + "\n" + jsonko;
 	}
 
 

@@ -15,7 +15,7 @@ public class vytvor_panka_skript : MonoBehaviour
     {
         // A full stage plays its parts in order; a single run plays the sub-level of the chosen
         // level. A scene opened without the menu (no level chosen) plays its first sub-level.
-        if (_menu.whole_stage_level != 0)
+        if (_menu.is_whole_stage())
         {
             ppp = _menu.whole_stage_level;
         }
