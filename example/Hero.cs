@@ -167,17 +167,15 @@ public static class Hero
     public static GameObject BuildControls(Transform canvas)
     {
         // Made first, so its Update reports a swipe before _ovladanie reads it in the same frame.
-        UI(canvas, "swipe_manager").AddComponent<SwipeManager>();
-        GameObject ovladanie = UI(canvas, "ovladanie");
+        Scenes.Ui<SwipeManager>("swipe_manager", canvas);
+        Transform ovladanie = Scenes.Rect("ovladanie", canvas);
         foreach (string meno in new[] { "left_btn", "right_btn", "jump_btn", "pose_btn", "tilt_left_btn", "tilt_right_btn" })
         {
-            GameObject btn = UI(ovladanie.transform, meno);
-            btn.AddComponent<Image>();
-            UI(btn.transform, "obr").AddComponent<Image>();
+            Scenes.Ui<Image>("obr", Scenes.Ui<Image>(meno, ovladanie).transform);
         }
-        UI(ovladanie.transform.Find("pose_btn/obr"), "vypln").AddComponent<Image>();
-        ovladanie.AddComponent<_ovladanie>();
-        return ovladanie;
+        Scenes.Ui<Image>("vypln", ovladanie.Find("pose_btn/obr"));
+        ovladanie.gameObject.AddComponent<_ovladanie>();
+        return ovladanie.gameObject;
     }
 
     static GameObject Child(GameObject parent, string name, Vector3 local)
@@ -192,13 +190,6 @@ public static class Hero
     {
         GameObject g = Child(parent, name, Vector3.zero);
         g.AddComponent<SpriteRenderer>().sortingOrder = order;
-        return g;
-    }
-
-    static GameObject UI(Transform parent, string name)
-    {
-        GameObject g = new GameObject(name, typeof(RectTransform));
-        g.transform.SetParent(parent, false);
         return g;
     }
 }

@@ -119,6 +119,13 @@ public static class Scenes
             Node("particles", slot.transform, 0, 5).SetActive(false);
         }
         Hero.BuildControls(canvas);
+        Options(canvas);
+        Ui<Image>("zakrytie", Node("Canvas_zakrytie", null, 0, 0).transform);
+    }
+
+    /// <summary>The sound settings under the Canvas: player_prefs on "options_menu" and its music and effects toggles, on one mixer.</summary>
+    public static player_prefs Options(Transform canvas)
+    {
         Transform options = Rect("options_menu", canvas);
         Ui<Image>("options_pozadie", options);
         player_prefs pp = options.gameObject.AddComponent<player_prefs>();
@@ -129,7 +136,7 @@ public static class Scenes
             b.masterMixer = pp.masterMixer;
             b.pp = pp;
         }
-        Ui<Image>("zakrytie", Node("Canvas_zakrytie", null, 0, 0).transform);
+        return pp;
     }
 
     internal static GameObject Node(string name, Transform parent, float x, float y, float z = 0)

@@ -111,22 +111,6 @@ public class PlayLevelTests : LevelTestBase
         Assert.True(Host.RunUntil(() => Scene == "_scene_medzi", 2));
         Assert.True(Host.RunUntil(() => Scene == "_menu", 5));
     }
-
-    [Fact]
-    public void A_full_stage_runs_parts_one_to_six_and_restarts_from_part_one()
-    {
-        Play(7, 1);
-        Assert.Equal("FULL STAGE 1", Text("level_txt"));
-        Finish();
-        Game.continue_btn_click();
-        Host.Frames(3);
-        Assert.Equal(2, _menu.whole_stage_level);
-        Assert.Equal(2, vytvor_panka_skript.ppp);
-        Game.restart_btn_click();
-        Host.Frames(3);
-        Assert.Equal(1, _menu.whole_stage_level);
-        Assert.True(_menu.is_whole_stage());
-    }
 }
 
 /// <summary>Job 3: winning a level: results, stars, score, progress saved and read back.</summary>
@@ -168,13 +152,23 @@ public class WinLevelTests : LevelTestBase
     }
 
     [Fact]
-    public void A_full_stage_gives_a_gem_a_part_and_is_judged_at_part_six()
+    public void A_full_stage_runs_its_parts_in_turn_gives_a_gem_a_part_and_is_judged_at_part_six()
     {
         Play(7, 1);
+        Assert.Equal("FULL STAGE 1", Text("level_txt"));
         Finish();
         Assert.Equal(1, _menu.pocet_gems);
         Assert.Equal("<sprite=4>1/6", Text("well_done/gems_txt"));
         Assert.Equal("1", PlayerPrefs.GetString("pole_gems").Split(',')[0]);
+        Game.continue_btn_click();
+        Host.Frames(3);
+        Assert.Equal(2, _menu.whole_stage_level);
+        Assert.Equal(2, vytvor_panka_skript.ppp);
+        // A restart starts the stage over from part one.
+        Game.restart_btn_click();
+        Host.Frames(3);
+        Assert.Equal(1, _menu.whole_stage_level);
+        Assert.True(_menu.is_whole_stage());
 
         _menu.pocet_gems = 2;
         Play(7, 6);

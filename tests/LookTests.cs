@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using TMPro;
@@ -8,21 +7,11 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>Jobs 15 and 20: sound settings and button feedback; backgrounds, hints and the visual helpers.</summary>
-public class LookTests : IDisposable
+public class LookTests
 {
     public LookTests()
     {
         Host.Reset();
-        // A fresh process: player_prefs' statics (the first-run defaults) start from their declared values.
-        typeof(player_prefs).TypeInitializer.Invoke(null, null);
-    }
-
-    public void Dispose()
-    {
-        _menu.hrana_levelka = 0;
-        _menu.whole_stage_level = 0;
-        _menu.zmena_decibelov_music = 0;
-        _menu.zmena_decibelov_sound_fx = 0;
     }
 
     static GameObject Obj(string name, GameObject parent = null, float x = 0, float y = 0)
@@ -33,27 +22,21 @@ public class LookTests : IDisposable
         return go;
     }
 
-    // Job 15: the menu's audio settings: player_prefs and its two toggles.
+    // Job 15: the audio settings, player_prefs and its two toggles, as a level's options menu holds them.
     static AudioMixer SoundMenu(Sprite on, Sprite off)
     {
-        AudioMixer mixer = new AudioMixer("master");
+        player_prefs pp = null;
         Host.Build(() =>
         {
-            player_prefs pp = Obj("prefs").AddComponent<player_prefs>();
-            pp.masterMixer = mixer;
-            foreach (string name in new[] { "music_toggle", "sound_fx_toggle" })
+            pp = Scenes.Options(new GameObject("Canvas").transform);
+            foreach (prepni_button b in pp.GetComponentsInChildren<prepni_button>())
             {
-                GameObject t = Obj(name);
-                t.AddComponent<Image>();
-                prepni_button b = t.AddComponent<prepni_button>();
                 b.myFirstImage = on;
                 b.mySecondImage = off;
-                b.masterMixer = mixer;
-                b.pp = pp;
             }
         });
         Host.Frame();
-        return mixer;
+        return pp.masterMixer;
     }
 
     static float Mixer(AudioMixer m, string p)
@@ -197,6 +180,7 @@ public class LookTests : IDisposable
     [Fact]
     public void Hint_fades_as_the_hero_comes_near_and_hides_in_a_whole_stage()
     {
+        _menu.whole_stage_level = 0;
         GameObject hero = Obj("ragdoll_panko", null, 10, 0);
         GameObject hint = Hint(0, false);
         GameObject column = Hint(20, true);

@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -9,12 +8,6 @@ using Xunit;
 /// <summary>Scene pieces and a fresh run for the shop, ads, site lock and link tests.</summary>
 static class Obchod
 {
-    /// <summary>A private static of the game as a newly started player has it: null.</summary>
-    public static void Zabudni(Type t, string pole)
-    {
-        t.GetField(pole, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-    }
-
     public static GameObject Obj(GameObject rodic, string meno, params Type[] typy)
     {
         GameObject go = new GameObject(meno, typy);
@@ -53,7 +46,6 @@ public class ShopTests
     public ShopTests()
     {
         Host.Reset();
-        Obchod.Zabudni(typeof(Purchaser), "obchod");
         nakup_menu_skript.nakupna_akcia = "ziadna_akcia";
     }
 
@@ -119,13 +111,11 @@ public class AdsTests
     static _game Level(int levelka, int hrana, bool no_ads = false)
     {
         Host.Reset();
-        Obchod.Zabudni(typeof(singleton), "playerInstance");
         admobdemo.handlers_nacitane = false;
         admobdemo.interstitial = null;
         admobdemo.bannerView = null;
         admobdemo.cas_poslednej_interstitial = 0;
         Scenes.RegisterAll();
-        Host.SceneChanged += n => Obchod.Log();
         if (no_ads) PlayerPrefs.SetInt("no_ads", 1);
         Host.LoadScene("boot");
         Host.RunUntil(() => SceneManager.GetActiveScene().name == "_menu", 3);
@@ -309,7 +299,6 @@ public class IkonaTests
     public IkonaTests()
     {
         Host.Reset();
-        ikona_skript.go = null;
         ikona_skript.ikona_nacitana = false;
         Obchod.Log();
     }

@@ -90,6 +90,9 @@ public class VehicleTests
     /// <summary>Loads level001 with the vehicle at x (and whatever else is given) and starts it.</summary>
     static Component Level(string vehicle, float x, Action extra = null)
     {
+        // Sub-level 1, as the menu picks it (the rock belongs to sub-level 1).
+        _menu.hrana_levelka = 1;
+        _menu.whole_stage_level = 0;
         Host.RegisterScene("level001", () =>
         {
             Scenes.Level();
