@@ -7,19 +7,13 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 11, 12 and 13: the level editor's files, its handles, and test play of the edited level.</summary>
-public class EditorTests
+/// <summary>The level editor scene and the helpers the editor tests share.</summary>
+public abstract class EditorTestBase
 {
-    save_load sl;
-    string cesta;
+    protected save_load sl;
+    protected string cesta;
 
-    public EditorTests()
-    {
-        Host.Reset();
-        Scenes.RegisterAll();
-    }
-
-    void Otvor()
+    protected void Otvor()
     {
         Host.LoadScene("level_editor");
         Host.Frames(2);
@@ -27,12 +21,7 @@ public class EditorTests
         cesta = Application.persistentDataPath + "/levelky/";
     }
 
-    static string Info
-    {
-        get { return GameObject.Find("info_load/textik").GetComponent<TextMeshProUGUI>().text; }
-    }
-
-    static GameObject Riadok(string menu, string meno)
+    protected static GameObject Riadok(string menu, string meno)
     {
         foreach (Transform t in GameObject.Find(menu + "/scrollrect/grid").transform)
         {
@@ -42,12 +31,44 @@ public class EditorTests
     }
 
     /// <summary>The load menu: pick the row, press Load.</summary>
-    void Nacitaj(string meno)
+    protected void Nacitaj(string meno)
     {
         sl.load_menu_prid();
         sl.vyznac_riadok(Riadok("load_menu", meno));
         sl.load_lists(false);
         Host.Frame();
+    }
+
+    protected static vlastnosti_obj[] Objekty()
+    {
+        return GameObject.Find("editacia").GetComponentsInChildren<vlastnosti_obj>(true);
+    }
+
+    protected static GameObject Objekt(int id)
+    {
+        return Objekty().Single(v => v.vars.id == id).gameObject;
+    }
+
+    protected static void Vyber(GameObject o)
+    {
+        Host.Mouse(o, "OnMouseDown");
+        Host.Mouse(o, "OnMouseUp");
+        Host.Frame();
+    }
+}
+
+/// <summary>Job 11: the level editor's files: save, load, delete, new level, background and the file lists.</summary>
+public class EditorTests : EditorTestBase
+{
+    public EditorTests()
+    {
+        Host.Reset();
+        Scenes.RegisterAll();
+    }
+
+    static string Info
+    {
+        get { return GameObject.Find("info_load/textik").GetComponent<TextMeshProUGUI>().text; }
     }
 
     /// <summary>The save menu: type the name, press Save.</summary>
@@ -58,40 +79,12 @@ public class EditorTests
         Host.Frame();
     }
 
-    static vlastnosti_obj[] Objekty()
-    {
-        return GameObject.Find("editacia").GetComponentsInChildren<vlastnosti_obj>(true);
-    }
-
-    static GameObject Objekt(int id)
-    {
-        return Objekty().Single(v => v.vars.id == id).gameObject;
-    }
-
     /// <summary>The text of one saved item, from its "name" line to the next item's.</summary>
     static string Polozka(string json, string meno)
     {
         int i = json.IndexOf("\"name\": \"" + meno + "\"");
         int k = json.IndexOf("\"name\":", i + 1);
         return k < 0 ? json.Substring(i) : json.Substring(i, k - i);
-    }
-
-    /// <summary>Presses a handle at one world point, drags it to another and lets go.</summary>
-    static void Tahaj(GameObject handle, Vector3 od, Vector3 kam)
-    {
-        Host.MouseMove(Camera.main.WorldToScreenPoint(od));
-        Host.Mouse(handle, "OnMouseDown");
-        Host.MouseMove(Camera.main.WorldToScreenPoint(kam));
-        Host.Mouse(handle, "OnMouseDrag");
-        Host.Mouse(handle, "OnMouseUp");
-        Host.Frame();
-    }
-
-    static void Vyber(GameObject o)
-    {
-        Host.Mouse(o, "OnMouseDown");
-        Host.Mouse(o, "OnMouseUp");
-        Host.Frame();
     }
 
     [Fact]
@@ -197,97 +190,6 @@ public class EditorTests
     }
 
     [Fact]
-    public void A_click_selects_an_object_and_the_scale_handle_scales_it_by_the_drag_ratio()
-    {
-        Otvor();
-        Nacitaj("example 1");
-        GameObject doska = Objekt(3);
-        Vyber(doska);
-
-        Assert.Same(doska, drag_camera_skript.selected);
-        Assert.Equal("obdlznik2", doska.transform.parent.name);
-        Assert.True(Camera.main.GetComponent<drag_camera_skript>().obdlznik.activeSelf);
-        GameObject handle = GameObject.Find("ikony/ikona_move/ikona_right");
-        Vector3 stred = doska.transform.position, roh = handle.transform.position;
-        Assert.True((roh - new Vector3(5, 0.65f, 0)).magnitude < 1e-4f);
-        Tahaj(handle, roh, stred + (roh - stred) * 1.5f);
-
-        Assert.Equal(6, doska.transform.localScale.x, 3);
-        Assert.Equal(0.45f, doska.transform.localScale.y, 3);
-        Assert.True((stred - doska.transform.position).magnitude < 1e-4f);
-        Assert.Equal("editacia", doska.transform.parent.name);
-        Assert.Null(drag_camera_skript.selected);
-    }
-
-    [Fact]
-    public void Scaling_stops_at_001_keeps_the_ratio_where_set_and_the_handles_keep_their_screen_size()
-    {
-        Otvor();
-        Nacitaj("example 1");
-        GameObject doska = Objekt(3), gula = Objekt(5);
-        Vyber(doska);
-        GameObject handle = GameObject.Find("ikony/ikona_move/ikona_right");
-        Vector3 roh = handle.transform.position;
-        Tahaj(handle, roh, doska.transform.position + (roh - doska.transform.position) * 0.0001f);
-        Assert.Equal(0.01f, doska.transform.localScale.x, 4);
-        Assert.Equal(0.01f, doska.transform.localScale.y, 4);
-
-        // The ball keeps its ratio: the larger factor wins on both axes.
-        Vyber(gula);
-        roh = handle.transform.position;
-        Vector3 d = roh - gula.transform.position;
-        Tahaj(handle, roh, gula.transform.position + new Vector3(d.x * 2, d.y * 1.5f, 0));
-        Assert.Equal(2, gula.transform.localScale.x, 3);
-        Assert.Equal(2, gula.transform.localScale.y, 3);
-
-        Vyber(gula);
-        Transform ikona = GameObject.Find("ikony/ikona_move").transform;
-        float velkost = ikona.localScale.x;
-        Camera.main.orthographicSize *= 2;
-        Host.Frame();
-        Assert.Equal(velkost * 2, ikona.localScale.x, 3);
-
-        // The rotation handle turns the selection by the angle the mouse sweeps about its centre.
-        GameObject rotate = GameObject.Find("ikony/ikona_rotate");
-        rotate_object_skript r = rotate.GetComponent<rotate_object_skript>();
-        Vector3 s = gula.transform.position;
-        Host.MouseMove(Camera.main.WorldToScreenPoint(s + Vector3.up));
-        Host.Mouse(rotate, "OnMouseDown");
-        Assert.True(r.rotacia_stlacena);
-        Host.MouseMove(Camera.main.WorldToScreenPoint(s - Vector3.right));
-        Host.Mouse(rotate, "OnMouseDrag");
-        Host.Mouse(rotate, "OnMouseUp");
-        Assert.False(r.rotacia_stlacena);
-        Assert.Equal(90, gula.transform.eulerAngles.z, 2);
-    }
-
-    [Fact]
-    public void Test_click_autosaves_and_test_level_builds_the_level_after_the_loading_scene()
-    {
-        Otvor();
-        Nacitaj("example 1");
-        List<string> sceny = new List<string>();
-        Host.SceneChanged += s => sceny.Add(s);
-        Host.Run(2.5f);
-        sl.test_click();
-
-        Assert.True(Host.RunUntil(() => GameObject.Find("panko") != null, 15));
-        Assert.Equal(new[] { "_scene_medzi", "test_level" }, sceny);
-        Assert.True(File.Exists(cesta + "last_stand_here.json"));
-        Assert.Equal(new Vector3(-6, 0, 0), GameObject.Find("panko").transform.position);
-        Transform editacia = GameObject.Find("editacia").transform;
-        HingeJoint hj = Assert.Single(editacia.GetComponentsInChildren<HingeJoint>());
-        Assert.True(hj.useMotor);
-        Assert.Equal(20000, hj.motor.force);
-        Assert.Equal(30, hj.motor.targetVelocity);
-        Assert.Equal(3, hj.GetComponent<timer_radial_skript>().perioda);
-        ConfigurableJoint cj = Assert.Single(editacia.GetComponentsInChildren<ConfigurableJoint>());
-        Assert.Equal(2, cj.connectedBody.GetComponent<timer_linear_skript>().perioda);
-        Assert.Equal(2, editacia.GetComponentsInChildren<FixedJoint>().Length);
-        Assert.Empty(editacia.GetComponentsInChildren<mys_detektor>(true));
-    }
-
-    [Fact]
     public void Save_refuses_empty_and_reserved_names()
     {
         Otvor();
@@ -351,5 +253,127 @@ public class EditorTests
         Assert.Equal(8, Objekty().Length);
         Assert.Equal(Resources.Load<TextAsset>("example 1").text, File.ReadAllText(cesta + "example 1.json"));
         Assert.Equal("edited", File.ReadAllText(cesta + "example 2.json"));
+    }
+}
+
+/// <summary>Job 12: the editor's handles: selection, the scale and rotation handles, their size on screen.</summary>
+public class EditorHandleTests : EditorTestBase
+{
+    public EditorHandleTests()
+    {
+        Host.Reset();
+        Scenes.RegisterAll();
+    }
+
+    /// <summary>Presses a handle at one world point, drags it to another and lets go.</summary>
+    static void Tahaj(GameObject handle, Vector3 od, Vector3 kam)
+    {
+        Host.MouseMove(Camera.main.WorldToScreenPoint(od));
+        Host.Mouse(handle, "OnMouseDown");
+        Host.MouseMove(Camera.main.WorldToScreenPoint(kam));
+        Host.Mouse(handle, "OnMouseDrag");
+        Host.Mouse(handle, "OnMouseUp");
+        Host.Frame();
+    }
+
+    [Fact]
+    public void A_click_selects_an_object_and_the_scale_handle_scales_it_by_the_drag_ratio()
+    {
+        Otvor();
+        Nacitaj("example 1");
+        GameObject doska = Objekt(3);
+        Vyber(doska);
+
+        Assert.Same(doska, drag_camera_skript.selected);
+        Assert.Equal("obdlznik2", doska.transform.parent.name);
+        Assert.True(Camera.main.GetComponent<drag_camera_skript>().obdlznik.activeSelf);
+        GameObject handle = GameObject.Find("ikony/ikona_move/ikona_right");
+        Vector3 stred = doska.transform.position, roh = handle.transform.position;
+        Assert.True((roh - new Vector3(5, 0.65f, 0)).magnitude < 1e-4f);
+        Tahaj(handle, roh, stred + (roh - stred) * 1.5f);
+
+        Assert.Equal(6, doska.transform.localScale.x, 3);
+        Assert.Equal(0.45f, doska.transform.localScale.y, 3);
+        Assert.True((stred - doska.transform.position).magnitude < 1e-4f);
+        Assert.Equal("editacia", doska.transform.parent.name);
+        Assert.Null(drag_camera_skript.selected);
+    }
+
+    [Fact]
+    public void Scaling_stops_at_001_keeps_the_ratio_where_set_and_the_handles_keep_their_screen_size()
+    {
+        Otvor();
+        Nacitaj("example 1");
+        GameObject doska = Objekt(3), gula = Objekt(5);
+        Vyber(doska);
+        GameObject handle = GameObject.Find("ikony/ikona_move/ikona_right");
+        Vector3 roh = handle.transform.position;
+        Tahaj(handle, roh, doska.transform.position + (roh - doska.transform.position) * 0.0001f);
+        Assert.Equal(0.01f, doska.transform.localScale.x, 4);
+        Assert.Equal(0.01f, doska.transform.localScale.y, 4);
+
+        // The ball keeps its ratio: the larger factor wins on both axes.
+        Vyber(gula);
+        roh = handle.transform.position;
+        Vector3 d = roh - gula.transform.position;
+        Tahaj(handle, roh, gula.transform.position + new Vector3(d.x * 2, d.y * 1.5f, 0));
+        Assert.Equal(2, gula.transform.localScale.x, 3);
+        Assert.Equal(2, gula.transform.localScale.y, 3);
+
+        Vyber(gula);
+        Transform ikona = GameObject.Find("ikony/ikona_move").transform;
+        float velkost = ikona.localScale.x;
+        Camera.main.orthographicSize *= 2;
+        Host.Frame();
+        Assert.Equal(velkost * 2, ikona.localScale.x, 3);
+
+        // The rotation handle turns the selection by the angle the mouse sweeps about its centre.
+        GameObject rotate = GameObject.Find("ikony/ikona_rotate");
+        rotate_object_skript r = rotate.GetComponent<rotate_object_skript>();
+        Vector3 s = gula.transform.position;
+        Host.MouseMove(Camera.main.WorldToScreenPoint(s + Vector3.up));
+        Host.Mouse(rotate, "OnMouseDown");
+        Assert.True(r.rotacia_stlacena);
+        Host.MouseMove(Camera.main.WorldToScreenPoint(s - Vector3.right));
+        Host.Mouse(rotate, "OnMouseDrag");
+        Host.Mouse(rotate, "OnMouseUp");
+        Assert.False(r.rotacia_stlacena);
+        Assert.Equal(90, gula.transform.eulerAngles.z, 2);
+    }
+}
+
+/// <summary>Job 13: test play of the edited level.</summary>
+public class TestPlayTests : EditorTestBase
+{
+    public TestPlayTests()
+    {
+        Host.Reset();
+        Scenes.RegisterAll();
+    }
+
+    [Fact]
+    public void Test_click_autosaves_and_test_level_builds_the_level_after_the_loading_scene()
+    {
+        Otvor();
+        Nacitaj("example 1");
+        List<string> sceny = new List<string>();
+        Host.SceneChanged += s => sceny.Add(s);
+        Host.Run(2.5f);
+        sl.test_click();
+
+        Assert.True(Host.RunUntil(() => GameObject.Find("panko") != null, 15));
+        Assert.Equal(new[] { "_scene_medzi", "test_level" }, sceny);
+        Assert.True(File.Exists(cesta + "last_stand_here.json"));
+        Assert.Equal(new Vector3(-6, 0, 0), GameObject.Find("panko").transform.position);
+        Transform editacia = GameObject.Find("editacia").transform;
+        HingeJoint hj = Assert.Single(editacia.GetComponentsInChildren<HingeJoint>());
+        Assert.True(hj.useMotor);
+        Assert.Equal(20000, hj.motor.force);
+        Assert.Equal(30, hj.motor.targetVelocity);
+        Assert.Equal(3, hj.GetComponent<timer_radial_skript>().perioda);
+        ConfigurableJoint cj = Assert.Single(editacia.GetComponentsInChildren<ConfigurableJoint>());
+        Assert.Equal(2, cj.connectedBody.GetComponent<timer_linear_skript>().perioda);
+        Assert.Equal(2, editacia.GetComponentsInChildren<FixedJoint>().Length);
+        Assert.Empty(editacia.GetComponentsInChildren<mys_detektor>(true));
     }
 }

@@ -1,15 +1,15 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 6 and 7: the hero walks and jumps from keys and swipes; the ragdoll tears and dies.</summary>
-public class HeroTests
+/// <summary>The hero's scene (camera, controls, ragdoll) and the helpers the hero tests share.</summary>
+public abstract class HeroTestBase
 {
-    move_controller_script mcs;
-    Rigidbody rag;
+    protected move_controller_script mcs;
+    protected Rigidbody rag;
 
-    public HeroTests()
+    /// <summary>The per-test setup after Host.Reset(): no fail or win yet, hero 1, and the "hero" scene registered.</summary>
+    protected static void Setup()
     {
-        Host.Reset();
         _game.failed_vybehlo = _game.well_done_vybehlo = false;
         _menu.typ = 1;
         Host.RegisterScene("hero", () =>
@@ -23,7 +23,7 @@ public class HeroTests
         });
     }
 
-    void Load()
+    protected void Load()
     {
         Host.LoadScene("hero");
         Host.Frame();
@@ -31,38 +31,30 @@ public class HeroTests
         mcs = rag.GetComponent<move_controller_script>();
     }
 
-    static GameObject Part(string name)
+    protected static GameObject Part(string name)
     {
         return GameObject.Find("ragdoll_panko/" + name) ?? GameObject.Find("panko/udy/" + name);
     }
 
-    static Vector2 Joy()
+    protected static Vector2 Joy()
     {
         return GameObject.Find("Canvas/ovladanie").GetComponent<_ovladanie>().joystick01_vec();
     }
 
-    static void Force(string limb, float f)
-    {
-        Host.SetJointForce(Part(limb).GetComponent<HingeJoint>(), new Vector3(f, 0, 0));
-    }
-
-    static bool Attached(string limb)
-    {
-        return Part(limb).GetComponent<HingeJoint>() != null;
-    }
-
-    static GameObject Body(string name, Vector3 velocity)
-    {
-        GameObject g = new GameObject(name);
-        g.AddComponent<BoxCollider>();
-        g.AddComponent<Rigidbody>().velocity = velocity;
-        return g;
-    }
-
-    static void Key(KeyCode k, int frames = 10)
+    protected static void Key(KeyCode k, int frames = 10)
     {
         Host.Press(k);
         Host.Frames(frames);
+    }
+}
+
+/// <summary>Job 6: the hero walks, jumps, crouches and stops from keys, swipes and taps.</summary>
+public class ControlTests : HeroTestBase
+{
+    public ControlTests()
+    {
+        Host.Reset();
+        Setup();
     }
 
     [Fact]
@@ -100,36 +92,6 @@ public class HeroTests
     }
 
     [Fact]
-    public void A_joint_force_over_the_limit_tears_a_limb_off_and_the_head_kills()
-    {
-        Load();
-        Host.Run(2);
-        Force("front_arm_lower", 2500);
-        Host.Frame();
-        GameObject arm = Part("front_arm_lower");
-        Assert.False(Attached("front_arm_lower"));
-        Assert.Equal("ud", arm.tag);
-        Assert.Equal("udy", arm.transform.parent.name);
-        Assert.True(arm.transform.Find("krv_arm").gameObject.activeSelf);
-        Assert.True(Part("front_arm_upper").transform.Find("krv_arm").gameObject.activeSelf);
-        Assert.True(Part("front_hand").GetComponent<napatie_skript>().mimo_tela);
-        Assert.DoesNotContain(arm, move_controller_script.pole_flip);
-        Assert.False(mcs.mrtvy);
-
-        Force("head", 4000);
-        Host.Frame();
-        GameObject head = Part("head");
-        Assert.True(mcs.mrtvy);
-        Assert.Equal("ud", head.tag);
-        Assert.True(Part("torso").transform.Find("krv_neck").gameObject.activeSelf);
-        Awesome2DCamera cam = Camera.main.GetComponent<Awesome2DCamera>();
-        Assert.Same(head, cam.target);
-        head.transform.position += new Vector3(0, -25, 0);
-        Host.Frame();
-        Assert.Null(cam.target);
-    }
-
-    [Fact]
     public void After_a_fail_left_and_right_are_dropped_and_a_tap_stops()
     {
         Load();
@@ -157,6 +119,64 @@ public class HeroTests
         Key(KeyCode.RightArrow);
         Assert.Equal(Vector2.zero, Joy());
         Assert.Equal(0, rag.velocity.x);
+    }
+}
+
+/// <summary>Job 7: the ragdoll tears, falls, limps and dies; its limbs and skin.</summary>
+public class InjuryTests : HeroTestBase
+{
+    public InjuryTests()
+    {
+        Host.Reset();
+        Setup();
+    }
+
+    static void Force(string limb, float f)
+    {
+        Host.SetJointForce(Part(limb).GetComponent<HingeJoint>(), new Vector3(f, 0, 0));
+    }
+
+    static bool Attached(string limb)
+    {
+        return Part(limb).GetComponent<HingeJoint>() != null;
+    }
+
+    static GameObject Body(string name, Vector3 velocity)
+    {
+        GameObject g = new GameObject(name);
+        g.AddComponent<BoxCollider>();
+        g.AddComponent<Rigidbody>().velocity = velocity;
+        return g;
+    }
+
+    [Fact]
+    public void A_joint_force_over_the_limit_tears_a_limb_off_and_the_head_kills()
+    {
+        Load();
+        Host.Run(2);
+        Force("front_arm_lower", 2500);
+        Host.Frame();
+        GameObject arm = Part("front_arm_lower");
+        Assert.False(Attached("front_arm_lower"));
+        Assert.Equal("ud", arm.tag);
+        Assert.Equal("udy", arm.transform.parent.name);
+        Assert.True(arm.transform.Find("krv_arm").gameObject.activeSelf);
+        Assert.True(Part("front_arm_upper").transform.Find("krv_arm").gameObject.activeSelf);
+        Assert.True(Part("front_hand").GetComponent<napatie_skript>().mimo_tela);
+        Assert.DoesNotContain(arm, move_controller_script.pole_flip);
+        Assert.False(mcs.mrtvy);
+
+        Force("head", 4000);
+        Host.Frame();
+        GameObject head = Part("head");
+        Assert.True(mcs.mrtvy);
+        Assert.Equal("ud", head.tag);
+        Assert.True(Part("torso").transform.Find("krv_neck").gameObject.activeSelf);
+        Awesome2DCamera cam = Camera.main.GetComponent<Awesome2DCamera>();
+        Assert.Same(head, cam.target);
+        head.transform.position += new Vector3(0, -25, 0);
+        Host.Frame();
+        Assert.Null(cam.target);
     }
 
     [Fact]

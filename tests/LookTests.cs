@@ -6,23 +6,27 @@ using UnityEngine.Audio;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 15 and 20: sound settings and button feedback; backgrounds, hints and the visual helpers.</summary>
-public class LookTests
+/// <summary>The helper the sound and look tests share.</summary>
+public abstract class SoundAndLookTestBase
 {
-    public LookTests()
-    {
-        Host.Reset();
-    }
-
-    static GameObject Obj(string name, GameObject parent = null, float x = 0, float y = 0)
+    protected static GameObject Obj(string name, GameObject parent = null, float x = 0, float y = 0)
     {
         GameObject go = new GameObject(name);
         if (parent != null) go.transform.SetParent(parent.transform);
         go.transform.position = new Vector3(x, y, 0);
         return go;
     }
+}
 
-    // Job 15: the audio settings, player_prefs and its two toggles, as a level's options menu holds them.
+/// <summary>Job 15: sound settings, sounds and button feedback.</summary>
+public class SoundTests : SoundAndLookTestBase
+{
+    public SoundTests()
+    {
+        Host.Reset();
+    }
+
+    // The audio settings, player_prefs and its two toggles, as a level's options menu holds them.
     static AudioMixer SoundMenu(Sprite on, Sprite off)
     {
         player_prefs pp = null;
@@ -76,7 +80,7 @@ public class LookTests
         Assert.Equal(-83, Mixer(mixer, "sound_fx_volume"));
     }
 
-    // Job 15: a button's hover and click sounds and the hand cursor.
+    // A button's hover and click sounds and the hand cursor.
     static AudioSource Sound(GameObject gramec, string name)
     {
         AudioSource a = Obj(name, gramec).AddComponent<AudioSource>();
@@ -130,8 +134,16 @@ public class LookTests
         Assert.Equal(1, click.playCount);
         Assert.Same(hand, Cursor.current);
     }
+}
 
-    // Job 20: the look of a level.
+/// <summary>Job 20: the look of a level: backgrounds, hints, slices, sprites, alpha, masks, lines, shadows and the small helpers.</summary>
+public class LookTests : SoundAndLookTestBase
+{
+    public LookTests()
+    {
+        Host.Reset();
+    }
+
     [Fact]
     public void Background_follows_single_level_or_whole_stage()
     {
