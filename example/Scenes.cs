@@ -139,7 +139,7 @@ public static class Scenes
         return pp;
     }
 
-    internal static GameObject Node(string name, Transform parent, float x, float y, float z = 0)
+    public static GameObject Node(string name, Transform parent, float x, float y, float z = 0)
     {
         GameObject go = new GameObject(name);
         go.transform.SetParent(parent, false);
