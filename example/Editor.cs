@@ -1,6 +1,7 @@
 // The level editor's scenes: "level_editor" (save_load and the editor camera, the handles, the menus
 // and a "<name>_menu" template for each object kind the example levels use) and "test_level" (plays
-// the edited level, with the "panko" prefab it spawns). Only the objects the scripts look up.
+// the edited level in the level scene's HUD, with the "panko" prefab it spawns). Only the objects the
+// scripts look up.
 using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -92,27 +93,23 @@ public static class Editor
     }
 
     /// <summary>
-    /// The test play: test_level on "editacia" builds the saved level 0.5 s after the start from the
-    /// templates under "menu" (whose camera it switches off) and the "panko" prefab. The camera's
-    /// Awesome2DCamera starts disabled: its Start needs "panko/ragdoll_panko", which comes only
-    /// with the level; test_level points it at the hero then (Start2).
+    /// The test play: the level scene's camera and HUD (Scenes.Hud), and test_level on "editacia", which
+    /// builds the saved level 0.5 s after the start from the templates under "menu" (whose camera it
+    /// switches off) and the "panko" prefab. The camera's Awesome2DCamera starts disabled: its Start
+    /// needs "panko/ragdoll_panko", which comes only with the level; test_level points it at the hero
+    /// then (Start2).
     /// </summary>
     public static void TestLevel()
     {
         Host.RegisterPrefab("panko", () => Hero.Build(Vector3.zero));
-        GameObject cam = Scenes.Node("Main Camera", null, 0, 0, -10);
-        cam.tag = "MainCamera";
-        cam.AddComponent<Camera>();
-        cam.AddComponent<Awesome2DCamera>().enabled = false;
-        cam.AddComponent<set_cursor>();
-        Scenes.Node("bordel", null, 0, 0);
+        Scenes.Hud();
+        Camera.main.GetComponent<Awesome2DCamera>().enabled = false;
         Menu();
         Pozadia();
-        Hero.BuildControls(Scenes.Node("Canvas", null, 0, 0).transform);
         Scenes.Node("editacia", null, 0, 0).AddComponent<test_level>();
     }
 
-    /// <summary>The object menu: its camera and a "&lt;name&gt;_menu" template of each kind, kinematic while edited.</summary>
+    /// <summary>The object menu: its camera and a "&lt;name&gt;_menu" template of each kind, kinematic while edited, and the finish.</summary>
     static void Menu()
     {
         Transform menu = Scenes.Node("menu", null, 30, 0).transform;
@@ -152,6 +149,13 @@ public static class Editor
                 Scenes.Node("obr_limit_upper", t.transform, 30, y + 1).AddComponent<SpriteRenderer>();
             }
         }
+        // The finish: a trigger the hero's torso wins the level in.
+        GameObject ciel = Scenes.Node("ciel_menu", menu, 30, y);
+        ciel.AddComponent<SpriteRenderer>();
+        ciel.AddComponent<BoxCollider>().isTrigger = true;
+        ciel.AddComponent<mys_detektor>();
+        ciel.AddComponent<vlastnosti_obj>().vars.name = "ciel";
+        ciel.AddComponent<ciel_skript>();
     }
 
     static void Pozadia()

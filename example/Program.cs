@@ -3,7 +3,7 @@
 // w jump, s crouch, space stop/continue, p pause, r restart, i tasks, q quit); the contacts the stand-in does
 // not detect (the torso reaching the star, the rock's run-under zone and the finish) are delivered from the
 // objects' positions, and the hero's body falls back to the floor after a jump. It prints the HUD's texts
-// as they change, then the results and the saved progress.
+// as they change, then the results and the saved progress. It ends when the game quits (the exit button).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -78,6 +78,7 @@ public static class Program
                 posledna_klavesa = t;
             }
             Host.Frame();
+            if (Host.QuitAsked) break;
             if (Camera.main != null && Camera.main.GetComponent<_game>() != hra)
             {
                 hra = Camera.main.GetComponent<_game>();

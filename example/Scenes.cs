@@ -32,10 +32,15 @@ public static class Scenes
         Ui<Image>("zakrytie_reklama", singleton.transform).gameObject.SetActive(false);
     }
 
-    /// <summary>The menu scene: _menu reads the saved progress back as it starts.</summary>
+    /// <summary>The menu scene: _menu reads the saved progress back as it starts; its camera, the sounds under Canvas/gramec and the purchase panel.</summary>
     public static void Menu()
     {
         new GameObject("_menu").AddComponent<_menu>();
+        GameObject cam = Node("Main Camera", null, 0, 0, -10);
+        cam.tag = "MainCamera";
+        cam.AddComponent<Camera>();
+        Gramec(Node("Canvas", null, 0, 0).transform, new[] { "positivewin", "button_click", "button_over" });
+        Nakup();
     }
 
     /// <summary>The loading screen: preloader_skript fills Canvas/bar, then opens _menu.scena_po_medziscene.</summary>
@@ -46,21 +51,13 @@ public static class Scenes
     }
 
     /// <summary>
-    /// Stage 1's scene: the camera with _game, the HUD and its panels, the controls, the hero (torso at 0, 3), a
-    /// star at x 4, a rock to walk under at x 8 (sub-level 1's challenges), the finish at x 12, borders at -6 and 18.
+    /// Stage 1's scene: the level's camera and HUD, the hero (torso at 0, 3), a star at x 4, a rock to walk under
+    /// at x 8 (sub-level 1's challenges), the finish at x 12, borders at -6 and 18, and the purchase panel.
     /// </summary>
     public static void Level()
     {
-        GameObject cam = Node("Main Camera", null, 0, 1, -10);
-        cam.tag = "MainCamera";
-        cam.AddComponent<Camera>();
-        cam.AddComponent<_game>();
-        cam.AddComponent<Awesome2DCamera>();
-        cam.AddComponent<set_cursor>();
+        Transform prvky = Hud();
         new GameObject("vytvor_panka").AddComponent<vytvor_panka_skript>();
-
-        Transform prvky = Node("prvky", null, 0, 0).transform;
-        Node("bordel", null, 0, 0);
         Node("border_left", prvky, -6, 0);
         Node("border_right", prvky, 18, 0);
 
@@ -75,13 +72,30 @@ public static class Scenes
         rock.AddComponent<predmet_dotknuty_skript>();
         Zone("prebehavac", prvky, 8, 3, 6).AddComponent<prebehavac_skript>();
         Zone("ciel", prvky, 12, 3, 6).AddComponent<ciel_skript>();
+        Nakup();
+    }
+
+    /// <summary>
+    /// What a level scene (level001, test_level) holds around the level: the camera with _game, the
+    /// "prvky" and "bordel" holders, the Canvas with the HUD texts, the fail and well-done panels, the
+    /// rating and task panels, the star slots, the controls and the options, and Canvas_zakrytie.
+    /// Returns prvky.
+    /// </summary>
+    public static Transform Hud()
+    {
+        GameObject cam = Node("Main Camera", null, 0, 1, -10);
+        cam.tag = "MainCamera";
+        cam.AddComponent<Camera>();
+        cam.AddComponent<_game>();
+        cam.AddComponent<Awesome2DCamera>();
+        cam.AddComponent<set_cursor>();
+        Transform prvky = Node("prvky", null, 0, 0).transform;
+        Node("bordel", null, 0, 0);
 
         GameObject hlavicka = Node("hlavicka", null, 0, 0);
         hlavicka.AddComponent<info_menu_script>();
         Transform canvas = Node("Canvas", hlavicka.transform, 0, 0).transform;
-        GameObject gramec = Node("gramec", canvas, 0, 0);
-        gramec.AddComponent<PlaySound>();
-        foreach (string z in zvuky) Node(z, gramec.transform, 0, 0).AddComponent<AudioSource>().clip = new AudioClip(z, 1);
+        Gramec(canvas, zvuky);
         Ui<TextMeshProUGUI>("time_txt", canvas);
         Ui<TextMeshProUGUI>("level_txt", canvas);
         Ui<TextMeshProUGUI>("napoveda_txt", canvas);
@@ -121,6 +135,27 @@ public static class Scenes
         Hero.BuildControls(canvas);
         Options(canvas);
         Ui<Image>("zakrytie", Node("Canvas_zakrytie", null, 0, 0).transform);
+        return prvky;
+    }
+
+    /// <summary>Canvas/gramec: PlaySound and a named AudioSource for each sound the scene's scripts play.</summary>
+    static void Gramec(Transform canvas, string[] mena)
+    {
+        GameObject gramec = Node("gramec", canvas, 0, 0);
+        gramec.AddComponent<PlaySound>();
+        foreach (string z in mena) Node(z, gramec.transform, 0, 0).AddComponent<AudioSource>().clip = new AudioClip(z, 1);
+    }
+
+    /// <summary>The purchase panel off screen: Canvas_nakup/nakup_menu with its texts, nakup_menu_skript and Purchaser.</summary>
+    static void Nakup()
+    {
+        GameObject canvas = Node("Canvas_nakup", null, 0, 0);
+        RectTransform menu = Rect("nakup_menu", canvas.transform);
+        menu.anchoredPosition = new Vector2(2500, 0);
+        Ui<TextMeshProUGUI>("textik1", menu);
+        Ui<TextMeshProUGUI>("textik2", Rect("ok_btn", menu));
+        canvas.AddComponent<nakup_menu_skript>();
+        canvas.AddComponent<Purchaser>();
     }
 
     /// <summary>The sound settings under the Canvas: player_prefs on "options_menu" and its music and effects toggles, on one mixer.</summary>
@@ -164,7 +199,7 @@ public static class Scenes
         return (RectTransform)go.transform;
     }
 
-    internal static T Ui<T>(string name, Transform parent) where T : Component
+    public static T Ui<T>(string name, Transform parent) where T : Component
     {
         return Rect(name, parent).gameObject.AddComponent<T>();
     }

@@ -118,9 +118,9 @@ public class _ovladanie : MonoBehaviour
         }
 
 
-        // jump_down lasts only while a swipe is reported; with no swipe it is cleared every frame,
-        // and a key press alone sets it only until this line runs.
-        if (SwipeManager.direction == Swipes.None) jump_down = false;
+        // jump_down lasts while a swipe is reported or the Up key goes down; a frame with neither
+        // clears it.
+        if (SwipeManager.direction == Swipes.None && !Input.GetKeyDown(KeyCode.UpArrow)) jump_down = false;
 
 
         // The return value is unused here; other scripts call this to read the input.

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Level editor camera: drags the view and manages the selection. A selected object sits under
+/// Level editor camera: drags and zooms the view and manages the selection. A selected object sits under
 /// "obdlznik2" inside the selection rectangle "obdlznik", with the handles under "ikony" around it.
 /// </summary>
 public class drag_camera_skript : MonoBehaviour
@@ -19,7 +19,7 @@ public class drag_camera_skript : MonoBehaviour
     /// </summary>
     public int poradove_cislo_group;
     /// <summary>
-    /// Stops dragging the view while menus or handles are in use.
+    /// Stops dragging and zooming the view while menus or handles are in use.
     /// </summary>
     public bool zakaz_drag;
     /// <summary>
@@ -42,6 +42,12 @@ public class drag_camera_skript : MonoBehaviour
         {
             tahanie = false;
             return;
+        }
+        // The mouse wheel zooms the view by a unit of size a step, never down to 0.
+        Camera kamera = GetComponent<Camera>();
+        if (kamera.orthographicSize - Input.mouseScrollDelta.y > 0)
+        {
+            kamera.orthographicSize -= Input.mouseScrollDelta.y;
         }
         // The world point grabbed at mouse down stays under the mouse while the button is held.
         if (Input.GetMouseButtonDown(0))

@@ -150,10 +150,8 @@ public class move_controller_script : MonoBehaviour
             return;
         }
 
-        // The Up key is read here too: _ovladanie keeps jump_down from a key only inside its own
-        // Update. Read before crouching is handled, so Up that stands the hero up does not jump.
-        bool skok = ovladanie != null && ovladanie.gameObject.activeInHierarchy && !_game.failed_vybehlo
-            && (ovladanie.jump_down || Input.GetKeyDown(KeyCode.UpArrow) && cupenie == 0);
+        // Read before crouching is handled, so Up that stands the hero up does not jump.
+        bool skok = ovladanie != null && ovladanie.gameObject.activeInHierarchy && !_game.failed_vybehlo && ovladanie.jump_down;
         Vector2 joy = ovladanie != null ? ovladanie.joystick01_vec() : Vector2.zero;
 
         // y is -0.9 to crouch and 0.9 to stand up; the press is used up here. Only an unhurt hero
@@ -261,10 +259,9 @@ public class move_controller_script : MonoBehaviour
         fail_ohlaseny = true;
         hj_target_enabled(false, 0, false);
         rb.velocity = new Vector3(0, rb.velocity.y, 0);
-        _game hra = Camera.main != null ? Camera.main.GetComponent<_game>() : null;
-        if (hra != null && !_game.failed_vybehlo && !_game.well_done_vybehlo)
+        if (!_game.failed_vybehlo && !_game.well_done_vybehlo)
         {
-            hra.failed_prid();
+            Camera.main.GetComponent<_game>().failed_prid();
         }
     }
 

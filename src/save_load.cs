@@ -365,6 +365,14 @@ public class save_load : MonoBehaviour {
 	}
 
 	public void pridaj_vseobecne_do_jsonko() {
+		// A level saved under a new name is the player's; saving over a file keeps that file's header.
+		if (File.Exists(cesta + "/" + level_name + ".json")) {
+			nacitaj_vseobecne_info_zo_suboru(level_name + ".json");
+		} else {
+			rating = 0;
+			played = 0;
+			author = "player";
+		}
 		// The header the loaders read back: each key at index 2, its value from index 9.
 		jsonko = "//rating:" + rating + "\n//played:" + played + "\n//author:" + author + "\n" + jsonko;
 	}

@@ -67,7 +67,7 @@ public class well_done_skript : MonoBehaviour {
     /// Interval between count-up ticks: 0.04 s.
     /// </summary>
     private float frekvencia_pov         =                   4/100f;
-    private string akt2                                      =                  "";
+    private string akt2                                      =                  "000";
 
 	/// <summary>
 	/// The order matters. Original positions are read before the stars are moved away, and sc is
@@ -148,6 +148,11 @@ public class well_done_skript : MonoBehaviour {
 
         else {
             hviezda1.parent.gameObject.SetActive(false);
+        }
+
+        // A full-stage run counts its gems from part 1, whether part 1 is won or lost.
+        if (_menu.whole_stage_level == 1) {
+            _menu.pocet_gems = 0;
         }
 
     }
@@ -321,8 +326,8 @@ public class well_done_skript : MonoBehaviour {
         // tu sa ukazu hviezdy na spravnejm mieste ked je witnesed v permanentnom stave.
 
         string akt = akt2;
-        // akt2 is set only by vypocitaj_ulozny_string_hviezd inside zapis_score. Here it must hold
-        // a three-character string, or Substring throws.
+        // akt2 is set by vypocitaj_ulozny_string_hviezd inside zapis_score. Where zapis_score saves
+        // nothing (test_level) it keeps "000": no star was owned before.
         if(akt.Substring (0,1 )== "1"){
             LeanTween.move(hviezda1, poloha_h1, 0f);
             LeanTween.scale(hviezda1, Vector3.one , 0f);
@@ -493,7 +498,7 @@ public class well_done_skript : MonoBehaviour {
 
         // Stars start 0.4 s later, after the panel has slid in. zapis_score runs right away, while
         // cas_anim and score_anim still hold their start values. It also fills akt2, which
-        // hviezdy_prid reads.
+        // hviezdy_prid reads, except in test_level.
         if (_menu.whole_stage_level == 0){
             LeanTween.delayedCall(0.4f, () =>
            {
@@ -546,9 +551,6 @@ public class well_done_skript : MonoBehaviour {
     /// improves.
     /// </summary>
     void gems_prid() {
-        if (_menu.whole_stage_level == 1) {
-            _menu.pocet_gems = 0;
-        }
         _menu.pocet_gems++;
         // This uses the same stage index as in well_done_prid. Saving happens only on a new best,
         // so replaying with fewer gems keeps the old value.

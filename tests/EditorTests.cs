@@ -96,7 +96,7 @@ public class EditorTests : EditorTestBase
 
         Assert.Equal("game saved as \nmy level", Info);
         string[] riadky = File.ReadAllLines(cesta + "my level.json");
-        Assert.Equal(new[] { "//rating:5", "//played:0", "//author:game", "{", "    \"Items\": [" }, riadky.Take(5));
+        Assert.Equal(new[] { "//rating:0", "//played:0", "//author:player", "{", "    \"Items\": [" }, riadky.Take(5));
         string json = string.Join("\n", riadky.Skip(3));
         Assert.Equal(8, JsonHelper.FromJson<vars>(json).Length);
         string hero = Polozka(json, "hero"), obj = Polozka(json, "object02"), j1 = Polozka(json, "joint01"), j2 = Polozka(json, "joint02");
@@ -109,6 +109,13 @@ public class EditorTests : EditorTestBase
         foreach (string k in new[] { "limit_range", "motor2_speed" }) Assert.Contains("\"" + k + "\"", j2);
         foreach (string k in new[] { "color", "use_motor", "motor_torque" }) Assert.DoesNotContain("\"" + k + "\"", j2);
         Assert.True(File.Exists(cesta + "last_stand_here.json"));
+
+        // Saving over the player's file keeps its own header.
+        riadky[0] = "//rating:4";
+        riadky[1] = "//played:7";
+        File.WriteAllLines(cesta + "my level.json", riadky);
+        Uloz("my level");
+        Assert.Equal(new[] { "//rating:4", "//played:7", "//author:player" }, File.ReadAllLines(cesta + "my level.json").Take(3));
     }
 
     [Fact]
@@ -225,6 +232,8 @@ public class EditorTests : EditorTestBase
     public void The_lists_show_each_files_header_and_never_the_autosave()
     {
         Otvor();
+        // Opening the save menu reads the examples' headers; a new level is still the player's.
+        sl.save_menu_prid();
         Uloz("my level");
         sl.load_menu_prid();
 
@@ -233,6 +242,7 @@ public class EditorTests : EditorTestBase
         Assert.Equal("5", r.transform.Find("rating/txt").GetComponent<Text>().text);
         Assert.Equal("0", r.transform.Find("play_count/txt").GetComponent<Text>().text);
         Assert.Equal("player", Riadok("load_menu", "my level").transform.Find("author/txt").GetComponent<Text>().text);
+        Assert.Equal("0", Riadok("load_menu", "my level").transform.Find("rating/txt").GetComponent<Text>().text);
         Assert.Null(Riadok("load_menu", "last_stand_here"));
         sl.load_menu_odid();
         sl.save_menu_prid();
@@ -320,12 +330,21 @@ public class EditorHandleTests : EditorTestBase
         Assert.Equal(2, gula.transform.localScale.x, 3);
         Assert.Equal(2, gula.transform.localScale.y, 3);
 
+        // The wheel zooms out to twice the size, never to 0, and not while dragging is barred.
         Vyber(gula);
         Transform ikona = GameObject.Find("ikony/ikona_move").transform;
-        float velkost = ikona.localScale.x;
-        Camera.main.orthographicSize *= 2;
+        float velkost = ikona.localScale.x, size = Camera.main.orthographicSize;
+        Host.Scroll(new Vector2(0, -size));
         Host.Frame();
+        Assert.Equal(size * 2, Camera.main.orthographicSize);
         Assert.Equal(velkost * 2, ikona.localScale.x, 3);
+        Host.Scroll(new Vector2(0, size * 2));
+        Host.Frame();
+        Camera.main.GetComponent<drag_camera_skript>().zakaz_drag = true;
+        Host.Scroll(new Vector2(0, 1));
+        Host.Frame();
+        Assert.Equal(size * 2, Camera.main.orthographicSize);
+        Camera.main.GetComponent<drag_camera_skript>().zakaz_drag = false;
 
         // The rotation handle turns the selection by the angle the mouse sweeps about its centre.
         GameObject rotate = GameObject.Find("ikony/ikona_rotate");
@@ -342,26 +361,43 @@ public class EditorHandleTests : EditorTestBase
     }
 }
 
-/// <summary>Job 13: test play of the edited level.</summary>
+/// <summary>Job 13: test play of the edited level, in the level scene's HUD.</summary>
 public class TestPlayTests : EditorTestBase
 {
+    List<string> sceny = new List<string>();
+
     public TestPlayTests()
     {
         Host.Reset();
         Scenes.RegisterAll();
+        // The player's progress: level 1, last opened from the menu.
+        _menu.levelka = _menu.hrana_levelka = 1;
+        _menu.whole_stage_level = 0;
+    }
+
+    /// <summary>Example 1 with a finish placed at x 4, played with the Test button.</summary>
+    void Testuj()
+    {
+        Otvor();
+        Nacitaj("example 1");
+        GameObject ciel = Object.Instantiate(GameObject.Find("menu/ciel_menu"), GameObject.Find("editacia").transform);
+        ciel.name = "ciel";
+        ciel.transform.position = new Vector3(4, 0, 0);
+        Host.SceneChanged += s => sceny.Add(s);
+        Host.Run(2.5f);
+        sl.test_click();
+        Assert.True(Host.RunUntil(() => GameObject.Find("panko") != null, 15));
+    }
+
+    static GameObject Torso()
+    {
+        return GameObject.Find("panko/ragdoll_panko/torso");
     }
 
     [Fact]
     public void Test_click_autosaves_and_test_level_builds_the_level_after_the_loading_scene()
     {
-        Otvor();
-        Nacitaj("example 1");
-        List<string> sceny = new List<string>();
-        Host.SceneChanged += s => sceny.Add(s);
-        Host.Run(2.5f);
-        sl.test_click();
-
-        Assert.True(Host.RunUntil(() => GameObject.Find("panko") != null, 15));
+        Testuj();
         Assert.Equal(new[] { "_scene_medzi", "test_level" }, sceny);
         Assert.True(File.Exists(cesta + "last_stand_here.json"));
         Assert.Equal(new Vector3(-6, 0, 0), GameObject.Find("panko").transform.position);
@@ -375,5 +411,35 @@ public class TestPlayTests : EditorTestBase
         Assert.Equal(2, cj.connectedBody.GetComponent<timer_linear_skript>().perioda);
         Assert.Equal(2, editacia.GetComponentsInChildren<FixedJoint>().Length);
         Assert.Empty(editacia.GetComponentsInChildren<mys_detektor>(true));
+    }
+
+    [Fact]
+    public void The_finish_brings_the_results_and_their_buttons_and_saves_nothing()
+    {
+        Testuj();
+        Host.Trigger(Torso(), GameObject.Find("editacia/ciel"));
+        Host.Run(4);
+        Assert.True(_game.well_done_vybehlo);
+        Assert.Equal(Vector3.one, GameObject.Find("Canvas/well_done/buttons").transform.localScale);
+        Assert.False(PlayerPrefs.HasKey("levelka"));
+        Assert.False(PlayerPrefs.HasKey("pole_score"));
+        Assert.Empty(Host.Exceptions);
+    }
+
+    [Fact]
+    public void Death_brings_the_fail_panel_and_the_editor_button_goes_back_to_the_editor()
+    {
+        Testuj();
+        Host.Run(2);
+        Host.SetJointForce(GameObject.Find("panko/ragdoll_panko/head").GetComponent<HingeJoint>(), Vector3.up * 100000);
+        Host.Frames(3);
+        Assert.True(_game.failed_vybehlo);
+        Host.Run(1);
+        Assert.Equal(0, GameObject.Find("Canvas/failed").GetComponent<RectTransform>().anchoredPosition.x);
+
+        sceny.Clear();
+        Camera.main.GetComponent<_game>().editor_btn_click();
+        Assert.True(Host.RunUntil(() => SceneManager.GetActiveScene().name == "level_editor", 10));
+        Assert.Equal(new[] { "_scene_medzi", "level_editor" }, sceny);
     }
 }

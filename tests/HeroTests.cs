@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The hero's scene (camera, controls, ragdoll) and the helpers the hero tests share.</summary>
+/// <summary>The hero's scene (the level's camera and HUD with the controls, the ragdoll) and the helpers the hero tests share.</summary>
 public abstract class HeroTestBase
 {
     protected move_controller_script mcs;
@@ -14,11 +14,7 @@ public abstract class HeroTestBase
         _menu.typ = 1;
         Host.RegisterScene("hero", () =>
         {
-            GameObject cam = new GameObject("Main Camera");
-            cam.tag = "MainCamera";
-            cam.AddComponent<Camera>();
-            cam.AddComponent<Awesome2DCamera>();
-            Hero.BuildControls(new GameObject("Canvas", typeof(RectTransform)).transform);
+            Scenes.Hud();
             Hero.Build(Vector3.zero);
         });
     }

@@ -72,7 +72,7 @@ public abstract class LevelTestBase
     }
 }
 
-/// <summary>Job 2: playing a level: label, timer, pause, restart, next sub-level, back to the menu.</summary>
+/// <summary>Job 2: playing a level: label, timer, pause, restart, next sub-level, back to the menu, exit.</summary>
 public class PlayLevelTests : LevelTestBase
 {
     [Fact]
@@ -110,6 +110,12 @@ public class PlayLevelTests : LevelTestBase
         Game.continue_btn_click();
         Assert.True(Host.RunUntil(() => Scene == "_scene_medzi", 2));
         Assert.True(Host.RunUntil(() => Scene == "_menu", 5));
+
+        // The exit button ends the game.
+        Play(1);
+        Assert.False(Host.QuitAsked);
+        Game.exituj_game();
+        Assert.True(Host.QuitAsked);
     }
 }
 
@@ -154,6 +160,16 @@ public class WinLevelTests : LevelTestBase
     [Fact]
     public void A_full_stage_runs_its_parts_in_turn_gives_a_gem_a_part_and_is_judged_at_part_six()
     {
+        // Gems left from an earlier run count for nothing, even when part 1 is lost.
+        _menu.pocet_gems = 6;
+        Play(7, 1);
+        Kill();
+        Host.Press(KeyCode.Space);
+        Host.Frames(3);
+        Assert.Equal(2, _menu.whole_stage_level);
+        Finish();
+        Assert.Equal("<sprite=4>1/6", Text("well_done/gems_txt"));
+
         Play(7, 1);
         Assert.Equal("FULL STAGE 1", Text("level_txt"));
         Finish();
@@ -207,18 +223,8 @@ public class WinLevelTests : LevelTestBase
     }
 
     [Fact]
-    public void Test_level_saves_nothing_and_progress_stops_at_level_70()
+    public void Progress_stops_at_level_70()
     {
-        Host.RegisterScene("test_level", Scenes.Level);
-        _menu.hrana_levelka = 1;
-        Host.LoadScene("test_level");
-        Host.Frames(2);
-        Finish();
-        Assert.True(_game.well_done_vybehlo);
-        Assert.Equal(1, _menu.levelka);
-        Assert.Equal(0, _menu.pole_score[0]);
-        Assert.False(PlayerPrefs.HasKey("levelka"));
-
         _menu.levelka = 70;
         Play(70);
         Finish();

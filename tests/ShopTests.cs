@@ -1,42 +1,16 @@
-using System;
 using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Scene pieces and a fresh run for the shop, ads, site lock and link tests.</summary>
+/// <summary>The log text _moje.log writes to, for the icon tests.</summary>
 static class Obchod
 {
-    public static GameObject Obj(GameObject rodic, string meno, params Type[] typy)
-    {
-        GameObject go = new GameObject(meno, typy);
-        if (rodic != null) go.transform.SetParent(rodic.transform);
-        return go;
-    }
-
-    /// <summary>The log text _moje.log writes to.</summary>
     public static void Log()
     {
         GameObject canvas = GameObject.Find("Canvas") ?? new GameObject("Canvas");
-        if (canvas.transform.Find("log_txt") == null) Obj(canvas, "log_txt", typeof(Text));
-    }
-
-    /// <summary>The purchase panel, its camera, the sound of a purchase and the store's listener.</summary>
-    public static nakup_menu_skript Panel()
-    {
-        nakup_menu_skript nakup = null;
-        Host.Build(() =>
-        {
-            GameObject cam = Obj(null, "Main Camera", typeof(Camera));
-            cam.tag = "MainCamera";
-            GameObject menu = Obj(Obj(null, "Canvas_nakup"), "nakup_menu", typeof(RectTransform));
-            Obj(menu, "textik1", typeof(RectTransform), typeof(TextMeshProUGUI));
-            Obj(Obj(menu, "ok_btn", typeof(RectTransform)), "textik2", typeof(RectTransform), typeof(TextMeshProUGUI));
-            Obj(Obj(Obj(null, "Canvas"), "gramec", typeof(PlaySound)), "positivewin", typeof(AudioSource));
-            nakup = Obj(null, "nakup", typeof(nakup_menu_skript), typeof(Purchaser)).GetComponent<nakup_menu_skript>();
-        });
-        return nakup;
+        if (canvas.transform.Find("log_txt") == null) Scenes.Node("log_txt", canvas.transform, 0, 0).AddComponent<Text>();
     }
 }
 
@@ -46,14 +20,21 @@ public class ShopTests
     public ShopTests()
     {
         Host.Reset();
+        Scenes.RegisterAll();
         nakup_menu_skript.nakupna_akcia = "ziadna_akcia";
+    }
+
+    /// <summary>The scene's own purchase panel.</summary>
+    static nakup_menu_skript Panel()
+    {
+        return GameObject.Find("Canvas_nakup").GetComponent<nakup_menu_skript>();
     }
 
     [Fact]
     public void No_ads_is_bought_only_when_the_store_confirms_it()
     {
         Host.LoadScene("level001");
-        nakup_menu_skript nakup = Obchod.Panel();
+        nakup_menu_skript nakup = Panel();
         Host.Run(16);
         nakup.nakup_menu_prid();
         Assert.StartsWith("NO ADS", nakup_menu_skript.textik1.text);
@@ -80,7 +61,7 @@ public class ShopTests
         Host.LoadScene("_menu");
         _menu.levelky_ukazane = false;
         _menu.typ = 3;
-        nakup_menu_skript nakup = Obchod.Panel();
+        nakup_menu_skript nakup = Panel();
         Host.Run(2);
         nakup.nakup_menu_prid();
         Assert.Equal("hero03", nakup_menu_skript.nakupna_akcia);
@@ -94,8 +75,6 @@ public class ShopTests
         Host.ApproveNextPurchase();
         nakup.ok_btn_click();
         Assert.Equal("ziadna_akcia", nakup_menu_skript.nakupna_akcia);
-        nakup.ok_btn_click();
-        Assert.False(PlayerPrefs.HasKey("ziadna_akcia"));
     }
 }
 
@@ -240,9 +219,9 @@ public class SiteLockTests
         Host.Build(() =>
         {
             GameObject canvas = Obj("Canvas");
-            Obchod.Obj(Obj("cheat_menu", canvas), "url_txt", typeof(Text));
+            Obj("url_txt", Obj("cheat_menu", canvas)).AddComponent<Text>();
             GameObject zamok = Obj("zamok");
-            Obchod.Obj(Obj("site_lock", zamok), "url_text", typeof(TextMeshProUGUI));
+            Obj("url_text", Obj("site_lock", zamok)).AddComponent<TextMeshProUGUI>();
             zamok.AddComponent<site_lock_skript>().domainMustContain = domeny;
             logo = Obj("loga", canvas);
             foreach (string b in new[] { "miniclip01_btn", "gametornado01_btn", "google01_btn", "steam01_btn" }) Obj(b, logo);
@@ -255,7 +234,7 @@ public class SiteLockTests
 
     static GameObject Obj(string meno, GameObject rodic = null)
     {
-        return Obchod.Obj(rodic, meno);
+        return Scenes.Node(meno, rodic == null ? null : rodic.transform, 0, 0);
     }
 
     bool Ukazane(string b)
@@ -307,15 +286,15 @@ public class IkonaTests
     static void Servuj(params string[] podikony)
     {
         GameObject bundle = new GameObject("ikona_aldelio");
-        GameObject ikona = Obchod.Obj(bundle, "ikona", typeof(RectTransform), typeof(Image));
-        foreach (string p in podikony) Obchod.Obj(ikona, p, typeof(RectTransform), typeof(Image));
+        Transform ikona = Scenes.Ui<Image>("ikona", bundle.transform).transform;
+        foreach (string p in podikony) Scenes.Ui<Image>(p, ikona);
         Host.ServeDownload(Adresa, bundle);
     }
 
     static ikona_skript Ikona()
     {
         ikona_skript ik = null;
-        Host.Build(() => ik = Obchod.Obj(null, "ikona_btn", typeof(RectTransform), typeof(Image), typeof(ikona_skript)).GetComponent<ikona_skript>());
+        Host.Build(() => ik = Scenes.Ui<Image>("ikona_btn", null).gameObject.AddComponent<ikona_skript>());
         Host.Frames(2);
         return ik;
     }

@@ -43,7 +43,7 @@ namespace UnityEngine
     {
         public static string persistentDataPath = Environment.GetEnvironmentVariable("GAME_DATA_PATH")
             ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "ragdoll_game");
-        public static string absoluteURL = Environment.GetEnvironmentVariable("GAME_PAGE_URL") ?? "";
+        public static string absoluteURL = "";
         public static string productName = "Ragdoll Game";
         public static string identifier = "com.example.ragdollgame";
         public static bool isEditor = false;
@@ -55,9 +55,10 @@ namespace UnityEngine
             Console.WriteLine("OpenURL: " + url);
         }
 
-        /// <summary>Nothing to close: the host decides when to stop.</summary>
+        /// <summary>Records that the game asked to quit (Host.QuitAsked); the host ends the run.</summary>
         public static void Quit()
         {
+            Host.QuitAsked = true;
         }
     }
 
@@ -147,6 +148,7 @@ namespace UnityEngine
         internal static bool mouseHeld, mouseDown, mouseUp; // the left button's
         internal static List<Touch> touchList = new List<Touch>();
         internal static Vector3 mouse;
+        internal static Vector2 scroll;
 
         public static bool anyKeyDown
         {
@@ -156,6 +158,11 @@ namespace UnityEngine
         public static Vector3 mousePosition
         {
             get { return mouse; }
+        }
+
+        public static Vector2 mouseScrollDelta
+        {
+            get { return scroll; }
         }
 
         public static bool GetKey(KeyCode k)

@@ -32,8 +32,12 @@ namespace UnityEngine
         static float fixedAccumulator;
         static HashSet<KeyCode> pendingDown = new HashSet<KeyCode>();
         static bool pendingMouseDown, pendingMouseUp;
+        static Vector2 pendingScroll;
         static List<Touch> pendingTouches = new List<Touch>();
         internal static bool makingAsset;
+
+        /// <summary>Set when the game asks to quit (Application.Quit); the host ends the run.</summary>
+        public static bool QuitAsked;
 
         /// <summary>Exceptions thrown by the scripts' callbacks: logged and kept, as Unity's console does.</summary>
         public static List<Exception> Exceptions = new List<Exception>();
@@ -197,6 +201,12 @@ namespace UnityEngine
             pendingMouseUp = true;
         }
 
+        /// <summary>Turns the mouse wheel in the coming frame only (Input.mouseScrollDelta).</summary>
+        public static void Scroll(Vector2 delta)
+        {
+            pendingScroll = delta;
+        }
+
         /// <summary>A touch in the coming frame only.</summary>
         public static void Touch(Vector2 position, TouchPhase phase)
         {
@@ -217,6 +227,8 @@ namespace UnityEngine
             if (pendingMouseDown) Input.mouseHeld = true;
             if (pendingMouseUp) Input.mouseHeld = false;
             pendingMouseDown = pendingMouseUp = false;
+            Input.scroll = pendingScroll;
+            pendingScroll = Vector2.zero;
             Input.touchList = pendingTouches;
             pendingTouches = new List<Touch>();
         }
@@ -239,6 +251,7 @@ namespace UnityEngine
             scenes.Clear();
             Resources.registered.Clear();
             Exceptions.Clear();
+            QuitAsked = false;
             SceneChanged = null;
             activeScene = "";
             pendingScene = null;
@@ -249,6 +262,7 @@ namespace UnityEngine
             Input.down.Clear();
             Input.mouse = Vector3.zero;
             Input.mouseHeld = false;
+            Input.scroll = pendingScroll = Vector2.zero;
             Input.touchList.Clear();
             pendingDown.Clear();
             pendingTouches.Clear();
