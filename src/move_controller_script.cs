@@ -79,17 +79,17 @@ public class move_controller_script : MonoBehaviour
 
     // Speeds of walking, of walking crouched, of dragging the legs and of crawling without legs,
     // and the upward speed a jump gives.
-    const float rychlost_chodze = 4;
-    const float rychlost_cupenia = 2;
-    const float rychlost_vlacenia = 1;
-    const float rychlost_bez_noh = 0.5f;
-    const float sila_skoku = 10;
+    private float rychlost_chodze = 4;
+    private float rychlost_cupenia = 2;
+    private float rychlost_vlacenia = 1;
+    private float rychlost_bez_noh = 0.5f;
+    private float sila_skoku = 10;
     // The jump animation lasts this long; the next jump waits for its end.
-    const float doba_skoku = 0.8f;
+    private float doba_skoku = 0.8f;
     // Seconds on the ground after a knock-down (on the knees: shorter), then seconds getting up.
-    const float doba_lezania = 1.5f;
-    const float doba_poklaku = 0.5f;
-    const float doba_vstavania = 0.5f;
+    private float doba_lezania = 1.5f;
+    private float doba_poklaku = 0.5f;
+    private float doba_vstavania = 0.5f;
 
     Rigidbody rb;
     _ovladanie ovladanie;
@@ -271,7 +271,7 @@ public class move_controller_script : MonoBehaviour
     /// </summary>
     void prepni(GameObject cast, bool zapni)
     {
-        if (cast == null || !cast.CompareTag("koncatina") || cast.GetComponent<HingeJoint>() == null)
+        if (cast == null || cast.tag != "koncatina" || cast.GetComponent<HingeJoint>() == null)
         {
             return;
         }
@@ -351,7 +351,7 @@ public class move_controller_script : MonoBehaviour
         pole_flip.Clear();
         foreach (Transform t in transform)
         {
-            if (t.CompareTag("koncatina") && t.GetComponent<Collider>() != null)
+            if (t.tag == "koncatina" && t.GetComponent<Collider>() != null)
             {
                 pole_flip.Add(t.gameObject);
             }
