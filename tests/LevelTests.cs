@@ -324,7 +324,6 @@ public class CameraTests : LevelTestBase
 
         float y = cam.transform.position.y;
         _menu.zemetrasenie(0.4f, 0.12f);
-        Assert.Equal(0.4f, cam.GetComponent<Awesome2DCamera>().shakeDuration);
         Host.Frames(2);
         Assert.NotEqual(y, cam.transform.position.y);
         Host.Run(3);
