@@ -37,9 +37,6 @@ public class bike_skript : MonoBehaviour
     _ovladanie ovladanie;
     RectTransform pose_btn_vypln;
     bool moznost_nasadnut = true;
-    bool zmrzaceny_pre_bike;
-    float zivot_head_zaloha = 100;
-    float original_orthographicSize;
 
     /// <summary>
     /// The vehicle's name in the hints: "bike", "cart", "segway".
@@ -67,8 +64,6 @@ public class bike_skript : MonoBehaviour
 
     void Start()
     {
-        original_orthographicSize = Camera.main.orthographicSize;
-
         panko = GameObject.Find("panko");
         ragdoll_panko = panko.transform.Find("ragdoll_panko").GetComponent<Rigidbody>();
         mc = ragdoll_panko.GetComponent<move_controller_script>();
@@ -104,7 +99,7 @@ public class bike_skript : MonoBehaviour
         // A rider starting within 3 units of the seat is put on without a press.
         if (vzdialenost_od_sedadla() < 3f)
         {
-            zastav_a_nasadni(true);
+            zastav_a_nasadni();
         }
     }
 
@@ -117,10 +112,9 @@ public class bike_skript : MonoBehaviour
     }
 
     /// <summary>
-    /// Stops the rider in the idle pose and mounts him 0.15 s later; at the start of the level he
-    /// also gets his hero skin then.
+    /// Stops the rider in the idle pose and mounts him 0.15 s later.
     /// </summary>
-    void zastav_a_nasadni(bool aj_typ)
+    void zastav_a_nasadni()
     {
         ragdoll_panko.velocity = new Vector3(0, ragdoll_panko.velocity.y, 0);
         mc.nutene_move = true;
@@ -128,10 +122,6 @@ public class bike_skript : MonoBehaviour
         LeanTween.delayedCall(0.15f, () =>
         {
             nasadni_na_bike();
-            if (aj_typ)
-            {
-                mc.nastav_typ();
-            }
         });
     }
 
@@ -141,7 +131,7 @@ public class bike_skript : MonoBehaviour
 
         // The hint shows once when the rider comes within 3 units and can get on. The pose button
         // highlight this vehicle set goes when the rider is off and away from the seat.
-        if (ragdoll_bike_collider_dotyk.pocet_dotykov == 0 && !obsadeny && !mc.mrtvy && !mc.bike && !rozbity() && !sipka_ukazana && !zmrzaceny_pre_bike && vzdialenost < 3f)
+        if (ragdoll_bike_collider_dotyk.pocet_dotykov == 0 && !obsadeny && !mc.mrtvy && !mc.bike && !rozbity() && !sipka_ukazana && vzdialenost < 3f)
         {
             sipka_ukazana = true;
             zvyraznil = true;
@@ -222,39 +212,15 @@ public class bike_skript : MonoBehaviour
             }
         }
 
-        // Losing both feet or both hands leaves the rider unfit for the vehicle for the rest of the
-        // run, and throws him off.
-        if (!zmrzaceny_pre_bike && (!na_tele(mc.back_foot_rag) && !na_tele(mc.front_foot_rag) || !na_tele(mc.back_hand_rag) && !na_tele(mc.front_hand_rag)))
-        {
-            zmrzaceny_pre_bike = true;
-            if (obsadeny)
-            {
-                vysadni_z_biku();
-                mc.odpadni = true;
-            }
-        }
-
         if (obsadeny && mc.torso_zivot <= 0)
         {
             mc.mrtvy = true;
-        }
-
-        // Any new loss of head health throws the rider off.
-        float zivot_head = mc.head_rag.GetComponent<napatie_skript>().zivot;
-        if (zivot_head < zivot_head_zaloha)
-        {
-            if (obsadeny)
-            {
-                vysadni_z_biku();
-                mc.odpadni = true;
-            }
-            zivot_head_zaloha = zivot_head;
         }
     }
 
     /// <summary>
     /// Switches the mount zone off and on, then mounts 0.35 s later unless something touches the
-    /// zone, a wheel is broken or the rider is maimed.
+    /// zone or a wheel is broken.
     /// </summary>
     void nasadni_po_kontrole()
     {
@@ -276,17 +242,11 @@ public class bike_skript : MonoBehaviour
                 Camera.main.GetComponent<_game>().ukaz_napovedu(meno_vozidla() + " destroyed!");
                 return;
             }
-            if (zmrzaceny_pre_bike)
-            {
-                _ovladanie.pose_btn_vyfarbeny = false;
-                Camera.main.GetComponent<_game>().ukaz_napovedu("major injury!");
-                return;
-            }
             // The rider's pose on the vehicle faces right.
             move_controller_script.facing_right = true;
             mc.refresni_pole_flip();
             mc.nastav_novy_facing();
-            zastav_a_nasadni(false);
+            zastav_a_nasadni();
         });
     }
 
@@ -321,8 +281,6 @@ public class bike_skript : MonoBehaviour
         zvyraznil = true;
         ovladanie.zapni_ovladanie_tilt(true);
         mc.bike = true;
-        nastav_kameru_bike(true);
-        mc.moznost_zmenit_facing = true;
         LeanTween.cancel(sipka);
         LeanTween.alpha(sipka, 0, 0.5f);
         sipka_ukazana = false;
@@ -355,7 +313,6 @@ public class bike_skript : MonoBehaviour
         jointy[3].transform.position = front_pedal_bod.position;
         jointy[4].transform.position = back_pedal_bod.position;
 
-        LeanTween.cancel(ragdoll_panko.gameObject);
         ragdoll_panko.constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
         mc.hj_target_enabled(false, 0, false);
         mc.enabled = false;
@@ -368,24 +325,6 @@ public class bike_skript : MonoBehaviour
                 jointy[i].SetActive(true);
             }
         }
-
-        // The limb springs hold the pose once the joints have taken hold.
-        LeanTween.delayedCall(0.2f, () =>
-        {
-            foreach (GameObject cast in new GameObject[] { mc.front_arm_lower_rag, mc.back_arm_lower_rag, mc.front_hand_rag, mc.back_hand_rag, mc.front_foot_rag, mc.back_foot_rag, mc.head_rag, mc.back_leg_lower_rag, mc.front_leg_lower_rag })
-            {
-                HingeJoint hj = cast.GetComponent<HingeJoint>();
-                if (hj != null)
-                {
-                    JointSpring js = hj.spring;
-                    js.spring = 500;
-                    js.damper = 30;
-                    hj.spring = js;
-                    hj.useSpring = true;
-                }
-            }
-            LeanTween.cancel(ragdoll_panko.gameObject);
-        });
     }
 
     /// <summary>
@@ -402,11 +341,9 @@ public class bike_skript : MonoBehaviour
         _ovladanie.tilt_right_down = false;
         ovladanie.zapni_ovladanie_tilt(false);
         mc.nutene_move = false;
-        nastav_kameru_bike(false);
         obsadeny = false;
         float angle_z = _moje.uhol_inspector(kostra).z;
 
-        LeanTween.cancel(ragdoll_panko.gameObject);
         // Mounting again is locked for 2 s.
         moznost_nasadnut = false;
         LeanTween.delayedCall(panko, 2f, () =>
@@ -467,34 +404,8 @@ public class bike_skript : MonoBehaviour
             move_controller_script.cupenie = 1;
             mc.odpadni = true;
         }
+        // Restoring the limb drivers turns the limbs' springs back on as well.
         mc.hj_target_enabled(true, 0, false);
         mc.enabled = true;
-
-        foreach (GameObject cast in new GameObject[] { mc.front_arm_lower_rag, mc.back_arm_lower_rag, mc.front_hand_rag, mc.back_hand_rag, mc.front_foot_rag, mc.back_foot_rag, mc.head_rag })
-        {
-            HingeJoint hj = cast.GetComponent<HingeJoint>();
-            if (hj != null)
-            {
-                hj.useSpring = true;
-            }
-        }
-    }
-
-    /// <summary>
-    /// Zooms the camera to size 7 and lowers it by 0.6 over 1.5 s on mounting, and back on
-    /// dismounting.
-    /// </summary>
-    void nastav_kameru_bike(bool nove_nastavenie)
-    {
-        float cam_y = nove_nastavenie ? -0.6f : 0;
-        float size_ = nove_nastavenie ? 7 : original_orthographicSize;
-        LeanTween.value(nove_nastavenie ? 0 : -0.6f, cam_y, 1.5f).setOnUpdate((float val) =>
-        {
-            Camera.main.GetComponent<Awesome2DCamera>().bike_vec = new Vector2(0, val);
-        });
-        LeanTween.value(nove_nastavenie ? original_orthographicSize : 7, size_, 1.5f).setOnUpdate((float val) =>
-        {
-            Camera.main.GetComponent<Awesome2DCamera>().velkost = val;
-        });
     }
 }
