@@ -14,7 +14,7 @@ public class Purchaser : MonoBehaviour, IStoreListener
     /// <summary>
     /// Non-consumable items of the store: no ads and the heroes 2 to 6.
     /// </summary>
-    static readonly string[] produkty = { "no_ads", "hero02", "hero03", "hero04", "hero05", "hero06" };
+    string[] produkty = { "no_ads", "hero02", "hero03", "hero04", "hero05", "hero06" };
 
     /// <summary>
     /// Static, so the store opened by the first instance serves every later scene.

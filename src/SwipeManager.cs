@@ -13,7 +13,7 @@ public class SwipeManager : MonoBehaviour
     /// <summary>
     /// A press that moves less than this many pixels is a Tap.
     /// </summary>
-    const float min_dlzka = 50;
+    private static float min_dlzka = 50;
 
     private Vector2 zaciatok;
     // What the last Update left in direction. A report goes at the next Update; a value another

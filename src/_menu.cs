@@ -15,8 +15,8 @@ public class _menu : MonoBehaviour
     /// <summary>
     /// Number of levels: ten stages of seven.
     /// </summary>
-    const int pocet_leveliek = 70;
-    const int pocet_stagov = pocet_leveliek / 7;
+    static int pocet_leveliek = 70;
+    static int pocet_stagov = pocet_leveliek / 7;
 
     /// <summary>
     /// Highest unlocked level.

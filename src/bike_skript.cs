@@ -15,8 +15,8 @@ public class bike_skript : MonoBehaviour
 
     // The five joints on the frame, each with the rider part it holds and the limb chain that
     // must be whole for it: handlebars for the hands, the seat for the torso, pedals for the feet.
-    static readonly string[] mena_jointov = { "front_riaditko_joint", "back_riaditko_joint", "sedatko_joint", "front_pedal_joint", "back_pedal_joint" };
-    static readonly string[] mena_casti = { "front_hand", "back_hand", "torso", "front_foot_r", "back_foot_r" };
+    string[] mena_jointov = { "front_riaditko_joint", "back_riaditko_joint", "sedatko_joint", "front_pedal_joint", "back_pedal_joint" };
+    string[] mena_casti = { "front_hand", "back_hand", "torso", "front_foot_r", "back_foot_r" };
 
     GameObject panko;
     Rigidbody ragdoll_panko;

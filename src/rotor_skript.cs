@@ -9,7 +9,7 @@ public class rotor_skript : MonoBehaviour
     /// <summary>
     /// Turning speed in radians per second.
     /// </summary>
-    const float rychlost = 3;
+    float rychlost = 3;
     Rigidbody rb;
 
     void Start()
