@@ -42,6 +42,6 @@ public class rotate_object_skript : MonoBehaviour
     {
         Vector3 mys = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         Vector3 d = mys - GameObject.Find("obdlznik2").transform.position;
-        return (float)System.Math.Atan2(d.y, d.x) * Mathf.Rad2Deg;
+        return Mathf.Atan2(d.y, d.x) * Mathf.Rad2Deg;
     }
 }

@@ -39,6 +39,9 @@ namespace UnityEngine
 
         public static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
 
+        /// <summary>The angle in radians whose tangent is y/x.</summary>
+        public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
+
         public static int FloorToInt(float f) { return (int)Math.Floor(f); }
 
         /// <summary>Rounds half to even, as Unity does.</summary>
