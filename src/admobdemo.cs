@@ -186,12 +186,19 @@ public class admobdemo : MonoBehaviour
 		// Nothing happens until Start has taken the rewarded video instance.
 		if (rewardBasedVideo == null || rewardBasedVideo.IsLoaded()) return;
 
-		AdRequest.Builder builder = new AdRequest.Builder();
-		if(testovanie_admob)
+		if(!testovanie_admob)
 		{
-			builder.AddTestDevice("SIMULATOR").AddTestDevice(device_id_admob);
+			AdRequest request = new AdRequest.Builder().Build();
+			rewardBasedVideo.LoadAd(request, rewarded_id);
 		}
-		rewardBasedVideo.LoadAd(builder.Build(), rewarded_id);
+		else
+		{
+			AdRequest request = new AdRequest.Builder()
+				.AddTestDevice("SIMULATOR")
+				.AddTestDevice(device_id_admob)
+				.Build();
+			rewardBasedVideo.LoadAd(request, rewarded_id);
+		}
 	}
 	public void ukaz_rewarded()
 	{
