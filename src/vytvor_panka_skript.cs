@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Creates the player character (Panko) in a stage scene: it sets the sub-level being played
-/// before any other script of the scene starts.
+/// Sets the sub-level being played in a stage scene (ppp), before any other script of the scene
+/// starts.
 /// </summary>
 public class vytvor_panka_skript : MonoBehaviour
 {
