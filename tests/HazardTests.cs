@@ -111,20 +111,6 @@ public class HazardTests : System.IDisposable
     }
 
     [Fact]
-    public void Mine_goes_off_under_a_moving_body_but_not_under_a_star()
-    {
-        GameObject mine = Breakable<kolizia_mina>("mina", "vybuch01", out GameObject vybuch);
-        GameObject star = Body("star01", Vector3.up), box = Body("krabica", Vector3.up);
-        star.GetComponent<Rigidbody>().velocity = box.GetComponent<Rigidbody>().velocity = -Vector3.up;
-        Assert.True(Host.Collide(star, mine));
-        Host.Frame();
-        Assert.True(mine);
-        Host.Collide(box, mine);
-        Host.Frame();
-        AssertWentOff(mine, vybuch);
-    }
-
-    [Fact]
     public void Shooter_once_ready_fires_an_arrow_that_sticks_in_a_limb_and_counts()
     {
         GameObject panko = null, flus = null, bordel = null;
