@@ -54,7 +54,7 @@ public static class Hero
     {
         GameObject panko = new GameObject("panko");
         panko.transform.position = position;
-        GameObject rag = Child(panko, "ragdoll_panko", Vector3.zero);
+        GameObject rag = Scenes.Node("ragdoll_panko", panko.transform, position.x, position.y, position.z);
         Rigidbody rag_rb = rag.AddComponent<Rigidbody>();
         rag_rb.constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotation;
         rag_rb.drag = 2;
@@ -62,20 +62,22 @@ public static class Hero
         cap.center = new Vector3(0, -1.88f, 0);
         cap.height = 3.8f;
         move_controller_script mcs = rag.AddComponent<move_controller_script>();
-        GameObject cupacik = Child(rag, "cupacik", new Vector3(0, -2, 0));
+        GameObject cupacik = Scenes.Node("cupacik", rag.transform, 0, 0);
+        cupacik.transform.localPosition = new Vector3(0, -2, 0);
         cupacik.AddComponent<BoxCollider>();
         cupacik.SetActive(false);
-        GameObject animacia = Child(rag, "animacia", Vector3.zero);
+        GameObject animacia = Scenes.Node("animacia", rag.transform, position.x, position.y, position.z);
         Animator anim = animacia.AddComponent<Animator>();
         animacia.AddComponent<pankoControllerScript>();
-        Child(panko, "udy", Vector3.zero);
-        Child(panko, "guts_v_pankovi", Vector3.zero);
+        Scenes.Node("udy", panko.transform, position.x, position.y, position.z);
+        Scenes.Node("guts_v_pankovi", panko.transform, position.x, position.y, position.z);
 
         Dictionary<string, GameObject> casti = new Dictionary<string, GameObject> { { "ragdoll_panko", rag } };
         int poradie = 0;
         foreach (string meno in mena)
         {
-            GameObject g = Child(rag, meno, poloha[meno]);
+            GameObject g = Scenes.Node(meno, rag.transform, 0, 0);
+            g.transform.localPosition = poloha[meno];
             g.tag = "koncatina";
             g.AddComponent<SpriteRenderer>().sortingOrder = poradie += 10;
             g.AddComponent<Rigidbody>();
@@ -92,7 +94,8 @@ public static class Hero
             hj.spring = new JointSpring { spring = 500, damper = 30 };
             HingeJointTarget hjt = g.AddComponent<HingeJointTarget>();
             hjt.hj = hj;
-            hjt.target = Child(animacia, meno + "_anim", poloha[meno]).transform;
+            hjt.target = Scenes.Node(meno + "_anim", animacia.transform, 0, 0).transform;
+            hjt.target.localPosition = poloha[meno];
             hjt.z = true;
             if (meno != "torso")
             {
@@ -112,11 +115,12 @@ public static class Hero
         {
             Sprite(head, "head_oko0" + i, 0).SetActive(false);
         }
-        GameObject gramec = Child(head, "gramec", Vector3.zero);
+        Vector3 h = head.transform.position;
+        GameObject gramec = Scenes.Node("gramec", head.transform, h.x, h.y, h.z);
         gramec.AddComponent<PlaySound>();
         foreach (string z in zvuky)
         {
-            Child(gramec, z, Vector3.zero).AddComponent<AudioSource>().clip = new AudioClip(z, 0.5f);
+            Scenes.Node(z, gramec.transform, h.x, h.y, h.z).AddComponent<AudioSource>().clip = new AudioClip(z, 0.5f);
         }
         foreach (string meno in new[] { "head", "torso", "front_foot_r", "back_foot_r" })
         {
@@ -178,17 +182,10 @@ public static class Hero
         return ovladanie.gameObject;
     }
 
-    static GameObject Child(GameObject parent, string name, Vector3 local)
-    {
-        GameObject g = new GameObject(name);
-        g.transform.SetParent(parent.transform, false);
-        g.transform.localPosition = local;
-        return g;
-    }
-
     static GameObject Sprite(GameObject parent, string name, int order)
     {
-        GameObject g = Child(parent, name, Vector3.zero);
+        Vector3 p = parent.transform.position;
+        GameObject g = Scenes.Node(name, parent.transform, p.x, p.y, p.z);
         g.AddComponent<SpriteRenderer>().sortingOrder = order;
         return g;
     }
