@@ -15,14 +15,6 @@ public class VehicleTests
         Host.Reset();
     }
 
-    static GameObject Node(string name, GameObject parent, Vector3 position)
-    {
-        GameObject go = new GameObject(name);
-        if (parent != null) go.transform.SetParent(parent.transform, false);
-        go.transform.position = position;
-        return go;
-    }
-
     /// <summary>
     /// A vehicle ("pogo01", "bike01", "cart01" or "segway01") at x, as its prefab holds it: the frame "kostra"
     /// with the rider's pose "ragdoll_bike" (seat at y 3) and its mount zone, the five joints 0.3 below the parts
@@ -32,38 +24,38 @@ public class VehicleTests
     {
         string druh = name.TrimEnd('0', '1');
         Type skript = typeof(pogo_skript).Assembly.GetType(druh + "_skript"), napatie = typeof(pogo_skript).Assembly.GetType("napatie_" + druh);
-        GameObject root = Node(name, null, new Vector3(x, 0, 0));
+        GameObject root = Scenes.Node(name, null, x, 0);
         root.AddComponent<SortingGroup>();
-        GameObject kostra = Node("kostra", root, new Vector3(x, 0, 0));
+        GameObject kostra = Scenes.Node("kostra", root.transform, x, 0);
         Rigidbody kostra_rb = kostra.AddComponent<Rigidbody>();
         kostra_rb.mass = 10;
-        GameObject gramec = Node("gramec", kostra, kostra.transform.position);
+        GameObject gramec = Scenes.Node("gramec", kostra.transform, x, 0);
         gramec.AddComponent<PlaySound>();
-        foreach (string z in new[] { "bike", "pogo", "pogo2" }) Node(z, gramec, Vector3.zero).AddComponent<AudioSource>().clip = new AudioClip(z, 0.5f);
-        Node("sipka01", Node("sipka", kostra, Vector3.zero), Vector3.zero).AddComponent<SpriteRenderer>();
-        GameObject poza = Node("ragdoll_bike", kostra, new Vector3(x, 3, 0));
-        GameObject zona = Node("ragdoll_bike_collider", poza, poza.transform.position);
+        foreach (string z in new[] { "bike", "pogo", "pogo2" }) Scenes.Node(z, gramec.transform, 0, 0).AddComponent<AudioSource>().clip = new AudioClip(z, 0.5f);
+        Scenes.Node("sipka01", Scenes.Node("sipka", kostra.transform, 0, 0).transform, 0, 0).AddComponent<SpriteRenderer>();
+        GameObject poza = Scenes.Node("ragdoll_bike", kostra.transform, x, 3);
+        GameObject zona = Scenes.Node("ragdoll_bike_collider", poza.transform, x, 3);
         zona.AddComponent<BoxCollider>().isTrigger = true;
         zona.AddComponent<ragdoll_bike_collider_dotyk>();
         foreach (Transform t in GameObject.Find("panko/ragdoll_panko").transform)
         {
-            if (t.CompareTag("koncatina")) Node(t.name, poza, Vector3.zero).transform.localPosition = t.localPosition;
+            if (t.CompareTag("koncatina")) Scenes.Node(t.name, poza.transform, 0, 0).transform.localPosition = t.localPosition;
         }
-        GameObject pedale = Node("pedale", root, new Vector3(x, 0.5f, 0));
+        GameObject pedale = Scenes.Node("pedale", root.transform, x, 0.5f);
         pedale.AddComponent<Rigidbody>();
         for (int i = 0; i < 5; i++)
         {
             Vector3 p = poza.transform.Find(casti[i]).position + new Vector3(0, -1, 0) * 0.3f;
-            GameObject j = Node(jointy[i], kostra, p);
+            GameObject j = Scenes.Node(jointy[i], kostra.transform, p.x, p.y);
             j.AddComponent<Rigidbody>();
             j.AddComponent<HingeJoint>();
             j.AddComponent<ConfigurableJoint>();
             j.AddComponent(napatie);
-            if (i > 2) Node("bod", Node(jointy[i].Replace("_joint", ""), pedale, p), p);
+            if (i > 2) Scenes.Node("bod", Scenes.Node(jointy[i].Replace("_joint", ""), pedale.transform, p.x, p.y).transform, p.x, p.y);
         }
         foreach (string k in druh == "pogo" || druh == "segway" ? new[] { "koleso02" } : new[] { "koleso01", "koleso02" })
         {
-            GameObject kolo = Node(k, root, new Vector3(druh == "pogo" || druh == "segway" ? x : k == "koleso01" ? x - 1 : x + 1, 0.5f, 0));
+            GameObject kolo = Scenes.Node(k, root.transform, druh == "pogo" || druh == "segway" ? x : k == "koleso01" ? x - 1 : x + 1, 0.5f);
             kolo.AddComponent<Rigidbody>();
             kolo.AddComponent<SphereCollider>();
             kolo.AddComponent<HingeJoint>().connectedBody = kostra_rb;
@@ -138,7 +130,7 @@ public class VehicleTests
     [Fact]
     public void Near_the_pogo_the_pose_key_mounts_a_swipe_jumps_it_over_the_one_way_platform_and_a_second_press_gets_off()
     {
-        Component pogo = Level("pogo01", 6, () => Node("platforma", null, new Vector3(6, 0, 0)).AddComponent<BoxCollider>().gameObject.AddComponent<platforma3D>());
+        Component pogo = Level("pogo01", 6, () => Scenes.Node("platforma", null, 6, 0).AddComponent<BoxCollider>().gameObject.AddComponent<platforma3D>());
         WalkUpToThePogo();
         Host.Press(KeyCode.DownArrow);
         Assert.True(Host.RunUntil(() => Obsadeny(pogo), 1));
