@@ -15,19 +15,10 @@ public class HazardTests : System.IDisposable
         Assert.Empty(Host.Exceptions);
     }
 
-    static GameObject Obj(string name, GameObject parent = null, bool active = true)
-    {
-        GameObject go = new GameObject(name);
-        if (parent != null) go.transform.SetParent(parent.transform, false);
-        go.SetActive(active);
-        return go;
-    }
-
     /// <summary>A box collider with a Rigidbody (none when kinematic is null).</summary>
-    static GameObject Body(string name, Vector3 position, bool? kinematic = false, GameObject parent = null)
+    static GameObject Body(string name, Vector3 position, bool? kinematic = false, Transform parent = null)
     {
-        GameObject go = Obj(name, parent);
-        go.transform.position = position;
+        GameObject go = Scenes.Node(name, parent, position.x, position.y, position.z);
         go.AddComponent<BoxCollider>();
         if (kinematic.HasValue) go.AddComponent<Rigidbody>().isKinematic = kinematic.Value;
         return go;
@@ -39,10 +30,11 @@ public class HazardTests : System.IDisposable
         GameObject go = null, p = null;
         Host.Build(() =>
         {
-            if (GameObject.Find("bordel") == null) Obj("bordel");
+            if (GameObject.Find("bordel") == null) Scenes.Node("bordel", null, 0, 0);
             go = Body(name, Vector3.zero);
             go.AddComponent<T>();
-            p = Obj(child, go, false);
+            p = Scenes.Node(child, go.transform, 0, 0);
+            p.SetActive(false);
         });
         pieces = p;
         return go;
@@ -67,16 +59,16 @@ public class HazardTests : System.IDisposable
         Host.Build(() =>
         {
             panko = Hero.Build(Vector3.zero);
-            GameObject cam = Obj("Main Camera");
+            GameObject cam = Scenes.Node("Main Camera", null, 0, 0);
             cam.tag = "MainCamera";
             cam.AddComponent<Camera>();
             cam.AddComponent<Awesome2DCamera>();
             saw = Body("cirkularka", new Vector3(2, -2, 0), true);
             saw.AddComponent<motorovka_skript>();
-            Obj("striekacka", saw).AddComponent<ParticleSystem>();
-            GameObject gramec = Obj("gramec", saw);
+            Scenes.Node("striekacka", saw.transform, 2, -2).AddComponent<ParticleSystem>();
+            GameObject gramec = Scenes.Node("gramec", saw.transform, 2, -2);
             gramec.AddComponent<PlaySound>();
-            foreach (string z in new[] { "motorovka01", "pila_iskra", "striekanie01" }) Obj(z, gramec).AddComponent<AudioSource>();
+            foreach (string z in new[] { "motorovka01", "pila_iskra", "striekanie01" }) Scenes.Node(z, gramec.transform, 2, -2).AddComponent<AudioSource>();
         });
         Host.Frame();
         GameObject leg = Part(panko, "front_leg_lower");
@@ -116,18 +108,18 @@ public class HazardTests : System.IDisposable
         GameObject panko = null, flus = null, bordel = null;
         Host.Build(() =>
         {
-            bordel = Obj("bordel");
+            bordel = Scenes.Node("bordel", null, 0, 0);
             panko = Hero.Build(Vector3.zero);
             flus = Body("flusatko", new Vector3(5, -1, 0), null);
             flus.GetComponent<BoxCollider>().isTrigger = true;
             flus.AddComponent<Animation>().clip = new AnimationClip("flus", 0.5f);
             flus.AddComponent<flusatko_skript>().pauza = 1;
-            Obj("sip_anim", flus);
-            GameObject sip = Body("sip01", new Vector3(4.5f, -1, 0), false, flus);
+            Scenes.Node("sip_anim", flus.transform, 5, -1);
+            GameObject sip = Body("sip01", new Vector3(4.5f, -1, 0), false, flus.transform);
             sip.GetComponent<BoxCollider>().isTrigger = true;
             sip.AddComponent<SpriteRenderer>();
             sip.AddComponent<sip_skript>();
-            Obj("striekacka", sip, false);
+            Scenes.Node("striekacka", sip.transform, 4.5f, -1).SetActive(false);
         });
         GameObject leg = Part(panko, "front_leg_upper");
         Host.Run(1.2f);
@@ -189,9 +181,9 @@ public class HazardTests : System.IDisposable
         GameObject panko = null, blast = null;
         Host.Build(() =>
         {
-            Obj("bordel");
+            Scenes.Node("bordel", null, 0, 0);
             panko = Hero.Build(new Vector3(0, 10, 0));
-            blast = Obj("tlakovka");
+            blast = Scenes.Node("tlakovka", null, 0, 0);
             SphereCollider sc = blast.AddComponent<SphereCollider>();
             sc.radius = 2;
             sc.isTrigger = true;
@@ -232,7 +224,7 @@ public class HazardTests : System.IDisposable
             panko = Hero.Build(Vector3.zero);
             for (int i = 0; i < 3; i++)
             {
-                padaciky[i] = Obj("padacik");
+                padaciky[i] = Scenes.Node("padacik", null, 0, 0);
                 padaciky[i].transform.rotation = Quaternion.Euler(0, 0, new[] { 0, 180, 90 }[i]);
                 padaciky[i].AddComponent<MeshCollider>();
                 padaciky[i].AddComponent<padacik_skript>().sila_rotacie = 5;

@@ -6,20 +6,8 @@ using UnityEngine.Audio;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The helper the sound and look tests share.</summary>
-public abstract class SoundAndLookTestBase
-{
-    protected static GameObject Obj(string name, GameObject parent = null, float x = 0, float y = 0)
-    {
-        GameObject go = new GameObject(name);
-        if (parent != null) go.transform.SetParent(parent.transform);
-        go.transform.position = new Vector3(x, y, 0);
-        return go;
-    }
-}
-
 /// <summary>Job 15: sound settings, sounds and button feedback.</summary>
-public class SoundTests : SoundAndLookTestBase
+public class SoundTests
 {
     public SoundTests()
     {
@@ -83,7 +71,7 @@ public class SoundTests : SoundAndLookTestBase
     // A button's hover and click sounds and the hand cursor.
     static AudioSource Sound(GameObject gramec, string name)
     {
-        AudioSource a = Obj(name, gramec).AddComponent<AudioSource>();
+        AudioSource a = Scenes.Node(name, gramec.transform, 0, 0).AddComponent<AudioSource>();
         a.clip = new AudioClip(name, 0.2f);
         return a;
     }
@@ -96,18 +84,18 @@ public class SoundTests : SoundAndLookTestBase
         GameObject btn = null, mute = null;
         Host.Build(() =>
         {
-            GameObject cam = Obj("Main Camera");
+            GameObject cam = Scenes.Node("Main Camera", null, 0, 0);
             cam.tag = "MainCamera";
             cam.AddComponent<Camera>();
             cam.AddComponent<set_cursor>().cursorTexture = hand;
-            GameObject canvas = Obj("Canvas");
-            GameObject gramec = Obj("gramec", canvas);
+            GameObject canvas = Scenes.Node("Canvas", null, 0, 0);
+            GameObject gramec = Scenes.Node("gramec", canvas.transform, 0, 0);
             gramec.AddComponent<PlaySound>();
             over = Sound(gramec, "button_over");
             click = Sound(gramec, "button_click");
-            btn = Obj("play_btn", canvas);
+            btn = Scenes.Node("play_btn", canvas.transform, 0, 0);
             btn.AddComponent<moj_btn_skript>();
-            mute = Obj("quiet_btn", canvas);
+            mute = Scenes.Node("quiet_btn", canvas.transform, 0, 0);
             moj_btn_vlastnosti v = mute.AddComponent<moj_btn_vlastnosti>();
             v.zvuk_over = false;
             v.zvuk_click = false;
@@ -137,7 +125,7 @@ public class SoundTests : SoundAndLookTestBase
 }
 
 /// <summary>Job 20: the look of a level: backgrounds, hints, slices, sprites, alpha, masks, lines, shadows and the small helpers.</summary>
-public class LookTests : SoundAndLookTestBase
+public class LookTests
 {
     public LookTests()
     {
@@ -154,8 +142,8 @@ public class LookTests : SoundAndLookTestBase
             GameObject root = null;
             Host.Build(() =>
             {
-                root = Obj("pozadie");
-                for (int i = 1; i <= 3; i++) Obj("pozadie0" + i, root);
+                root = Scenes.Node("pozadie", null, 0, 0);
+                for (int i = 1; i <= 3; i++) Scenes.Node("pozadie0" + i, root.transform, 0, 0);
                 root.AddComponent<pozadie_skript>();
             });
             Host.Frame();
@@ -171,11 +159,11 @@ public class LookTests : SoundAndLookTestBase
         GameObject hint = null;
         Host.Build(() =>
         {
-            hint = Obj("helper", null, x, 0);
+            hint = Scenes.Node("helper", null, x, 0);
             hint.AddComponent<SpriteRenderer>();
-            Obj("obr", hint).AddComponent<SpriteRenderer>();
-            Obj("sipka01_anim", Obj("sipka01", hint)).AddComponent<SpriteRenderer>();
-            Obj("text", hint).AddComponent<TextMeshPro>();
+            Scenes.Node("obr", hint.transform, 0, 0).AddComponent<SpriteRenderer>();
+            Scenes.Node("sipka01_anim", Scenes.Node("sipka01", hint.transform, 0, 0).transform, 0, 0).AddComponent<SpriteRenderer>();
+            Scenes.Node("text", hint.transform, 0, 0).AddComponent<TextMeshPro>();
             helper_skript h = hint.AddComponent<helper_skript>();
             h.min_vzd = 3;
             h.iba_x = iba_x;
@@ -193,7 +181,7 @@ public class LookTests : SoundAndLookTestBase
     public void Hint_fades_as_the_hero_comes_near_and_hides_in_a_whole_stage()
     {
         _menu.whole_stage_level = 0;
-        GameObject hero = Obj("ragdoll_panko", null, 10, 0);
+        GameObject hero = Scenes.Node("ragdoll_panko", null, 10, 0);
         GameObject hint = Hint(0, false);
         GameObject column = Hint(20, true);
         Host.Frames(5);
@@ -223,8 +211,8 @@ public class LookTests : SoundAndLookTestBase
         GameObject stred = null;
         Host.Build(() =>
         {
-            Obj("bordel");
-            stred = Obj("stred", null, 10, 5);
+            Scenes.Node("bordel", null, 0, 0);
+            stred = Scenes.Node("stred", null, 10, 5);
             stred.transform.localScale = new Vector3(2, 1, 1);
             stred.transform.rotation = Quaternion.Euler(0, 0, 90);
             SpriteRenderer sr = stred.AddComponent<SpriteRenderer>();
@@ -234,11 +222,11 @@ public class LookTests : SoundAndLookTestBase
             sr.sortingOrder = 3;
             for (int i = 1; i <= 8; i++)
             {
-                GameObject k = Obj("kus" + i, stred);
+                GameObject k = Scenes.Node("kus" + i, stred.transform, 0, 0);
                 k.AddComponent<SpriteRenderer>();
                 k.SetActive(false);
             }
-            Obj("nosliced_tien", stred).AddComponent<SpriteRenderer>();
+            Scenes.Node("nosliced_tien", stred.transform, 0, 0).AddComponent<SpriteRenderer>();
             stred.AddComponent<sliced_skript>().size = 0.5f;
         });
         Host.Frames(2);
@@ -272,7 +260,7 @@ public class LookTests : SoundAndLookTestBase
         {
             for (int i = 0; i < 40; i++)
             {
-                GameObject go = Obj("kamen");
+                GameObject go = Scenes.Node("kamen", null, 0, 0);
                 all.Add(go.AddComponent<SpriteRenderer>());
                 go.AddComponent<sprite_nahoda>().obrazky = list;
             }
@@ -289,13 +277,13 @@ public class LookTests : SoundAndLookTestBase
         SpriteRenderer child = null, own = null;
         Host.Build(() =>
         {
-            GameObject ui = Obj("panel");
+            GameObject ui = Scenes.Node("panel", null, 0, 0);
             image = ui.AddComponent<Image>();
             ui.AddComponent<set_alpha>().alpha = 0.4f;
-            GameObject group = Obj("skupina");
-            child = Obj("dieta", group).AddComponent<SpriteRenderer>();
+            GameObject group = Scenes.Node("skupina", null, 0, 0);
+            child = Scenes.Node("dieta", group.transform, 0, 0).AddComponent<SpriteRenderer>();
             group.AddComponent<set_alpha>().alpha = 0.5f;
-            GameObject single = Obj("sam");
+            GameObject single = Scenes.Node("sam", null, 0, 0);
             own = single.AddComponent<SpriteRenderer>();
             set_alpha s = single.AddComponent<set_alpha>();
             s.alpha = 0.6f;
@@ -315,8 +303,8 @@ public class LookTests : SoundAndLookTestBase
             SpriteRenderer sr = null, m = null;
             Host.Build(() =>
             {
-                m = Obj("maska").AddComponent<SpriteRenderer>();
-                GameObject go = Obj("obraz");
+                m = Scenes.Node("maska", null, 0, 0).AddComponent<SpriteRenderer>();
+                GameObject go = Scenes.Node("obraz", null, 0, 0);
                 sr = go.AddComponent<SpriteRenderer>();
                 maska_skript ms = go.AddComponent<maska_skript>();
                 ms.maska = m;
@@ -345,12 +333,12 @@ public class LookTests : SoundAndLookTestBase
         SpriteRenderer shadowed = null;
         Host.Build(() =>
         {
-            GameObject line = Obj("lano");
+            GameObject line = Scenes.Node("lano", null, 0, 0);
             lr = line.AddComponent<LineRenderer>();
             lr.enabled = false;
-            points = new[] { Obj("a", null, 1, 2), Obj("b", null, 3, 4), Obj("c", null, 5, 0) };
+            points = new[] { Scenes.Node("a", null, 1, 2), Scenes.Node("b", null, 3, 4), Scenes.Node("c", null, 5, 0) };
             line.AddComponent<line_skript>().objekty.AddRange(points);
-            GameObject s = Obj("stena");
+            GameObject s = Scenes.Node("stena", null, 0, 0);
             shadowed = s.AddComponent<SpriteRenderer>();
             shadowed.shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
             shadowed.receiveShadows = false;
@@ -372,10 +360,10 @@ public class LookTests : SoundAndLookTestBase
         GameObject go = null;
         Host.Build(() =>
         {
-            go = Obj("plosina");
+            go = Scenes.Node("plosina", null, 0, 0);
             go.AddComponent<SpriteRenderer>().size = new Vector2(3, 2);
             go.AddComponent<BoxCollider>();
-            Obj("vypln", go, 1, 1).AddComponent<SpriteRenderer>();
+            Scenes.Node("vypln", go.transform, 1, 1).AddComponent<SpriteRenderer>();
             go.AddComponent<nastav_vypln>();
         });
         Host.SendMessage(go, "OnValidate");
@@ -392,20 +380,20 @@ public class LookTests : SoundAndLookTestBase
         List<Animation> anims = new List<Animation>();
         Host.Build(() =>
         {
-            bordel = Obj("bordel");
-            ded = Obj("ded");
-            toBordel = Obj("obrazok", ded);
+            bordel = Scenes.Node("bordel", null, 0, 0);
+            ded = Scenes.Node("ded", null, 0, 0);
+            toBordel = Scenes.Node("obrazok", ded.transform, 0, 0);
             toBordel.AddComponent<nastav_parent>();
-            toDed = Obj("obrazok2", Obj("otec", ded));
+            toDed = Scenes.Node("obrazok2", Scenes.Node("otec", ded.transform, 0, 0).transform, 0, 0);
             toDed.AddComponent<nastav_parent>().parent_string = "";
-            leader = Obj("vodca", null, 4, 6);
-            follower = Obj("nasledovnik", null, 1, 1);
+            leader = Scenes.Node("vodca", null, 4, 6);
+            follower = Scenes.Node("nasledovnik", null, 1, 1);
             nastav_position np = follower.AddComponent<nastav_position>();
             np.kopirovany_gameobject = leader.transform;
             np.y = false;
             for (int i = 0; i < 20; i++)
             {
-                GameObject a = Obj("vrtula");
+                GameObject a = Scenes.Node("vrtula", null, 0, 0);
                 Animation an = a.AddComponent<Animation>();
                 an.clip = new AnimationClip("tocenie", 1);
                 anims.Add(an);
