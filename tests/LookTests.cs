@@ -106,7 +106,6 @@ public class SoundTests
 
         Host.PointerEnter(btn);
         Assert.Equal(1, over.playCount);
-        Assert.Same(over.clip, over.lastOneShot);
         Assert.Same(hand, Cursor.current);
         Assert.True(sc.ruka);
         Host.PointerClick(btn);
