@@ -30,9 +30,6 @@ namespace UnityEngine
         /// <summary>Plays (Play and PlayOneShot) so far: for tests.</summary>
         public int playCount;
 
-        /// <summary>The clip of the last PlayOneShot: for tests.</summary>
-        public AudioClip lastOneShot;
-
         public bool isPlaying
         {
             get
@@ -51,7 +48,6 @@ namespace UnityEngine
 
         public void PlayOneShot(AudioClip clip)
         {
-            lastOneShot = clip;
             playCount++;
         }
 
