@@ -128,7 +128,7 @@ public class VehicleTests
     }
 
     [Fact]
-    public void Near_the_pogo_the_pose_key_mounts_a_swipe_jumps_it_over_the_one_way_platform_and_a_second_press_gets_off()
+    public void Near_the_pogo_the_pose_key_mounts_the_Up_key_jumps_it_over_the_one_way_platform_and_a_second_press_gets_off()
     {
         Component pogo = Level("pogo01", 6, () => Scenes.Node("platforma", null, 6, 0).AddComponent<BoxCollider>().gameObject.AddComponent<platforma3D>());
         WalkUpToThePogo();
@@ -139,16 +139,12 @@ public class VehicleTests
         Assert.False(mc.enabled);
         Assert.True(GameObject.Find("pogo01/kostra/sedatko_joint").activeSelf);
 
-        // On the platform, a swipe up: the wheel is squeezed, then the frame springs up.
+        // On the platform, the Up key: the wheel is squeezed, then the frame springs up.
         Rigidbody kostra = GameObject.Find("pogo01/kostra").GetComponent<Rigidbody>(), kolo = GameObject.Find("pogo01/koleso02").GetComponent<Rigidbody>();
         Collider platforma = GameObject.Find("platforma").GetComponent<Collider>();
         Host.Collide(kolo.gameObject, platforma.gameObject);
-        Host.MouseMove(new Vector3(100, 100, 0));
-        Host.MouseDown();
-        Host.Frame();
-        Host.MouseMove(new Vector3(100, 300, 0));
-        Host.MouseUp();
-        Host.Frame();
+        Host.Press(KeyCode.UpArrow);
+        Host.Frames(2);
         Assert.Equal(1, GameObject.Find("pogo01/kostra/gramec/pogo").GetComponent<AudioSource>().playCount);
         Assert.Equal(-2000, kolo.GetComponent<ConfigurableJoint>().yDrive.positionSpring);
         Host.Collide(kolo.gameObject, platforma.gameObject, "Exit");
