@@ -383,11 +383,6 @@ public class TestPlayTests : EditorTestBase
         Assert.True(Host.RunUntil(() => GameObject.Find("panko") != null, 15));
     }
 
-    static GameObject Torso()
-    {
-        return GameObject.Find("panko/ragdoll_panko/torso");
-    }
-
     [Fact]
     public void Test_click_autosaves_and_test_level_builds_the_level_after_the_loading_scene()
     {
@@ -411,7 +406,7 @@ public class TestPlayTests : EditorTestBase
     public void The_finish_brings_the_results_and_their_buttons_and_saves_nothing()
     {
         Testuj();
-        Host.Trigger(Torso(), GameObject.Find("editacia/ciel"));
+        Host.Trigger(GameObject.Find("panko/ragdoll_panko/torso"), GameObject.Find("editacia/ciel"));
         Host.Run(4);
         Assert.True(_game.well_done_vybehlo);
         Assert.Equal(Vector3.one, GameObject.Find("Canvas/well_done/buttons").transform.localScale);

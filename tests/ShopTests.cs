@@ -218,23 +218,18 @@ public class SiteLockTests
         Host.SetPageUrl(frame);
         Host.Build(() =>
         {
-            GameObject canvas = Obj("Canvas");
-            Obj("url_txt", Obj("cheat_menu", canvas)).AddComponent<Text>();
-            GameObject zamok = Obj("zamok");
-            Obj("url_text", Obj("site_lock", zamok)).AddComponent<TextMeshProUGUI>();
+            Transform canvas = Scenes.Node("Canvas", null, 0, 0).transform;
+            Scenes.Node("url_txt", Scenes.Node("cheat_menu", canvas, 0, 0).transform, 0, 0).AddComponent<Text>();
+            GameObject zamok = Scenes.Node("zamok", null, 0, 0);
+            Scenes.Node("url_text", Scenes.Node("site_lock", zamok.transform, 0, 0).transform, 0, 0).AddComponent<TextMeshProUGUI>();
             zamok.AddComponent<site_lock_skript>().domainMustContain = domeny;
-            logo = Obj("loga", canvas);
-            foreach (string b in new[] { "miniclip01_btn", "gametornado01_btn", "google01_btn", "steam01_btn" }) Obj(b, logo);
+            logo = Scenes.Node("loga", canvas, 0, 0);
+            foreach (string b in new[] { "miniclip01_btn", "gametornado01_btn", "google01_btn", "steam01_btn" }) Scenes.Node(b, logo.transform, 0, 0);
             logo.AddComponent<nastav_logo>();
             logo.AddComponent<nastav_logo2>();
         });
         Host.Run(0.5f);
         return site_lock_skript.hra_ukradnuta;
-    }
-
-    static GameObject Obj(string meno, GameObject rodic = null)
-    {
-        return Scenes.Node(meno, rodic == null ? null : rodic.transform, 0, 0);
     }
 
     bool Ukazane(string b)
