@@ -198,6 +198,11 @@ public class _game : MonoBehaviour {
 
   public void failed_prid(){
 
+    // Like a win, a fail comes only once, and never after a win.
+    if(well_done_vybehlo || failed_vybehlo){
+      return;
+    }
+
     FB_level_failed(_moje.levelka_podla_sceny(), vytvor_panka_skript.ppp, _menu.is_whole_stage());
     appsflyer_level_failed(_moje.levelka_podla_sceny(), vytvor_panka_skript.ppp, _menu.is_whole_stage());
 

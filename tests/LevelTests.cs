@@ -233,13 +233,15 @@ public class WinLevelTests : LevelTestBase
     }
 
     [Fact]
-    public void A_level_ends_once_second_win_and_win_after_fail_are_ignored()
+    public void A_level_ends_once_second_win_win_after_fail_and_fail_after_win_are_ignored()
     {
         Play(1);
         Finish();
         Game.zavolaj_well_done();
         Finish();
         Assert.Equal(2, _menu.levelka);
+        Game.failed_prid();
+        Assert.False(_game.failed_vybehlo);
 
         Play(2);
         Kill();
