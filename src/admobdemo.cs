@@ -168,8 +168,8 @@ public class admobdemo : MonoBehaviour
 		}
 	}
 	/// <summary>
-	/// Destroy leaves the static reference in place, so nacitaj_reklamu afterwards still calls
-	/// LoadAd on that same object.
+	/// Destroy leaves the static reference in place; the close handler puts a new ad there before
+	/// nacitaj_reklamu loads the next one.
 	/// </summary>
 	public static void znic_interstitial()
 	{
@@ -231,6 +231,11 @@ public class admobdemo : MonoBehaviour
 		zakrytie_reklama.SetActive(false);
 		
 		znic_interstitial();
+		// A destroyed ad loads no more, so the next one is a new ad with the same handlers.
+		interstitial = new InterstitialAd(interstitial_id);
+		interstitial.OnAdLoaded += HandleInterstitialLoaded;
+		interstitial.OnAdFailedToLoad += HandleInterstitialFailedToLoad;
+		interstitial.OnAdClosed += HandleInterstitialClosed;
 		nacitaj_reklamu();
 	}
 

@@ -141,7 +141,7 @@ public class AdsTests
         Assert.False(admobdemo.zakrytie_reklama.activeSelf);
         Assert.InRange(_menu.current_epoch_time() - admobdemo.cas_poslednej_interstitial, 0, 5);
 
-        // Within 30 s of that ad the next level end shows none; 30 s later it does.
+        // Within 30 s of that ad the next level end shows none; 30 s later it does, a new ad in place of the destroyed one.
         int posledna = admobdemo.cas_poslednej_interstitial;
         Camera.main.GetComponent<_game>().restart_btn_click();
         Host.Run(3);

@@ -1,7 +1,7 @@
 // Stand-in for the Google Mobile Ads SDK for Unity (GoogleMobileAds.Api): no network and no
-// screen. LoadAd loads at once and raises OnAdLoaded; Show raises what a viewer's full watch
-// raises (closed for an interstitial, rewarded then closed for a rewarded video); a banner
-// remembers whether it is shown.
+// screen. LoadAd loads at once and raises OnAdLoaded (a destroyed interstitial loads nothing);
+// Show raises what a viewer's full watch raises (closed for an interstitial, rewarded then closed
+// for a rewarded video); a banner remembers whether it is shown.
 using System;
 using UnityEngine;
 
@@ -46,7 +46,7 @@ namespace GoogleMobileAds.Api
     public class InterstitialAd
     {
         string adUnitId;
-        bool loaded;
+        bool loaded, destroyed;
 
         public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
@@ -62,8 +62,10 @@ namespace GoogleMobileAds.Api
             return loaded;
         }
 
+        /// <summary>A destroyed ad loads nothing: a new one has to be made.</summary>
         public void LoadAd(AdRequest request)
         {
+            if (destroyed) return;
             loaded = true;
             OnAdLoaded?.Invoke(this, EventArgs.Empty);
         }
@@ -80,6 +82,7 @@ namespace GoogleMobileAds.Api
         public void Destroy()
         {
             loaded = false;
+            destroyed = true;
         }
     }
 
