@@ -292,9 +292,9 @@ public class save_load : MonoBehaviour {
 			}
 		}
 
-		// The two bundled examples and the autosave slot are reserved names. They are refused even
-		// when last_stand is true, because level_name still holds the typed text at this point.
-		if (level_name == "example 1" || level_name == "example 2" || level_name == "last_stand_here") {
+		// The two bundled examples and the autosave slot are reserved names for a manual save. A
+		// last_stand save goes on because its name is replaced below.
+		if (!last_stand && (level_name == "example 1" || level_name == "example 2" || level_name == "last_stand_here")) {
 			info_load_prid("this file can not \nbe overwritten!");
 			return;
 		}

@@ -364,13 +364,14 @@ public class TestPlayTests : EditorTestBase
     {
         Host.Reset();
         Scenes.RegisterAll();
-        // The player's progress: level 1, last opened from the menu.
+        // A new process: no level saved yet. The player's progress: level 1, last opened from the menu.
+        save_load.vars = null;
         _menu.levelka = _menu.hrana_levelka = 1;
         _menu.whole_stage_level = 0;
     }
 
-    /// <summary>Example 1 with a finish placed at x 4, played with the Test button.</summary>
-    void Testuj()
+    /// <summary>Example 1 with a finish placed at x 4, played with the Test button; a name given is first picked in the save menu.</summary>
+    void Testuj(string meno = null)
     {
         Otvor();
         Nacitaj("example 1");
@@ -379,6 +380,12 @@ public class TestPlayTests : EditorTestBase
         ciel.transform.position = new Vector3(4, 0, 0);
         Host.SceneChanged += s => sceny.Add(s);
         Host.Run(2.5f);
+        if (meno != null)
+        {
+            sl.save_menu_prid();
+            sl.vyznac_riadok_save(Riadok("save_menu", meno));
+            sl.save_menu_odid();
+        }
         sl.test_click();
         Assert.True(Host.RunUntil(() => GameObject.Find("panko") != null, 15));
     }
@@ -386,9 +393,11 @@ public class TestPlayTests : EditorTestBase
     [Fact]
     public void Test_click_autosaves_and_test_level_builds_the_level_after_the_loading_scene()
     {
-        Testuj();
+        // A bundled example's name in the name field does not stop the autosave: the finish added after loading is there.
+        Testuj("example 1");
         Assert.Equal(new[] { "_scene_medzi", "test_level" }, sceny);
         Assert.True(File.Exists(cesta + "last_stand_here.json"));
+        Assert.NotNull(GameObject.Find("editacia/ciel"));
         Assert.Equal(new Vector3(-6, 0, 0), GameObject.Find("panko").transform.position);
         Transform editacia = GameObject.Find("editacia").transform;
         HingeJoint hj = Assert.Single(editacia.GetComponentsInChildren<HingeJoint>());
