@@ -42,17 +42,17 @@ public class scale_object_skript : MonoBehaviour
         }
 
         /// <summary>
-        /// Camera dragging is switched off first, even for handles under "menu", so those return
-        /// with it left off.
+        /// Handles under "menu" do nothing; for the others camera dragging is switched off until
+        /// mouse up.
         /// </summary>
         private void OnMouseDown()
         {
-            Camera.main.GetComponent<drag_camera_skript>().enabled = false;
 
             if (transform.parent.parent.parent != null && transform.parent.parent.parent.name == "menu")
             {
                 return;
             }
+            Camera.main.GetComponent<drag_camera_skript>().enabled = false;
             Camera.main.GetComponent<drag_camera_skript>().zakaz_drag = true;
             Camera.main.GetComponent<drag_camera_skript>().obdlznik.GetComponent<Collider>().enabled = false;
 
@@ -92,6 +92,10 @@ public class scale_object_skript : MonoBehaviour
         }
         public void OnMouseDrag()
         {
+            if (transform.parent.parent.parent != null && transform.parent.parent.parent.name == "menu")
+            {
+                return;
+            }
             Camera.main.GetComponent<drag_camera_skript>().obdlznik.GetComponent<Collider>().enabled = false;
 
             //Convert to world point

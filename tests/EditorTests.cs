@@ -281,7 +281,7 @@ public class EditorHandleTests : EditorTestBase
     }
 
     [Fact]
-    public void A_click_selects_an_object_and_the_scale_handle_scales_it_by_the_drag_ratio()
+    public void A_click_selects_an_object_the_scale_handle_scales_it_by_the_drag_ratio_and_one_under_menu_does_nothing()
     {
         Otvor();
         Nacitaj("example 1");
@@ -291,6 +291,19 @@ public class EditorHandleTests : EditorTestBase
         Assert.Same(doska, drag_camera_skript.selected);
         Assert.Equal("obdlznik2", doska.transform.parent.name);
         Assert.True(Camera.main.GetComponent<drag_camera_skript>().obdlznik.activeSelf);
+
+        // A handle under "menu" scales nothing and leaves camera dragging on.
+        Transform ikony = Scenes.Node("ikony", GameObject.Find("menu").transform, 30, 0).transform;
+        GameObject v_menu = Scenes.Node("ikona_right", Scenes.Node("ikona_move", ikony, 30, 0).transform, 30, 0);
+        v_menu.AddComponent<scale_object_skript>();
+        Host.Frame();
+        Transform obdlznik = Camera.main.GetComponent<drag_camera_skript>().obdlznik.transform;
+        Vector3 mierka = obdlznik.localScale;
+        Tahaj(v_menu, v_menu.transform.position, v_menu.transform.position * 2);
+        Assert.True(Camera.main.GetComponent<drag_camera_skript>().enabled);
+        Assert.Equal(mierka, obdlznik.localScale);
+        Assert.Empty(Host.Exceptions);
+
         GameObject handle = GameObject.Find("ikony/ikona_move/ikona_right");
         Vector3 stred = doska.transform.position, roh = handle.transform.position;
         Assert.True((roh - new Vector3(5, 0.65f, 0)).magnitude < 1e-4f);
