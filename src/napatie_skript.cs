@@ -246,9 +246,9 @@ public class napatie_skript : MonoBehaviour
 
         if (gameObject == front_arm_upper || gameObject == back_arm_upper)
         {
-            // && binds tighter than ||, so an upper arm only tears by force when the front lower
+            // && binds tighter than ||, so an upper arm only tears by force when its own lower
             // arm is already detached; urvi alone also suffices.
-            if (napo > max_arm_upper / sila_objektu && front_arm_lower.GetComponent<napatie_skript>().mimo_tela || urvi)
+            if (napo > max_arm_upper / sila_objektu && (gameObject == front_arm_upper ? front_arm_lower : back_arm_lower).GetComponent<napatie_skript>().mimo_tela || urvi)
             {
                 odtrhnuta = true;
                 transform.Find("krv_torso").gameObject.SetActive(true);
@@ -309,9 +309,9 @@ public class napatie_skript : MonoBehaviour
         }
         if (gameObject == front_leg_upper || gameObject == back_leg_upper)
         {
-            // Same precedence as the arms: the upper leg tears by force only after the front lower
+            // Same precedence as the arms: the upper leg tears by force only after its own lower
             // leg is gone, or when forced by urvi.
-            if (napo > max_leg_upper / sila_objektu && front_leg_lower.GetComponent<napatie_skript>().mimo_tela || urvi)
+            if (napo > max_leg_upper / sila_objektu && (gameObject == front_leg_upper ? front_leg_lower : back_leg_lower).GetComponent<napatie_skript>().mimo_tela || urvi)
             {
                 // Losing a still-attached leg knocks the character over.
                 if (!mimo_tela)
@@ -415,11 +415,11 @@ public class napatie_skript : MonoBehaviour
                     s.GetComponent<crevo_skript>().mimo_tela = true;
                 }
 
-                if (gameObject == front_arm_upper && s.GetComponent<crevo_skript>().pripojene_body == front_arm_lower)
+                if (gameObject == front_arm_upper && s.GetComponent<crevo_skript>().pripojene_body == front_arm_lower.GetComponent<Rigidbody>())
                 {
                     s.GetComponent<crevo_skript>().mimo_tela = true;
                 }
-                if (gameObject == front_leg_upper && s.GetComponent<crevo_skript>().pripojene_body == front_leg_lower)
+                if (gameObject == front_leg_upper && s.GetComponent<crevo_skript>().pripojene_body == front_leg_lower.GetComponent<Rigidbody>())
                 {
                     s.GetComponent<crevo_skript>().mimo_tela = true;
                 }
