@@ -39,9 +39,9 @@ public class tlakovka_skript : MonoBehaviour {
 		//vzdialenost objektu od stredu tlakovej vlny
 		float distance = Vector2.Distance(bod_v_strede_objektu, poloha_enemy);
 		//cim blizsie je objekt k stredu vlny, tym vacsia sila na neho posobi
-		float p = (v - distance) / v;
+		float p = Mathf.Clamp01((v - distance) / v);
 		// The force falls off linearly, e.g. radius 2 at distance 0.5 gives 0.75 * sila; a body
-		// beyond the radius gets a negative value and is pulled inward.
+		// whose centre lies beyond the radius gets none.
 		p *= sila;
 		Vector2 force=smer*p;
 

@@ -196,7 +196,8 @@ public class HazardTests : System.IDisposable
         }
         Vector3 p = new Vector3(1, 0, 0);
         Assert.Equal(1.5f, Hit(Body("kamen", new Vector3(0.5f, 0, 0))).x, 3);
-        Assert.Equal(1, Hit(Body("kamen", new Vector3(0, -3, 0))).y, 3);
+        // A body whose centre lies beyond the radius is not pulled in.
+        Assert.Equal(0, Hit(Body("kamen", new Vector3(0, -3, 0))).y, 3);
         Assert.Equal(Vector3.zero, Hit(Body("plosina", p, true)));
         Assert.Equal(Vector3.zero, Hit(Body("predmet_na_ktory_neposobi_tlakovka", p)));
         Assert.Equal(Vector3.zero, Hit(Body("crepina01", p)));
