@@ -23,13 +23,13 @@ public class gulicka_skript : MonoBehaviour
         if (!enabled) return;
         foreach (ContactPoint contact in collision.contacts)
         {
-            // The loop continues after enabled is cleared, so every foot contact in this collision
-            // adds the force.
+            // The first foot contact takes the force, once for the whole collision.
             if (contact.otherCollider.name.IndexOf("foot") > -1)
             {
                 contact.otherCollider.GetComponent<Rigidbody>().AddForce(new Vector3(1500, 0, 0));
                 mcs.odpadni = true;
                 enabled = false;
+                break;
             }
         }
 

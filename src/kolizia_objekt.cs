@@ -44,8 +44,7 @@ public class kolizia_objekt : MonoBehaviour
 
         if (rb.velocity.magnitude < 0.05f && ignoruje)
         {
-            // casik is not reset if the object speeds up before 5 s, so slow time adds up across
-            // separate rests.
+            // casik counts one unbroken rest; any movement starts it again.
             casik += Time.deltaTime;
             if (casik > 5)
             {
@@ -61,6 +60,10 @@ public class kolizia_objekt : MonoBehaviour
                     Physics.IgnoreCollision(g.GetComponent<Collider>(), GetComponent<Collider>(), false);
                 }
             }
+        }
+        else
+        {
+            casik = 0;
         }
 
 

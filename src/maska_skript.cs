@@ -12,9 +12,8 @@ public class maska_skript : MonoBehaviour {
 	// Use this for initialization
 	void Start ()
     {
-        Material mat = Resources.Load("maska/sprite_masked", typeof(Material)) as Material;
-        // Raising the render queue changes the shared asset itself, so every Start adds one more
-        // for all users of it.
+        Material mat = Instantiate(Resources.Load("maska/sprite_masked", typeof(Material)) as Material);
+        // Each sprite raises the render queue of its own copy, so the shared asset keeps its value.
         mat.renderQueue++;
         GetComponent<SpriteRenderer>().material = mat;
 
@@ -23,13 +22,13 @@ public class maska_skript : MonoBehaviour {
         maska.sortingOrder = -9999;
         if (mask_visible)
         {
-            Material mat2 = Resources.Load("maska/sprite_mask", typeof(Material)) as Material;
+            Material mat2 = Instantiate(Resources.Load("maska/sprite_mask", typeof(Material)) as Material);
             mat2.renderQueue++;
             maska.material = mat2;
         }
         else
         {
-            Material mat3 = Resources.Load("maska/sprite_mask_collor_off", typeof(Material)) as Material;
+            Material mat3 = Instantiate(Resources.Load("maska/sprite_mask_collor_off", typeof(Material)) as Material);
             mat3.renderQueue++;
             maska.material = mat3;
         }

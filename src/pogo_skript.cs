@@ -332,6 +332,7 @@ public class pogo_skript : MonoBehaviour
         {
             uhol += 360;
         }
+        uhol_bike = uhol;
         if (obsadeny && mc.torso_zivot <= 0)
         {
             mc.mrtvy = true;

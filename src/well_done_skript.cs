@@ -1202,7 +1202,7 @@ public class well_done_skript : MonoBehaviour {
                 hviezda2_ziskana = true;
             }
 
-            if (_game.cas_hry < 15 && akt.Substring(2, 1) == "0")
+            if (_game.cas_hry <= 15 && akt.Substring(2, 1) == "0")
             {
                 hviezda3_ziskana = true;
             }
