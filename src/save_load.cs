@@ -254,15 +254,15 @@ public class save_load : MonoBehaviour {
 
 
 	/// <summary>
-	/// Any earlier slide is cancelled so repeated messages restart from the top. The message hides
-	/// itself after 4 s.
+	/// Any earlier slide and delayed hide are cancelled so repeated messages restart from the top.
+	/// The message hides itself after 4 s.
 	/// </summary>
 	public void info_load_prid(string txt) {
 		info_load.transform.Find("textik").GetComponent<TMPro.TextMeshProUGUI>().text = txt;
 		LeanTween.cancel(info_load.gameObject);
 		LeanTween.moveY(info_load, 100f, 0);
 		LeanTween.moveY(info_load, -45, 0.5f);
-		LeanTween.delayedCall(4f, () => {
+		LeanTween.delayedCall(info_load.gameObject, 4f, () => {
 			info_load_odid();
 		});
 	}
@@ -881,11 +881,15 @@ public class save_load : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Reads only the "//" header of one file into the shared rating, played and author fields. The
-    /// list builders read these fields right after each call, so the call order matters.
+    /// Reads only the "//" header of one file into the shared rating, played and author fields; a
+    /// file without it gives 0, 0 and "player". The list builders read these fields right after
+    /// each call, so the call order matters.
     /// </summary>
     public void nacitaj_vseobecne_info_zo_suboru(string nazov_suboru) {
 		string filePath = cesta + "/" + nazov_suboru;
+		rating = 0;
+		played = 0;
+		author = "player";
 
 		StreamReader reader = new StreamReader(filePath);
 		string init_json_string = reader.ReadToEnd();
