@@ -57,7 +57,7 @@ public abstract class EditorTestBase
     }
 }
 
-/// <summary>Job 11: the level editor's files: save, load, delete, new level, background and the file lists.</summary>
+/// <summary>The level editor's files: save, load, delete, new level, background and the file lists.</summary>
 public class EditorTests : EditorTestBase
 {
     public EditorTests()
@@ -260,7 +260,7 @@ public class EditorTests : EditorTestBase
     }
 }
 
-/// <summary>Job 12: the editor's handles: selection, the scale and rotation handles, their size on screen.</summary>
+/// <summary>The editor's handles: selection, the scale and rotation handles, their size on screen.</summary>
 public class EditorHandleTests : EditorTestBase
 {
     public EditorHandleTests()
@@ -368,7 +368,7 @@ public class EditorHandleTests : EditorTestBase
     }
 }
 
-/// <summary>Job 13: test play of the edited level, in the level scene's HUD.</summary>
+/// <summary>Test play of the edited level, in the level scene's HUD.</summary>
 public class TestPlayTests : EditorTestBase
 {
     List<string> sceny = new List<string>();

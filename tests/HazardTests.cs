@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 9: hazards and mechanisms, driven by frames and by the contacts the engine would report.</summary>
+/// <summary>Hazards and mechanisms, driven by frames and by the contacts the engine would report.</summary>
 public class HazardTests : System.IDisposable
 {
     public HazardTests()

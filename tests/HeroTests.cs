@@ -44,7 +44,7 @@ public abstract class HeroTestBase
     }
 }
 
-/// <summary>Job 6: the hero walks, jumps, crouches and stops from keys, swipes and taps.</summary>
+/// <summary>The hero walks, jumps, crouches and stops from keys, swipes and taps.</summary>
 public class ControlTests : HeroTestBase
 {
     public ControlTests()
@@ -118,7 +118,7 @@ public class ControlTests : HeroTestBase
     }
 }
 
-/// <summary>Job 7: the ragdoll tears, falls, limps and dies; its limbs and skin.</summary>
+/// <summary>The ragdoll tears, falls, limps and dies; its limbs and skin.</summary>
 public class InjuryTests : HeroTestBase
 {
     public InjuryTests()

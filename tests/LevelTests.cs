@@ -72,7 +72,7 @@ public abstract class LevelTestBase
     }
 }
 
-/// <summary>Job 2: playing a level: label, timer, pause, restart, next sub-level, back to the menu, exit.</summary>
+/// <summary>Playing a level: label, timer, pause, restart, next sub-level, back to the menu, exit.</summary>
 public class PlayLevelTests : LevelTestBase
 {
     [Fact]
@@ -119,7 +119,7 @@ public class PlayLevelTests : LevelTestBase
     }
 }
 
-/// <summary>Job 3: winning a level: results, stars, score, progress saved and read back.</summary>
+/// <summary>Winning a level: results, stars, score, progress saved and read back.</summary>
 public class WinLevelTests : LevelTestBase
 {
     [Fact]
@@ -252,7 +252,7 @@ public class WinLevelTests : LevelTestBase
     }
 }
 
-/// <summary>Job 4: failing a level: the hero's death.</summary>
+/// <summary>Failing a level: the hero's death.</summary>
 public class FailLevelTests : LevelTestBase
 {
     [Fact]
@@ -277,7 +277,7 @@ public class FailLevelTests : LevelTestBase
     }
 }
 
-/// <summary>Job 5: the sensors the star challenges read.</summary>
+/// <summary>The sensors the star challenges read.</summary>
 public class StarSensorTests : LevelTestBase
 {
     [Fact]
@@ -306,7 +306,7 @@ public class StarSensorTests : LevelTestBase
     }
 }
 
-/// <summary>Job 10: the camera follows the head within the level's borders and shakes.</summary>
+/// <summary>The camera follows the head within the level's borders and shakes.</summary>
 public class CameraTests : LevelTestBase
 {
     [Fact]
@@ -333,7 +333,7 @@ public class CameraTests : LevelTestBase
     }
 }
 
-/// <summary>Job 14: boot and the loading screen.</summary>
+/// <summary>Boot and the loading screen.</summary>
 public class BootTests : LevelTestBase
 {
     [Fact]

@@ -6,7 +6,7 @@ using UnityEngine.Audio;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 15: sound settings, sounds and button feedback.</summary>
+/// <summary>Sound settings, sounds and button feedback.</summary>
 public class SoundTests
 {
     public SoundTests()
@@ -123,7 +123,7 @@ public class SoundTests
     }
 }
 
-/// <summary>Job 20: the look of a level: backgrounds, hints, slices, sprites, alpha, masks, lines, shadows and the small helpers.</summary>
+/// <summary>The look of a level: backgrounds, hints, slices, sprites, alpha, masks, lines, shadows and the small helpers.</summary>
 public class LookTests
 {
     public LookTests()

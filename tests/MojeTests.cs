@@ -4,7 +4,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Job 1: the shared helpers of _moje.</summary>
+/// <summary>The shared helpers of _moje.</summary>
 public class MojeTests
 {
     public MojeTests()

@@ -14,7 +14,7 @@ static class Obchod
     }
 }
 
-/// <summary>Job 16: buying "no ads" and heroes through the store.</summary>
+/// <summary>Buying "no ads" and heroes through the store.</summary>
 public class ShopTests
 {
     public ShopTests()
@@ -78,7 +78,7 @@ public class ShopTests
     }
 }
 
-/// <summary>Job 17: the banner, the interstitial and the rewarded video, and the lives they go with.</summary>
+/// <summary>The banner, the interstitial and the rewarded video, and the lives they go with.</summary>
 public class AdsTests
 {
     public AdsTests()
@@ -199,7 +199,7 @@ public class AdsTests
     }
 }
 
-/// <summary>Job 18: the site lock's verdict, the partner logos and the page's links.</summary>
+/// <summary>The site lock's verdict, the partner logos and the page's links.</summary>
 public class SiteLockTests
 {
     GameObject logo;
@@ -265,7 +265,7 @@ public class SiteLockTests
     }
 }
 
-/// <summary>Job 19: the cross-promotion icon from the asset server and the Facebook page.</summary>
+/// <summary>The cross-promotion icon from the asset server and the Facebook page.</summary>
 public class IkonaTests
 {
     const string Adresa = "https://aldelio.example/assets/ikona_aldelio";

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.Rendering;
 using Xunit;
 
-/// <summary>Job 8: the pogo stick, the bike, the cart and the segway, on level001 with the hero's torso at (0, 3).</summary>
+/// <summary>The pogo stick, the bike, the cart and the segway, on level001 with the hero's torso at (0, 3).</summary>
 public class VehicleTests
 {
     static readonly string[] jointy = { "front_riaditko_joint", "back_riaditko_joint", "sedatko_joint", "front_pedal_joint", "back_pedal_joint" };
