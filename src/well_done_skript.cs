@@ -203,7 +203,7 @@ public class well_done_skript : MonoBehaviour {
                 }
 
                 // score sa pripocita
-                score_anim += (nasobok * Mathf.Abs(-2));
+                score_anim += (nasobok * 2);
 
                 // a aplikuju sa tieto cisla na objekty  (asi by bolo rozumnejsie tu updateovat len text na objektoch  - ale inak to asi nepojde
                 time_txt.text = "time bonus: " + cas_anim;
@@ -274,7 +274,7 @@ public class well_done_skript : MonoBehaviour {
         // ppp is read now and captured by the closure below, so the 1.0 s delay still uses this
         // level's value.
         int podlevelka = vytvor_panka_skript.ppp;
-        int tretina = _moje.levelka_podla_sceny();  // pouzil som namiesto _menu.levelka , pretoze ak clovec obnovi dalsie scenu (dohra celu hru) tam sa nenaplni levelka.
+        int podla_scen = _moje.levelka_podla_sceny();  // pouzil som namiesto _menu.levelka , pretoze ak clovec obnovi dalsie scenu (dohra celu hru) tam sa nenaplni levelka.
 
         // The banner is removed before an interstitial or the rating panel can appear over it.
         admobdemo.znic_banner();
