@@ -413,7 +413,7 @@ public class pogo_skript : MonoBehaviour
     {
         // Volume lerps from -0.1 at speed 1 to 0.5 at speed 5, and AudioSource clamps the negative
         // end to 0. Pitch runs 0.2 to 0.3 over the same range.
-        float ma = 0.5f;
+        float max_vol = 0.5f;
         current_speed = kostra_rb.velocity.magnitude;
 
         aud.mute = !obsadeny;
@@ -422,9 +422,9 @@ public class pogo_skript : MonoBehaviour
             aud.mute = true;
         }
 
-        float Leps0 = Mathf.InverseLerp(1, 5, current_speed);
-        pitch = Mathf.Lerp(0.2f, 0.3f, Leps0);
-        vol = Mathf.Lerp(-0.1f, ma, Leps0);
+        float speed_ratio = Mathf.InverseLerp(1, 5, current_speed);
+        pitch = Mathf.Lerp(0.2f, 0.3f, speed_ratio);
+        vol = Mathf.Lerp(-0.1f, max_vol, speed_ratio);
 
         aud.pitch = pitch;
         aud.volume = vol;

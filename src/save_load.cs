@@ -58,7 +58,7 @@ public class save_load : MonoBehaviour {
 
     string jsonko; // aj ako VarsList
     private string nacitany_json;
-    private string filename2;
+    private string filename;
     private vars[] vars_nacitane;
     private GameObject copy;
 
@@ -140,8 +140,7 @@ public class save_load : MonoBehaviour {
 				string s_without_json = s.Replace(".json", string.Empty);
 
 				TextAsset t = (TextAsset)Resources.Load(s_without_json);
-				string jsonko = t.text;
-				System.IO.File.WriteAllText(cesta + "/" + s, jsonko);
+				System.IO.File.WriteAllText(cesta + "/" + s, t.text);
 			}
 		}
 	}
@@ -443,13 +442,13 @@ public class save_load : MonoBehaviour {
 
         
 		if (!posledny_stav) {
-			filename2 = vyznaceny_subor;
+			filename = vyznaceny_subor;
         } else {
-			filename2 = "last_stand_here";
+			filename = "last_stand_here";
 		}
 
 
-		string filePath = cesta + "/" + filename2 + ".json";
+		string filePath = cesta + "/" + filename + ".json";
 
 
 		print("path: " + filePath);
@@ -539,8 +538,7 @@ public class save_load : MonoBehaviour {
             GameObject obj;
 			if (vr.name.IndexOf("hero") == -1) {
                 Transform rodic_z_menu = GameObject.Find(vr.name + "_menu").transform;
-                GameObject nova_instancia = Instantiate(rodic_z_menu.gameObject) as GameObject;
-                obj = nova_instancia;
+                obj = Instantiate(rodic_z_menu.gameObject);
 
 			} else {
                 obj = editacia.Find("hero").gameObject; // hero nie je z menu
@@ -597,7 +595,6 @@ public class save_load : MonoBehaviour {
 			string ob_name = children[i].GetComponent<vlastnosti_obj>().vars.name;
 			if (ob_name.IndexOf("joint") > -1) {
 				int id_body = children[i].GetComponent<vlastnosti_obj>().vars.connected_body_id;
-				mys_detektor joint = children[i];
 				foreach (mys_detektor s in children) {
 					if (id_body == s.GetComponent<vlastnosti_obj>().vars.id) {
 						children[i].GetComponent<vlastnosti_obj>().connected_body = s.GetComponent<Rigidbody>();
@@ -617,8 +614,7 @@ public class save_load : MonoBehaviour {
 		for (int i = 0; i < children.Length; i++) {
 			int gn = children[i].GetComponent<vlastnosti_obj>().vars.group_number;
 			if (gn != 0) {
-				mys_detektor m = children[i];
-				group_skript g = m.gameObject.AddComponent<group_skript>();
+				group_skript g = children[i].gameObject.AddComponent<group_skript>();
 				g.poradove_cislo = gn;
 				foreach(mys_detektor s in children) {
 					if (gn == s.GetComponent<vlastnosti_obj>().vars.group_number) {
@@ -629,8 +625,8 @@ public class save_load : MonoBehaviour {
 		}
 
 		List<int> group = new List<int>();
-		group_skript[] objects3 = editacia.GetComponentsInChildren<group_skript>(true);
-		foreach (group_skript g in objects3) {
+		group_skript[] group_skripty = editacia.GetComponentsInChildren<group_skript>(true);
+		foreach (group_skript g in group_skripty) {
 			group.Add(g.poradove_cislo);
 			drag_camera_skript.poradove_cislo_group = group.Max() + 1;
 		}
@@ -734,7 +730,6 @@ public class save_load : MonoBehaviour {
 
     public void nastav_background(int cislo) {
         background = cislo;
-        save_load s = editacia.GetComponent<save_load>();
         print("background set to :" + cislo);
         Transform pozadia = GameObject.Find("Canvas_pozadie").transform;
 		pozadia.Find("pozadie01").gameObject.SetActive(false);
