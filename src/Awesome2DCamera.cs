@@ -116,9 +116,9 @@ public class Awesome2DCamera : MonoBehaviour
             minX = border_left + camera_to_border;
             maxX = border_right - camera_to_border;
    
-            Vector3 posNoZ2 = transform.position;
-            posNoZ2.z = target.transform.position.z;
-            Vector3 targetDirection = (target.transform.position - posNoZ2);
+            Vector3 posNoZ = transform.position;
+            posNoZ.z = target.transform.position.z;
+            Vector3 targetDirection = (target.transform.position - posNoZ);
 
             // Speed grows with distance, so the camera catches up faster the farther the target
             // is.
@@ -144,8 +144,8 @@ public class Awesome2DCamera : MonoBehaviour
     {
         float vys = 1.6f;
         float aktualna_hodnota = (float)Screen.height / (float)Screen.width;
-        float proces = aktualna_hodnota / vys;
+        float koef = aktualna_hodnota / vys;
 
-        return proces;
+        return koef;
     }
 }

@@ -319,7 +319,7 @@ public class _game : MonoBehaviour {
     ps.zahraj("melodia3");
   }
 
-  private bool parna_levelka(){
+  private bool neparna_levelka(){
     bool pravda = true;
     if(_moje.levelka_podla_sceny() % 2 != 0){
       pravda = true;

@@ -47,12 +47,12 @@ public class ignoruj_koliziu_podla_mena : MonoBehaviour
                 // FindObjectsOfType returns active objects only, and the scan repeats for every
                 // prefix. A match means the name starts with str.
                 Collider[] allObjects = FindObjectsOfType(typeof(Collider)) as Collider[];
-                foreach (Collider go in allObjects)
+                foreach (Collider col in allObjects)
                 {
-                    if (go.name.IndexOf(str) == 0)
+                    if (col.name.IndexOf(str) == 0)
                     {
                         // Affects this object's first Collider only.
-                        Physics.IgnoreCollision(go, GetComponent<Collider>());
+                        Physics.IgnoreCollision(col, GetComponent<Collider>());
                     }
                 }
             }

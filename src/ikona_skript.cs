@@ -96,11 +96,11 @@ public class ikona_skript : MonoBehaviour
 
         // The clone is reset to the parent's origin, with unit scale and no rotation. It is
         // renamed so nastav_ikony can find it.
-        GameObject shmimi = Instantiate(go, transform);
-        shmimi.GetComponent<RectTransform>().anchoredPosition3D = Vector3.zero;
-        shmimi.GetComponent<RectTransform>().localScale = Vector3.one;
-        shmimi.GetComponent<RectTransform>().rotation = Quaternion.Euler(0, 0, 0);
-        shmimi.name = "ikona_nacitana";
+        GameObject nacitana_ikona = Instantiate(go, transform);
+        nacitana_ikona.GetComponent<RectTransform>().anchoredPosition3D = Vector3.zero;
+        nacitana_ikona.GetComponent<RectTransform>().localScale = Vector3.one;
+        nacitana_ikona.GetComponent<RectTransform>().rotation = Quaternion.Euler(0, 0, 0);
+        nacitana_ikona.name = "ikona_nacitana";
 
         nastav_ikony();
     }
@@ -192,9 +192,9 @@ public class ikona_skript : MonoBehaviour
     public int random_range(int od_vratane, int do_vratane)
     {
         // Int Random.Range excludes its max, so adding 1 makes do_vratane inclusive.
-        int celeckm = UnityEngine.Random.Range(od_vratane, do_vratane + 1);
-        celeckm = Mathf.FloorToInt(celeckm);
-        return celeckm;
+        int vys = UnityEngine.Random.Range(od_vratane, do_vratane + 1);
+        vys = Mathf.FloorToInt(vys);
+        return vys;
     }
 
     /// <summary>

@@ -483,8 +483,8 @@ public class napatie_skript : MonoBehaviour
                 if (crevo_breakable != null)
                 {
                     Destroy(crevo_breakable.GetComponent<ConfigurableJoint>());
-                    Transform[] aa = guts.GetComponentsInChildren<Transform>();
-                    foreach (Transform t in aa)
+                    Transform[] objekty = guts.GetComponentsInChildren<Transform>();
+                    foreach (Transform t in objekty)
                     {
                         if (t.name.IndexOf("crevo") > -1)
                         {

@@ -122,11 +122,11 @@ public class scale_object_skript : MonoBehaviour
             new_scale_x = obdlznik.InverseTransformPoint(end_point).x / obdlznik.InverseTransformPoint(start_point).x;
             new_scale_y = obdlznik.InverseTransformPoint(end_point).y / obdlznik.InverseTransformPoint(start_point).y;
 
-            // Despite the name this is the smallest allowed size. Below three times it on both
+            // This is the smallest allowed size. Below three times it on both
             // axes the move icon is hidden so it does not cover the handle.
-            float maxScale = 0.01f;
+            float minScale = 0.01f;
 
-            if (start_scale.x * new_scale_x < maxScale * 3 && start_scale.y * new_scale_y < maxScale * 3)
+            if (start_scale.x * new_scale_x < minScale * 3 && start_scale.y * new_scale_y < minScale * 3)
             {
                 ikona_move.GetComponent<SpriteRenderer>().enabled = false;
             }
@@ -136,13 +136,13 @@ public class scale_object_skript : MonoBehaviour
             }
             // Clamps the size so neither axis ends below 0.01; with start x 0.5 the factor cannot
             // drop under 0.02.
-            if (start_scale.x * new_scale_x < maxScale)
+            if (start_scale.x * new_scale_x < minScale)
             {
-                new_scale_x = (maxScale / start_scale.x);
+                new_scale_x = (minScale / start_scale.x);
             }
-            if (start_scale.y * new_scale_y < maxScale)
+            if (start_scale.y * new_scale_y < minScale)
             {
-                new_scale_y = (maxScale / start_scale.y);
+                new_scale_y = (minScale / start_scale.y);
             }
 
             // Keeping the ratio uses the larger factor on both axes, so the object can only grow
